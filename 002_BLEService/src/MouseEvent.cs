@@ -1,6 +1,4 @@
 using System;
-using Windows.UI.Core;
-using Windows.UI.Xaml;
 
 namespace BLEService
 {
