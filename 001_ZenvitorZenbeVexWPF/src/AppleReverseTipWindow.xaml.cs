@@ -13,6 +13,7 @@ namespace Zenvitor.ZenbeVex.WPF
         public AppleReverseTipWindow()
         {
             InitializeComponent();
+            tbOpacity.Text = L10N.Get("AppleReverseTip");
         }
 
         /// <summary>

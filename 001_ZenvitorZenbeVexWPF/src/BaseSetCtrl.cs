@@ -74,6 +74,7 @@ namespace Zenvitor.ZenbeVex.WPF
 
             // Stays hidden until a sub-control calls ShowHelp.
             gridHelp.Visibility = System.Windows.Visibility.Collapsed;
+            tbHelp.Text = L10N.Get("KeySettingHelp");
             Loaded += OnLoaded;
         }
 

@@ -213,7 +213,7 @@ namespace Zenvitor.ZenbeVex.WPF
 
         private void OnSetCtrlLoaded(object sender, EventArgs e)
         {
-            (sender as BaseSetCtrl)?.UpdateLayout();
+            (sender as EnterSetCtrl)?.UpdateLayout();
         }
 
         /// <summary>

@@ -37,6 +37,7 @@ namespace Zenvitor.ZenbeVex.WPF
         public TutorialWindow()
         {
             InitializeComponent();
+            LoadVisualStyles();
             TipIndex = 1;
         }
 

@@ -37,6 +37,10 @@ namespace Zenvitor.ZenbeVex.WPF.Edit
         Text,
         Brush,
         Arrow,
-        Ellipse
+        Ellipse,
+        /// <summary>
+        /// Strokes drawn from outside input, such as a phone's remote drawing.
+        /// </summary>
+        Draw
     }
 }
