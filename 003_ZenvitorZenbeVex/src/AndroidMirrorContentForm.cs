@@ -2,15 +2,12 @@ namespace Zenvitor.ZenbeVex
 {
     using Zenvitor.ZenbeVex.Chromecast;
     using Zenvitor.ZenbeVex.Controls;
-    using Zenvitor.ZenbeVex.Media;
+    using Zenvitor.ZenbeVex.Launcher;
     using Zenvitor.ZenbeVex.Mirror;
     using Zenvitor.ZenbeVex.Mirror.CloudLib;
-    using Zenvitor.ZenbeVex.Settings;
-    using Zenvitor.ZenbeVex.Utils;
     using Zenvitor.ZenbeVex.WebConnect;
     using Zenvitor.ZenbeVex.WPF;
     using log4net;
-    using NetworkUtilities.DeviceFinders;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;
@@ -1132,7 +1129,7 @@ namespace Zenvitor.ZenbeVex
             if (!ChromecastServiceMgr.ChromecaseFirstCallBack)
             {
                 ChromecastServiceMgr.SetBroadcastSize(liveSize.Width, liveSize.Height);
-                ChromecastServiceMgr.ChromecaseFirstCallBack = false;
+                ChromecastServiceMgr.ChromecaseFirstCallBack = true;
             }
             this.ShowScreenSize = new Size(liveSize.Width, liveSize.Height);
         }

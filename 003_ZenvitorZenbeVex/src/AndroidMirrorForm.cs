@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Zenvitor.ZenbeVex
 {
-    public class AndroidMirrorForm : MirrorForm
+    public partial class AndroidMirrorForm : MirrorForm
     {
         /// <summary>
         /// Pixel slices of the frame bitmap. Top and bottom are larger than the sides because the
@@ -1277,7 +1277,7 @@ namespace Zenvitor.ZenbeVex
         {
             if (ContentForm?.CurControlDevice != null)
             {
-                ContentForm.SendKeyBoardEvent(KeybdEventType.POWER_TYPE);
+                ContentForm.SendKeyBoardEvent(KeybdEventType.POWER_TYPE, -1);
             }
         }
 

@@ -1317,7 +1317,7 @@ namespace Zenvitor.ZenbeVex
             // refuse message.
             if (!MirrorFormsMgr.CanShowMore(out authFailed))
             {
-                WebServiceMgr.SendChannelMessage(channelIpPort, "RefuseMorethenMirrorToPC");
+                WebServiceMgr.SendChannelMessage(channelIpPort, "RefuseMorethenMirrorToPc");
                 return;
             }
 
@@ -1589,7 +1589,7 @@ namespace Zenvitor.ZenbeVex
                 CloudServiceMgr.WXAgoraLeaveChannel();
                 CloudServiceMgr.WXSocketClientDestory();
                 CloudServiceMgr.WXAgoraClientDestory();
-                CloudServiceMgr.ScreenShotFinish(false);
+                CloudServiceMgr.ScreenShotFinish();
             });
             #endregion
             Task.Factory.StartNew(() =>

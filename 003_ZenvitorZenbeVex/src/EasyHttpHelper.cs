@@ -99,7 +99,7 @@ namespace Zenvitor.ZenbeVex
                 return new List<string>();
             }
 
-            return Utils.DecryptSupportApiString(keys, "").Split(',').ToList();
+            return Zenvitor.CommUtilities.Utils.DecryptSupportApiString(keys, "").Split(',').ToList();
         }
 
         public static string GetYutoubeVideoId(string search)

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.BaseForms;
-using Zenvitor.ZenbeVex.Util;
 
 namespace Zenvitor.ZenbeVex
 {

@@ -6,7 +6,6 @@
  * a caption or an input is raised as this control's own MouseDown, and any input's key change is
  * raised as OnKeyChanged. Rest disposes and recreates the row controls but does not position them.
  */
-using Zenvitor.ZenbeVex.Util;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

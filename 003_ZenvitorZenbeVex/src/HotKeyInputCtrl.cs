@@ -7,7 +7,6 @@
  * shortcuts; if free, it is applied through HotkeyHelper, saved and announced through
  * OnKeyChanged. Losing focus ends recording and restores the saved text when nothing was saved.
  */
-using Zenvitor.WinHelper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -183,6 +183,14 @@ namespace Zenvitor.ZenbeVex
         Image ToolBtnSubArrowDisabled { get; }
         Image ToolBtnHelpDisabled { get; }
         /// <summary>
+        /// Simple mode has no Hover or Disabled image; the toolbar reuses Down and Normal.
+        /// </summary>
+        Image SimpleModedNormal { get; }
+        Image SimpleModedDown { get; }
+        Image PurchaseNormal { get; }
+        Image PurchaseHover { get; }
+        Image PurchaseDown { get; }
+        /// <summary>
         /// The Phone buttons (Back, Home, Recent) and the iPhone and iPad Home buttons have no
         /// Disabled image. They come in Normal, Hover and Down only.
         /// </summary>

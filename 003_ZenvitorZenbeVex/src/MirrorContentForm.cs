@@ -11,16 +11,11 @@ using System.Web.UI;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using Zenvitor.AIREvent;
-using Zenvitor.ZenbeVex.ADS;
-using Zenvitor.ZenbeVex.Assistant;
 using Zenvitor.ZenbeVex.AusLib;
 using Zenvitor.ZenbeVex.BaseForms;
-using Zenvitor.ZenbeVex.Cast;
 using Zenvitor.ZenbeVex.Controls;
 using Zenvitor.ZenbeVex.Controls.Connect;
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.ZenbeVex.Model;
 using Zenvitor.ZenbeVex.WebConnect;
 using Zenvitor.ZenbeVex.WPF;
 using Zenvitor.CommUtilities;
@@ -31,7 +26,6 @@ using Control=System.Windows.Forms.Control;
 using Screen=System.Windows.Forms.Screen;
 using Size=System.Drawing.Size;
 using Point=System.Drawing.Point;
-using RequestOrientation;
 
 #endregion
 
@@ -583,7 +577,7 @@ namespace Zenvitor.ZenbeVex
                 {
                     // The output target and format come from settings as plain strings: anything
                     // other than "Clipboard" saves to a file, and any format other than "JPG" is
-                    // written as BMP.
+                    // written as PNG.
                     if (AppSettings.OutputImageTo == "Clipboard")
                     {
                         if (ClipboardHelper.SetImageToClipboard(screen))
@@ -593,7 +587,7 @@ namespace Zenvitor.ZenbeVex
                     }
                     else
                     {
-                        screen.Save(path, AppSettings.OutputImageFileFormat == "JPG" ? ImageFormat.Jpeg : ImageFormat.Bmp);
+                        screen.Save(path, AppSettings.OutputImageFileFormat == "JPG" ? ImageFormat.Jpeg : ImageFormat.Png);
                         ShowScreenshotTip(false, path);
                     }
                 }
@@ -805,7 +799,7 @@ namespace Zenvitor.ZenbeVex
         {
             Playing = false;
             Mirroring = true;
-            ParentMirrorForm.ToolbarForm.EnableButton(ToolButtonIndex.Setting, false);
+            ParentMirrorForm.ToolbarForm.EnableButton(MirrorToolbarForm.ButtonIndexOptions, false);
 
             ParentMirrorForm.IsRecordSupported = false;
 

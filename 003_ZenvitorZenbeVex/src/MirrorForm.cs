@@ -10,16 +10,9 @@
  * single static RecordingForm records which window owns the running recording.
  */
 using Zenvitor.ZenbeVex.AusLib;
-using Zenvitor.ZenbeVex.Core;
-using Zenvitor.ZenbeVex.Dac;
-using Zenvitor.ZenbeVex.Entity;
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.ZenbeVex.Utils;
 using Zenvitor.ZenbeVex.WPF;
 using Zenvitor.CommUtilities;
-using Zenvitor.CommUtilities.Net;
-using Zenvitor.Utils.IO;
-using Zenvitor.Utils.IO.Files;
 using Zenvitor.Utils.Record;
 using Zenvitor.Utils.ScreenRecorder.Imaging;
 using log4net;
@@ -331,6 +324,11 @@ namespace Zenvitor.ZenbeVex
         /// whiteboard handler.
         /// </summary>
         public bool IsRecordSupported { get; set; } = true;
+        /// <summary>
+        /// Simple mode: the toolbar is hidden. Whoever changes the mode hides or shows the toolbar
+        /// with it.
+        /// </summary>
+        public bool SimpleModeEnable { get; set; }
         #endregion
 
         #region Fields
@@ -2064,7 +2062,7 @@ namespace Zenvitor.ZenbeVex
             {
                 if (RecordingForm == this)
                 {
-                    toolbarForm?.SetRecordingStatus(false);
+                    toolbarForm?.SetRecordingStatus(false, 0);
                     toolbarForm?.EnableButton(3, MirrorConnected);
                 }
             });
@@ -2252,6 +2250,29 @@ namespace Zenvitor.ZenbeVex
             }
         }
 
+        /// <summary>
+        /// For the Boss hotkey: enable enters simple mode as the toolbar button does (connected
+        /// windows only); otherwise the window leaves it and its toolbar shows again.
+        /// </summary>
+        public void ChangeSimpleMode(bool enable)
+        {
+            if (enable)
+            {
+                if (MirrorConnected)
+                {
+                    EnableSimpleMode();
+                }
+            }
+            else if (SimpleModeEnable)
+            {
+                SimpleModeEnable = false;
+                if (toolbarForm != null)
+                {
+                    toolbarForm.Visible = Visible;
+                }
+            }
+        }
+
         private void EnableSimpleMode()
         {
             // Entering simple mode needs a licence and is not possible in fullscreen. The old tip
@@ -2301,7 +2322,7 @@ namespace Zenvitor.ZenbeVex
 
         private void OnIsRemoteChanged()
         {
-            contentForm?.ShowPanel(isRemote ? MirrorContentForm.PanelIndex.RemoteShare : MirrorContentForm.PanelIndex.ConnectControl);
+            contentForm?.ShowPanel(isRemote ? MirrorContentForm.PanelIndex.Remote : MirrorContentForm.PanelIndex.ConnectControl);
             if (IsRemote)
             {
                 Visible = true;
@@ -2321,7 +2342,7 @@ namespace Zenvitor.ZenbeVex
         }
         private void OnIsPPTChanged()
         {
-            contentForm?.ShowPanel(isPPT ? MirrorContentForm.PanelIndex.PPTControl : MirrorContentForm.PanelIndex.ConnectControl);
+            contentForm?.ShowPanel(isPPT ? MirrorContentForm.PanelIndex.PPT : MirrorContentForm.PanelIndex.ConnectControl);
             if (IsPPT)
             {
                 Visible = true;

@@ -306,6 +306,20 @@ namespace Zenvitor.ZenbeVex
             }
         }
 
+        /// <summary>
+        /// The Boss hotkey: when any window is in simple mode every window leaves it, otherwise
+        /// every connected window enters it.
+        /// </summary>
+        public static void ChangeSimpleMode()
+        {
+            var forms = FormList;
+            bool enable = !forms.Any(frm => frm.SimpleModeEnable);
+            foreach (var form in forms)
+            {
+                form.ChangeSimpleMode(enable);
+            }
+        }
+
         public static void CloseAll()
         {
             foreach (var form in FormList)

@@ -6,8 +6,9 @@ namespace Zenvitor.ZenbeVex {
     /// </summary>
     internal class MirrorLargeResourceTable : IResourceTable {
         /// <summary>
-        /// Landscape frame. Android, Apple and iPad frames, microphones and home buttons are
-        /// virtual; most other members are not, so a subclass can swap only those.
+        /// Landscape frame. Android, Apple and iPad frames, microphones, home buttons and the brand
+        /// logos and icons are virtual; most other members are not, so a subclass can swap only
+        /// those.
         /// </summary>
         public virtual System.Drawing.Image AndroidFrameLandscape {
             get {
@@ -136,7 +137,7 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
-        public System.Drawing.Image MainWinLogo {
+        public virtual System.Drawing.Image MainWinLogo {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.main_win_logo_2x;
             }
@@ -931,6 +932,36 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
+        public System.Drawing.Image SimpleModedNormal {
+            get {
+                return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.simpleMode_2x;
+            }
+        }
+        
+        public System.Drawing.Image SimpleModedDown {
+            get {
+                return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.simpleMode_down_2x;
+            }
+        }
+        
+        public System.Drawing.Image PurchaseNormal {
+            get {
+                return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.purchase_2x;
+            }
+        }
+        
+        public System.Drawing.Image PurchaseHover {
+            get {
+                return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.purchase_hover_2x;
+            }
+        }
+        
+        public System.Drawing.Image PurchaseDown {
+            get {
+                return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.purchase_down_2x;
+            }
+        }
+        
         /// <summary>
         /// Sub-arrow states mirror the keyboard numbering: _2 for Normal, _1 for Hover, the plain
         /// image for Down and _3 for Disabled.
@@ -1090,7 +1121,7 @@ namespace Zenvitor.ZenbeVex {
         /// <summary>
         /// The resource name lacks the _2x suffix, unlike the other entries in this table.
         /// </summary>
-        public System.Drawing.Image AboutLogo {
+        public virtual System.Drawing.Image AboutLogo {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.logo;
             }
@@ -1585,7 +1616,7 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
-        public System.Drawing.Image FloatDefaultLogo {
+        public virtual System.Drawing.Image FloatDefaultLogo {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.pop_alert_logo_2x;
             }
@@ -1783,7 +1814,7 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
-        public System.Drawing.Image RegisterLogo {
+        public virtual System.Drawing.Image RegisterLogo {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.register_logo_2x;
             }
@@ -2020,7 +2051,7 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
-        public System.Drawing.Image RectPopupIcon {
+        public virtual System.Drawing.Image RectPopupIcon {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.login_logo_2x;
             }
@@ -2128,13 +2159,13 @@ namespace Zenvitor.ZenbeVex {
             }
         }
         
-        public System.Drawing.Image RemoteConnecterShowNormal {
+        public virtual System.Drawing.Image RemoteConnecterShowNormal {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.rc_rightFloat_2x;
             }
         }
         
-        public System.Drawing.Image RemoteConnecterShowHover {
+        public virtual System.Drawing.Image RemoteConnecterShowHover {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.rc_rightFloatHover_2x;
             }
@@ -2446,7 +2477,7 @@ namespace Zenvitor.ZenbeVex {
         /// <summary>
         /// Returns an Icon rather than an Image.
         /// </summary>
-        public System.Drawing.Icon AppIcon {
+        public virtual System.Drawing.Icon AppIcon {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.ico_mirror;
             }
@@ -2455,7 +2486,7 @@ namespace Zenvitor.ZenbeVex {
         /// <summary>
         /// Returns the same icon resource as AppIcon.
         /// </summary>
-        public System.Drawing.Icon FeedbackIcon {
+        public virtual System.Drawing.Icon FeedbackIcon {
             get {
                 return global::Zenvitor.ZenbeVex.Resource.ResourceMirror.ico_mirror;
             }

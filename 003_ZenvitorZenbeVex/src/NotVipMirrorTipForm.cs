@@ -1,5 +1,4 @@
 using Zenvitor.ZenbeVex.Controls;
-using Zenvitor.ZenbeVex.PCClient;
 using Zenvitor.Utils.ScreenRecorder.Imaging;
 using System;
 using System.Collections.Generic;

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Controls;
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.ZenbeVex.Protocol;
-using BetterWinforms;
 using log4net;
 
 namespace Zenvitor.ZenbeVex

@@ -1,12 +1,5 @@
-using Zenvitor.ZenbeVex.AppServices;
 using Zenvitor.ZenbeVex.Controls;
-using Zenvitor.ZenbeVex.Devices;
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.ZenbeVex.Pages;
-using Zenvitor.ZenbeVex.PreferenceSetting;
-using Zenvitor.ZenbeVex.SocketCommands;
-using Zenvitor.ZenbeVex.SocketCommands.ReceiveCmd;
-using Zenvitor.ZenbeVex.Utilities;
 using Zenvitor.CommUtilities;
 using Zenvitor.CommUtilities.Native;
 using Zenvitor.CommUtilities.Native.Passport;

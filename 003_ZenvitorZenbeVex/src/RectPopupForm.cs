@@ -1,5 +1,3 @@
-using Zenvitor.ZenbeVex.Utilities;
-using Zenvitor.ZenbeVex.MvvmModule;
 using System;
 using System.ComponentModel;
 using System.Drawing;

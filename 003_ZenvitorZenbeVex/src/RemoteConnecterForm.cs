@@ -4,7 +4,6 @@ using System.Drawing;
 using Zenvitor.ZenbeVex.Resource;
 using Zenvitor.Utils.ScreenRecorder.Imaging;
 using System.Drawing.Drawing2D;
-using WinCaptureNet;
 
 namespace Zenvitor.ZenbeVex
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using Zenvitor.ZenbeVex.Resource;
 using Zenvitor.Utils.ScreenRecorder.Imaging;
-using WinCaptureNet;
 
 namespace Zenvitor.ZenbeVex
 {

@@ -74,7 +74,7 @@ namespace Zenvitor.ZenbeVex
         /// <summary>
         /// With one screen, no control, or no handle yet, the primary screen is used.
         /// </summary>
-        public static Rectangle GetControlInsideScreenBounds(Control ctrl, bool client)
+        public static Rectangle GetControlInsideScreenBounds(Control ctrl, bool client = false)
         {
             Rectangle rect;
             if (Screen.AllScreens.Length == 1 || ctrl == null || !ctrl.IsHandleCreated)

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using log4net;
 using System.Diagnostics;
 using Zenvitor.ZenbeVex.Controls;
-using Zenvitor.ZenbeVex.Utils;
 
 namespace Zenvitor.ZenbeVex
 {

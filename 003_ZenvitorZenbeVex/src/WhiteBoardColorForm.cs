@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.DrawingEdit;
-using Zenvitor.ZenbeVex.Native32;
-using Zenvitor.ZenbeVex.Tools;
 
 namespace Zenvitor.ZenbeVex
 {

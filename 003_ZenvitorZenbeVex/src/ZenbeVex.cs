@@ -17,10 +17,8 @@ using WebSocket4Net;
 using Zenvitor;
 using Zenvitor.Utils;
 using Zenvitor.Utils.ScreenRecorder;
-using Zenvitor.WinApi.VideoWall;
 using Zenvitor.CommUtilities;
 using Zenvitor.Utils.ScreenRecorder.Imaging;
-using Zenvitor.Utils.IO;
 using Newtonsoft.Json;
 
 
@@ -47,6 +45,70 @@ namespace Zenvitor.ZenbeVex
 
         [DllImport("H264Decoder.dll", EntryPoint = "ReleaseFrameData", CallingConvention = CallingConvention.Cdecl)]
         public static extern void ReleaseFrameData(IntPtr pData);
+
+        /// <summary>
+        /// Picture size of each open decode session; guards the one native decoder as well.
+        /// </summary>
+        static readonly System.Collections.Generic.Dictionary<int, Size> sessions = new System.Collections.Generic.Dictionary<int, Size>();
+
+        /// <summary>
+        /// Initializes the native decoder once for every session. A failure is logged, so the
+        /// callers' type still loads without the decoder.
+        /// </summary>
+        public static void InitializeAll()
+        {
+            try
+            {
+                log.InfoFormat("H264 decoder initialized: {0}.", Initialize());
+            }
+            catch (Exception e)
+            {
+                log.Error(e.Message);
+            }
+        }
+
+        public static void InitializeSession(int sessionID)
+        {
+            lock (sessions)
+            {
+                sessions[sessionID] = Size.Empty;
+            }
+        }
+
+        public static void UnInitializeSession(int sessionID)
+        {
+            lock (sessions)
+            {
+                sessions.Remove(sessionID);
+            }
+        }
+
+        /// <summary>
+        /// Decodes one packet of a session and gives the session's picture size: a packet that
+        /// yields no size reports the last one the session had. The frame is released at once,
+        /// since only its size is used.
+        /// </summary>
+        public static void DecodeDataAsAVFrame(int sessionID, byte[] data, out int width, out int height)
+        {
+            lock (sessions)
+            {
+                var frame = DecodeDataAsAVFrame(data, out width, out height);
+                if (frame != IntPtr.Zero)
+                {
+                    ReleaseFrameData(frame);
+                }
+
+                if (width > 0 && height > 0)
+                {
+                    sessions[sessionID] = new Size(width, height);
+                }
+                else if (sessions.TryGetValue(sessionID, out Size size))
+                {
+                    width = size.Width;
+                    height = size.Height;
+                }
+            }
+        }
 
         public static Image DecodeDataAsBitmap(byte[] data)
         {
@@ -134,154 +196,5 @@ namespace Zenvitor.ZenbeVex
             return IntPtr.Zero;
         }
 
-    }
-
-    public class WebChannel
-    {
-        private ILog log = LogManager.GetLogger(typeof(WebChannel));
-
-        private IPAddress ipAddr;
-
-        public string IP
-        {
-            get { return ipAddr == null ? "" : ipAddr.ToString(); }
-        }
-
-        private int port; 
-        public string Port
-        {
-            get { return port.ToString(); }
-        }
-
-        public string IPPort
-        {
-            get { return string.Format("{0}:{1}", IP, port); }
-        }
-
-        public WebChannel(IPAddress ip, int port)
-        {
-            ipAddr = ip;
-            this.port = port;
-        }
-
-        WebSocket channelSocket;
-
-        public delegate void ChannelMessageHanlder(WebChannel sender, string message);
-
-        /// <summary>
-        /// The empty default handler lets the event be raised without a null check.
-        /// </summary>
-        public event ChannelMessageHanlder ChannelMessage = delegate { };
-
-        public bool Start()
-        {
-            // An existing socket counts as started. It is cleared only by the Closed handler, so
-            // Start can connect again after a close.
-            if (channelSocket != null)
-                return true;
-
-            log.DebugFormat("Starting channel socket: {0}.", IPPort);
-
-            try
-            {
-                // Doubled braces produce literal JSON braces, giving
-                // Key={"deviceName":"name","version":N,"castType":M}. version and castType are
-                // written unquoted, so they go out as JSON numbers.
-                var url = string.Format("ws://{0}/channel.do?Key={{\"deviceName\":\"{1}\",\"version\":{2},\"castType\":{3}}}", IPPort, AirPlayHelper.AirPlaySvrName, App.ShortVersion, GetWebCastType());
-
-                channelSocket = new WebSocket(url);
-                channelSocket.Opened += new EventHandler(channelSocket_Opened);
-                channelSocket.Error += new EventHandler<SuperSocket.ClientEngine.ErrorEventArgs>(channelSocket_Error);
-                channelSocket.Closed += new EventHandler(channelSocket_Closed);
-                channelSocket.MessageReceived += new EventHandler<MessageReceivedEventArgs>(channelSocket_MessageReceived);
-                // Open does not wait for the connection, so a true result means the attempt began;
-                // the outcome arrives through Opened or Closed.
-                channelSocket.Open();
-
-                return true;
-            }
-            catch (Exception e)
-            {
-                channelSocket = null;
-                log.ErrorFormat("Error in start channel socket: {0}, {1}.", IPPort, e.Message);
-            }
-
-            return false;
-        }
-
-        public void Stop()
-        {
-            // The socket is not cleared here; the Closed handler clears it.
-            if (channelSocket != null)
-                channelSocket.Close();
-        }
-
-        public void SendMessage(string message)
-        {
-            try
-            {
-                // Messages sent while no socket exists are dropped silently.
-                if (channelSocket != null)
-                    channelSocket.Send(message);
-            }
-            catch (Exception e)
-            {
-                log.ErrorFormat("Error in sending message: {0}, {1}.", e.Message, message);
-            }
-        }
-        
-        void channelSocket_Opened(object sender, EventArgs e)
-        {
-            log.InfoFormat("ChannelSocket Opened: {0}.", IPPort);
-            // Open and close are reported as the plain texts "Opened" and "Closed" on the same
-            // event that carries device messages.
-            ChannelMessage(this, "Opened");
-        }
-
-        void channelSocket_Error(object sender, SuperSocket.ClientEngine.ErrorEventArgs e)
-        {
-            log.WarnFormat("channelSocket Errored: {0}.", IPPort);
-        }
-
-        void channelSocket_Closed(object sender, EventArgs e)
-        {
-            log.InfoFormat("channelSocket Closed: {0}.", IPPort);
-
-            // Cleared before ChannelMessage is raised, so a handler that calls Start creates a new
-            // socket.
-            channelSocket = null;
-            ChannelMessage(this, "Closed");
-        }
-        
-        void channelSocket_MessageReceived(object sender, MessageReceivedEventArgs e)
-        {
-            try
-            {
-                // Handler exceptions are logged here so they do not reach the socket's receive
-                // path.
-                ChannelMessage(this, e.Message);
-            }
-            catch (Exception ex)
-            {
-                log.ErrorFormat("Errored: {0}, {1}.", ex.Message, e.Message);
-            }
-        }
-
-        static int GetWebCastType()
-        {
-            return AppSettings.AppWebCastType;
-        }
-    }
-
-    public class WebImageReceivedEventArgs : EventArgs
-    {
-        public Image Image { get; set; }
-        public IntPtr FramePtr { get; set; }
-        public bool UpdateSize { get; set; }
-        public Size NewSize { get; set; }
-
-        public WebImageReceivedEventArgs()
-        {
-        }
     }
 }

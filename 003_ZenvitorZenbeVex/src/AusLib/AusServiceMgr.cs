@@ -1,7 +1,6 @@
 using System;
 
 using Zenvitor.CommUtilities;
-using Zenvitor.ZenbeVex.Auslib;
 
 namespace Zenvitor.ZenbeVex.AusLib
 {

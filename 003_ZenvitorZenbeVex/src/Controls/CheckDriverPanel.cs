@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Zenvitor.CommUtilities.Callbacks;
 using log4net;
 
 namespace Zenvitor.ZenbeVex.Controls

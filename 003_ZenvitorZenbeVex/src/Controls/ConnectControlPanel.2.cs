@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Mirror.CloudLib;
 using log4net;
-using Zenvitor.ZenbeVex.Controls.Cloud;
 using Zenvitor.Utils.Record;
 
 namespace Zenvitor.ZenbeVex.Controls
@@ -415,7 +414,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 // LoginStatus.
                 CloudServiceMgr.UserLoginStatus = Account.IsActived || RegisterMgr.IsLicenseRegistered
                     ? CloudServiceMgr.CloudLoginStatus.VIPStatus
-                    : CloudServiceMgr.CloudLoginStatus.NoVIPStatus;
+                    : CloudServiceMgr.CloudLoginStatus.BuyStatus;
             }
             else
             {
@@ -452,7 +451,7 @@ namespace Zenvitor.ZenbeVex.Controls
             }
 
             CloudServiceMgr.UserLoginStatus = Account.IsLogged
-                ? CloudServiceMgr.CloudLoginStatus.NoVIPStatus
+                ? CloudServiceMgr.CloudLoginStatus.BuyStatus
                 : CloudServiceMgr.CloudLoginStatus.LoginStatus;
 
             // Redirect to the login panel only when the cloud page or the USB page is showing, the

@@ -1,6 +1,5 @@
 using Zenvitor.ZenbeVex.Mirror;
 using Zenvitor.CommUtilities;
-using Zenvitor.CommUtilities.Helper;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -61,7 +61,7 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             BehaviorData.AddCount("expose_noMobileDevice", 1);
             // The Chinese UI goes to a different panel than other languages.
-            var idx = App.IsChs ? MirrorContentForm.PanelIndex.ConnectingPhone : MirrorContentForm.PanelIndex.PcSignal;
+            var idx = App.IsChs ? MirrorContentForm.PanelIndex.MobileHelpCN : MirrorContentForm.PanelIndex.MobileHelpEN;
             (FindForm() as MirrorContentForm)?.ShowPanel(idx, -1, -1);
         }
         private void picAndroid_Click(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zenvitor.ZenbeVex.Mirror.Device;
 using log4net;
 
 namespace Zenvitor.ZenbeVex.Controls

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Zenvitor.ZenbeVex.Mirror.Device;
 using Zenvitor.ZenbeVex.WebConnect;
 using log4net;
 

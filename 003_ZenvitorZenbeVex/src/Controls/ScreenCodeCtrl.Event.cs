@@ -1,6 +1,5 @@
 using Zenvitor.ZenbeVex.Mirror;
 using Zenvitor.ZenbeVex.Mirror.CloudLib;
-using Zenvitor.ZenbeVex.Mirror.Device;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.ZenbeVex.Mirror.Device;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -13,8 +13,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zenvitor.Communication;
-using Zenvitor.Utilities;
 using Zenvitor.Utils.Record;
 using System.IO;
 

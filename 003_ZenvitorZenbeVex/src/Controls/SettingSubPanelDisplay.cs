@@ -6,9 +6,6 @@ using System.Windows.Forms;
 
 using Zenvitor.CommUtilities;
 
-using Zenvitor.ZenbeVex.Languages;
-using Zenvitor.ZenbeVex.Models.Data;
-using Zenvitor.ZenbeVex.Models.Resources;
 
 namespace Zenvitor.ZenbeVex.Controls
 {

@@ -64,7 +64,7 @@ namespace Zenvitor.ZenbeVex.Controls {
             base.OnLoad(e);
 
             if (!this.DesignMode) {
-                this.picFeedBack.Image = ResMgr.Table.FeedBack;
+                this.picFeedBack.Image = ResMgr.Table.SetFeedbackNormal;
 
                 // Both groups get the same new ToolTip in their Tag, separate from the page's
                 // toolTip that serves the feedback icon.
@@ -206,8 +206,8 @@ namespace Zenvitor.ZenbeVex.Controls {
             this.linkLblReset = new System.Windows.Forms.LinkLabel();
             this.lblFocus = new System.Windows.Forms.Label();
             this.picFeedBack = new System.Windows.Forms.PictureBox();
-            this.hotKeyGroupCommon = new Zenvitor.ZenbeVex.Controls.HotKeyGroupCtrl();
-            this.hotKeyGroupControl = new Zenvitor.ZenbeVex.Controls.HotKeyGroupCtrl();
+            this.hotKeyGroupCommon = new Zenvitor.ZenbeVex.HotKeyGroupCtrl();
+            this.hotKeyGroupControl = new Zenvitor.ZenbeVex.HotKeyGroupCtrl();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.pnlHotKey.SuspendLayout();
             this.pnlLink.SuspendLayout();

@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Chromecast;
-using Zenvitor.ZenbeVex.DAL;
 using Zenvitor.ZenbeVex.WPF;
 using Zenvitor.CommUtilities;
 using log4net;

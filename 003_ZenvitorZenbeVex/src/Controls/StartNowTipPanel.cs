@@ -9,11 +9,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zenvitor.Common.Logging;
-using Zenvitor.Common.Network;
-using Zenvitor.Common.Util;
-using Zenvitor.ZenbeVex.Comm;
-using Zenvitor.ZenbeVex.Log;
 using Zenvitor.ZenbeVex.Mirror;
 
 #endregion

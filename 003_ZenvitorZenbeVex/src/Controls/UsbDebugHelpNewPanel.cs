@@ -11,7 +11,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Mirror;
-using Zenvitor.Utils.Misc;
 
 // ReSharper disable once CheckNamespace
 namespace Zenvitor.ZenbeVex.Controls

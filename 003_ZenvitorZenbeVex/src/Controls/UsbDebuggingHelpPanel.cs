@@ -1,4 +1,3 @@
-using Zenvitor.ZenbeVex.Extensions;
 using Zenvitor.ZenbeVex.Mirror;
 using System;
 using System.Windows.Forms;

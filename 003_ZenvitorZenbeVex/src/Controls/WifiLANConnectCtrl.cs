@@ -13,7 +13,6 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Zenvitor.CommUtilities.Tool;
 
 namespace Zenvitor.ZenbeVex.Controls
 {

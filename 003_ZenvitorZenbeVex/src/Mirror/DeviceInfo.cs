@@ -83,6 +83,11 @@ namespace Zenvitor.ZenbeVex.Mirror
         public DeviceControlState ControlState { get; set; }
 
         /// <summary>
+        /// The state of a device that no control is started for: a list click may start one.
+        /// </summary>
+        public const DeviceControlState NotControllable = DeviceControlState.None;
+
+        /// <summary>
         /// The key passed to every MirrorLib control call. It is the ID when one is present and
         /// otherwise the IP.
         /// </summary>

@@ -196,6 +196,12 @@ namespace Zenvitor.ZenbeVex.Mirror
         /// </summary>
         [DllImport("WXMedia.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern void WXSoundPlayerWriteData(IntPtr intptr, byte[] data, int len);
+
+        /// <summary>
+        /// 设置视频渲染的亮度(0)、对比度(1)、饱和度(2)
+        /// </summary>
+        [DllImport("WXMedia.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern void WXVideoRenderSetLut(int index, int value);
         #endregion  
 
         /// <summary>

@@ -80,7 +80,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
             {
                 channelSocket = new WebSocket4Net.WebSocket(CreateUrl());
                 // Rejects connections whose certificate fails validation.
-                channelSocket.AllowUnstrustedCertificate = false;
+                channelSocket.Security.AllowUnstrustedCertificate = false;
 
                 channelSocket.Opened += OnSocketOpened;
                 channelSocket.Error += OnSocketError;

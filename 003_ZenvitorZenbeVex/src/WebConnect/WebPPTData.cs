@@ -77,7 +77,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
             try
             {
                 dataSocket = new WebSocket4Net.WebSocket(string.Format("ws://{0}/ppt.do", IPPort));
-                dataSocket.AllowUnstrustedCertificate = false;
+                dataSocket.Security.AllowUnstrustedCertificate = false;
                 dataSocket.Opened += dataSocket_Opened;
                 dataSocket.Error += dataSocket_Error;
                 dataSocket.Closed += dataSocket_Closed;

@@ -377,7 +377,7 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
         private void InitializeComponent()
         {
             this.lnkLANScreen = new System.Windows.Forms.LinkLabel();
-            this.cloudLogin = new Zenvitor.ZenbeVex.Controls.Connect.CloudLoginPanel();
+            this.cloudLogin = new Zenvitor.ZenbeVex.Controls.CloudLoginPanel();
             this.picUserNotes = new System.Windows.Forms.PictureBox();
             this.cloudBuy = new Zenvitor.ZenbeVex.Controls.Connect.CloudBuyPanel();
             this.picUserNotesDetail = new System.Windows.Forms.PictureBox();

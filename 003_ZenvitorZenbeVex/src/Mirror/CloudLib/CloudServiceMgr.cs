@@ -647,7 +647,7 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
         /// Calling this more than once is harmless for the leave itself, but the hide or complete
         /// handlers fire every time.
         /// </summary>
-        private static void ScreenShotFinish()
+        public static void ScreenShotFinish()
         {
             WXAgoraLeaveChannel();
             if (AgoraType == WXAGORA_ENDIAN_TYPE.WXAGORA_RECEIVER)

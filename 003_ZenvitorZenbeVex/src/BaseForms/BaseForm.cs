@@ -1,0 +1,165 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Zenvitor.ZenbeVex.Controls;
+
+namespace Zenvitor.ZenbeVex.BaseForms
+{
+    /// <summary>
+    /// Base of the program's borderless forms. While DisableUserClose is set, a close the user asks
+    /// for (close box, Alt+F4, Close()) is cancelled and only DoClose closes the form.
+    /// </summary>
+    public class BaseForm : Form
+    {
+        private const int WS_EX_TOOLWINDOW = 0x80;
+
+        private bool toolTipStyle;
+
+        private DisableMaskCtrl disableMask;
+
+        public BaseForm()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Cancels every close with reason UserClosing that does not come through DoClose.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool DisableUserClose { get; set; }
+
+        /// <summary>
+        /// Set by DoClose: the close was asked for by the program, not refused by DisableUserClose.
+        /// </summary>
+        [Browsable(false)]
+        public bool UserClosingForm { get; private set; }
+
+        /// <summary>
+        /// Closes the form even while DisableUserClose is set.
+        /// </summary>
+        public void DoClose()
+        {
+            UserClosingForm = true;
+            Close();
+        }
+
+        /// <summary>
+        /// Gives the window the tool-window style: no taskbar button and no Alt+Tab entry.
+        /// </summary>
+        public void SetToolTipFormStyle()
+        {
+            if (!toolTipStyle)
+            {
+                toolTipStyle = true;
+                if (IsHandleCreated)
+                {
+                    UpdateStyles();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Centres the form in the working area of the screen under the cursor.
+        /// </summary>
+        public void CenterToCurScreen()
+        {
+            Rectangle area = Screen.FromPoint(Cursor.Position).WorkingArea;
+            Location = new Point(area.Left + (area.Width - Width) / 2, area.Top + (area.Height - Height) / 2);
+        }
+
+        /// <summary>
+        /// Centres the form on its owner, kept inside the owner's screen; without an owner it
+        /// centres on the current screen.
+        /// </summary>
+        public void CenterToMyParent()
+        {
+            if (Owner == null)
+            {
+                CenterToCurScreen();
+                return;
+            }
+
+            Rectangle ob = Owner.Bounds;
+            Rectangle area = Screen.FromControl(Owner).WorkingArea;
+            int x = ob.Left + (ob.Width - Width) / 2;
+            int y = ob.Top + (ob.Height - Height) / 2;
+            x = System.Math.Max(area.Left, System.Math.Min(x, area.Right - Width));
+            y = System.Math.Max(area.Top, System.Math.Min(y, area.Bottom - Height));
+            Location = new Point(x, y);
+        }
+
+        /// <summary>
+        /// Covers the client area with a half-dark mask while a modal dialog of this form is open.
+        /// </summary>
+        public virtual void ShowDisableMask(bool show)
+        {
+            if (show)
+            {
+                if (disableMask == null)
+                {
+                    disableMask = new DisableMaskCtrl { Dock = DockStyle.Fill };
+                    Controls.Add(disableMask);
+                }
+                disableMask.Visible = true;
+                disableMask.BringToFront();
+            }
+            else if (disableMask != null)
+            {
+                disableMask.Visible = false;
+            }
+        }
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams cp = base.CreateParams;
+                if (toolTipStyle)
+                {
+                    cp.ExStyle |= WS_EX_TOOLWINDOW;
+                }
+                return cp;
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+
+            if (DisableUserClose && !UserClosingForm && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
+        }
+
+        #region Designer stuff
+
+        private IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // BaseForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.ClientSize = new System.Drawing.Size(284, 262);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.Name = "BaseForm";
+            this.Text = "BaseForm";
+            this.ResumeLayout(false);
+        }
+
+        #endregion Designer stuff
+    }
+}

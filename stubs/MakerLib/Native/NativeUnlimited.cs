@@ -1,0 +1,15 @@
+// Stand-in for the maker's bundle launcher check: this program is never launched by another product.
+namespace Zenvitor.CommUtilities.Native.Unlimited
+{
+    public static class NativeUnlimited
+    {
+        public static bool LaunchedByUnlimited { get; private set; }
+
+        public static string AuthorizedAppLanguage { get; private set; } = "";
+
+        public static void AuthorizeCheck(bool showWindow, string arguments)
+        {
+            LaunchedByUnlimited = false;
+        }
+    }
+}
