@@ -1096,6 +1096,8 @@ namespace Zenvitor.ZenbeVex
         /// </summary>
         private void OnChromecastStartResult(int retCode)
         {
+            // Phones on the web channel are told whether the cast receiver is up.
+            WebServiceMgr.NotifyCastServerStarted(ChromecastServiceMgr.ChromecastRunning);
             if (retCode == 0)
             {
                 ChromecastServiceMgr.NeedServiceStartFailedNotify = false;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Zenvitor.WinAPI;
 using System.Security.Permissions;
 using Zenvitor.ZenbeVex.BaseForms;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Controls;
-using Zenvitor.CommUtilities;
 
 namespace Zenvitor.ZenbeVex
 {

@@ -5,7 +5,6 @@
  * AppSettings, AirPlayHelper and the record and utility config classes, so it relies on those
  * being set up first.
  */
-using Zenvitor.CommUtilities;
 using log4net;
 using System;
 

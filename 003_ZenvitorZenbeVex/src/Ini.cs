@@ -1,4 +1,3 @@
-using Zenvitor.CommUtilities;
 using System;
 using System.Drawing;
 using System.IO;

@@ -19,7 +19,6 @@ using Zenvitor.ZenbeVex.Mirror;
 using Zenvitor.ZenbeVex.WebConnect;
 using Zenvitor.ZenbeVex.WPF;
 using Zenvitor.CommUtilities;
-using Zenvitor.CommUtilities.Native;
 using Zenvitor.Utils.Record;
 using log4net;
 using Control=System.Windows.Forms.Control;

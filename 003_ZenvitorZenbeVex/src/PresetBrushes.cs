@@ -1,5 +1,4 @@
 using System.Drawing;
-using Zenvitor.WinAPI;
 
 namespace Zenvitor.ZenbeVex
 {

@@ -15,10 +15,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using WebSocket4Net;
 using Zenvitor;
-using Zenvitor.Utils;
-using Zenvitor.Utils.ScreenRecorder;
-using Zenvitor.CommUtilities;
-using Zenvitor.Utils.ScreenRecorder.Imaging;
 using Newtonsoft.Json;
 
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.Properties;
-using Zenvitor.CommUtilities;
 
 namespace Zenvitor.ZenbeVex.Controls
 {

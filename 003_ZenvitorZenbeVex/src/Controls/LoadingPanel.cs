@@ -1,6 +1,5 @@
 using Zenvitor.ZenbeVex;
 using Zenvitor.ZenbeVex.AusLib;
-using Zenvitor.CommUtilities;
 using System;
 using System.ComponentModel;
 using System.Drawing;

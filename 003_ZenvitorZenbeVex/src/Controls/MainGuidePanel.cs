@@ -166,7 +166,8 @@ namespace Zenvitor.ZenbeVex.Controls
 
         private void OnGuideCompleted(BaseGuidePanel.GuideType type)
         {
-            OwnerContentForm?.ShowPanel(MirrorContentForm.PanelIndex.ConnectControl, 0, 0);
+            // Also lets iPhone-over-USB messages through again, which the first-run guide held back.
+            OwnerContentForm?.ParentMirrorForm?.GuideFormComplated();
         }
 
         private void UpdateLayout()

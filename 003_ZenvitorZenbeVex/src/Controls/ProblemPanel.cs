@@ -1,5 +1,4 @@
 using Zenvitor.ZenbeVex;
-using Zenvitor.CommUtilities;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -5,7 +5,6 @@
  * first hotkey edit shows a one-time balloon pointing at the feedback icon. Mouse clicks send
  * focus to a zero-width label, and ProcessCmdKey swallows every command key.
  */
-using Zenvitor.CommUtilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Zenvitor.ZenbeVex.Mirror.ScreenMgr;
 using log4net;
 using System;
 using System.IO;
