@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.BaseForms;
 using Zenvitor.ZenbeVex.Controls;
@@ -9,13 +12,56 @@ using Xunit;
 namespace Zenvitor.ZenbeVex.Tests
 {
     /// <summary>
+    /// The screen tests that share the program's static state (settings, hotkey table, language,
+    /// the single-instance prompts): they run one at a time, with no other test beside them.
+    /// </summary>
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class ScreenCollection
+    {
+        public const string Name = "Screens";
+    }
+
+    /// <summary>
+    /// Keeps the exceptions thrown in message handlers while it lives. Without a handler Mono
+    /// prints such an exception and the thread's next modal dialogs end at once; under Mono a page
+    /// whose load reaches a WPF-holding form throws so.
+    /// </summary>
+    internal sealed class ThreadExceptions : IDisposable
+    {
+        public readonly List<Exception> Caught = new List<Exception>();
+
+        public ThreadExceptions()
+        {
+            Application.ThreadException += OnThreadException;
+        }
+
+        /// <summary>
+        /// Every exception kept names the missing WPF assembly, so nothing else failed.
+        /// </summary>
+        public void AssertOnlyWpfMissing()
+        {
+            Assert.All(Caught, e => Assert.Contains("PresentationFramework", e.Message));
+        }
+
+        public void Dispose()
+        {
+            Application.ThreadException -= OnThreadException;
+        }
+
+        private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            Caught.Add(e.Exception);
+        }
+    }
+
+    /// <summary>
     /// The content form's pages that load without WPF, each shown in a plain form under Xvfb: the
     /// settings panel, the connect page and the connection guide. The content form itself holds
     /// WPF windows, so the pages are driven the way its ShowPanel and the user drive them.
     /// </summary>
     public class ScreenTests
     {
-        private static Form Host(Control page)
+        internal static Form Host(Control page)
         {
             var form = new Form { Width = 460, Height = 660 };
             page.Dock = DockStyle.Fill;
@@ -25,22 +71,23 @@ namespace Zenvitor.ZenbeVex.Tests
             return form;
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
         }
 
-        private static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
 
         /// <summary>
-        /// Lets the message loop run (timers, posted calls) until the condition holds.
+        /// Lets the message loop run (timers, posted calls) until the condition holds or the time
+        /// is up.
         /// </summary>
-        private static void PumpUntil(Func<bool> condition)
+        internal static void PumpUntil(Func<bool> condition, int milliseconds = 5000)
         {
-            var end = DateTime.Now.AddSeconds(5);
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
@@ -48,9 +95,78 @@ namespace Zenvitor.ZenbeVex.Tests
             }
         }
 
-        private static Control VisibleChild(Control parent, Type baseType)
+        internal static Control VisibleChild(Control parent, Type baseType)
         {
             return parent.Controls.Cast<Control>().Single(c => baseType.IsInstanceOfType(c) && c.Visible);
+        }
+
+        /// <summary>
+        /// A left click at (x, y) of the control, delivered to its own handlers.
+        /// </summary>
+        internal static void Click(Control control, int x, int y)
+        {
+            var e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            Raise(control, "OnMouseMove", e);
+            Raise(control, "OnMouseDown", e);
+            Raise(control, "OnMouseUp", e);
+            Raise(control, "OnMouseClick", e);
+        }
+
+        /// <summary>
+        /// Runs answer on the dialog of type T once it is open: a modal dialog blocks the test's
+        /// thread in its own message loop, where this timer still ticks. Call the returned check
+        /// after the dialog: it fails if the dialog never opened, rethrows what answer threw and
+        /// fails if the answer left the dialog open (the dialog is closed then, so the test does
+        /// not hang).
+        /// </summary>
+        internal static Action WhenOpen<T>(Action<T> answer) where T : Form
+        {
+            bool answered = false;
+            ExceptionDispatchInfo failure = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (o, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (!answered && dialog != null)
+                {
+                    answered = true;
+                    timer.Interval = 5000;
+                    try
+                    {
+                        answer(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ExceptionDispatchInfo.Capture(ex);
+                        timer.Stop();
+                        dialog.Dispose();
+                    }
+                }
+                else if (answered && dialog != null)
+                {
+                    timer.Stop();
+                    dialog.Dispose();
+                    failure = ExceptionDispatchInfo.Capture(new Exception(typeof(T).Name + " stayed open after the answer"));
+                }
+            };
+            timer.Start();
+            return () =>
+            {
+                timer.Dispose();
+                failure?.Throw();
+                Assert.True(answered, typeof(T).Name + " did not open");
+            };
+        }
+
+        /// <summary>
+        /// The program's texts, as Program loads them at start (under the test runner the start
+        /// folder is the runner's, so the Lang folder beside the tests is loaded).
+        /// </summary>
+        internal static void UseProgramLanguage()
+        {
+            LanguageHelper.Initilize();
+            Zenvitor.CommUtilities.Lang.Init(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lang"));
+            LanguageHelper.ChangeLanguage("English");
         }
 
         /// <summary>
@@ -136,23 +252,6 @@ namespace Zenvitor.ZenbeVex.Tests
                 panel.ShowPage((int)BaseGuidePanel.GuideType.Android, 1);
                 Assert.IsType<AndroidGuidePanel2>(VisibleChild(panel, typeof(BaseGuidePanel)));
             }
-        }
-
-        /// <summary>
-        /// The mirror windows and the content form refuse a close the user asks for while
-        /// DisableUserClose is set; the program closes them through DoClose.
-        /// </summary>
-        [Fact]
-        public void DisableUserCloseRefusesCloseButNotDoClose()
-        {
-            var form = new BaseForm { DisableUserClose = true };
-            form.Show();
-            form.Close();
-            Assert.False(form.IsDisposed);
-            Assert.True(form.Visible);
-
-            form.DoClose();
-            Assert.True(form.IsDisposed);
         }
     }
 }

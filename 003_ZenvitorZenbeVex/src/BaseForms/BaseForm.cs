@@ -6,8 +6,9 @@ using Zenvitor.ZenbeVex.Controls;
 namespace Zenvitor.ZenbeVex.BaseForms
 {
     /// <summary>
-    /// Base of the program's borderless forms. While DisableUserClose is set, a close the user asks
-    /// for (close box, Alt+F4, Close()) is cancelled and only DoClose closes the form.
+    /// Base of the program's borderless forms. While DisableUserClose is set, the close the user asks
+    /// for through the system menu (close box, Alt+F4) is ignored; the program still closes the
+    /// form with Close or DoClose.
     /// </summary>
     public class BaseForm : Form
     {
@@ -23,7 +24,7 @@ namespace Zenvitor.ZenbeVex.BaseForms
         }
 
         /// <summary>
-        /// Cancels every close with reason UserClosing that does not come through DoClose.
+        /// Ignores the system close command (close box, Alt+F4).
         /// </summary>
         [DefaultValue(false)]
         public bool DisableUserClose { get; set; }
@@ -35,7 +36,8 @@ namespace Zenvitor.ZenbeVex.BaseForms
         public bool UserClosingForm { get; private set; }
 
         /// <summary>
-        /// Closes the form even while DisableUserClose is set.
+        /// Closes the form as asked by the program; subclasses that keep themselves open on Close
+        /// (MirrorContentForm) let this one through.
         /// </summary>
         public void DoClose()
         {
@@ -122,14 +124,14 @@ namespace Zenvitor.ZenbeVex.BaseForms
             }
         }
 
-        protected override void OnFormClosing(FormClosingEventArgs e)
+        protected override void WndProc(ref Message m)
         {
-            base.OnFormClosing(e);
-
-            if (DisableUserClose && !UserClosingForm && e.CloseReason == CloseReason.UserClosing)
+            // WM_SYSCOMMAND with SC_CLOSE
+            if (DisableUserClose && m.Msg == 0x0112 && ((int)m.WParam & 0xFFF0) == 0xF060)
             {
-                e.Cancel = true;
+                return;
             }
+            base.WndProc(ref m);
         }
 
         #region Designer stuff
