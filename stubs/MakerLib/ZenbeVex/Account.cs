@@ -18,6 +18,7 @@ namespace Zenvitor.ZenbeVex
         // Only the tests set these (by reflection); nothing here makes an account paid.
         private static bool actived = false;
         private static bool logged = false;
+        private static int durations = 0;
 
         public static event EventHandler RegisterStatusMightChanged = delegate { };
         public static event EventHandler PassportLoginedStatusChanged = delegate { };
@@ -53,7 +54,7 @@ namespace Zenvitor.ZenbeVex
         /// <summary>
         /// Cloud mirroring time left, in seconds.
         /// </summary>
-        public static int Durations => 0;
+        public static int Durations => durations;
 
         public static bool HasBuyDurations => false;
 
