@@ -5,6 +5,7 @@ namespace Zenvitor.ZenbeVex.WPF
 {
     /// <summary>
     /// Asks before the phone connection switches back to app mode; laid over the mirror window.
+    /// DirectModeWindow asks the same for direct mode.
     /// </summary>
     public partial class AppModeWindow : Window
     {
@@ -17,10 +18,15 @@ namespace Zenvitor.ZenbeVex.WPF
         public event Action<bool> DotPromptHandle = delegate { };
 
         public AppModeWindow()
+            : this("AppConnectMode", "AppModeTip")
+        {
+        }
+
+        protected AppModeWindow(string titleKey, string descKey)
         {
             InitializeComponent();
-            tbTitle.Text = L10N.Get("AppConnectMode");
-            tbDesc.Text = L10N.Get("AppModeTip");
+            tbTitle.Text = L10N.Get(titleKey);
+            tbDesc.Text = L10N.Get(descKey);
             chkDontPrompt.Content = L10N.Get("DontPromptAgain");
             btnOK.Content = L10N.Get("OK");
             btnCancel.Content = L10N.Get("Cancel");

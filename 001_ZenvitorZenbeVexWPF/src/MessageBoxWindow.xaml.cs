@@ -16,22 +16,22 @@ namespace Zenvitor.ZenbeVex.WPF
 
         private bool? result;
 
-        private MessageBoxWindow(string text, string yes, string no, MessageIcon icon)
+        private MessageBoxWindow(string text, string yes, string no)
         {
             InitializeComponent();
             tbText.Text = text;
             // Without its own text a button shows the plain Yes/No word.
             btnYes.Content = yes ?? L10N.Get("Yes");
             btnNo.Content = no ?? L10N.Get("No");
-            iconQuestion.Visibility = icon == MessageIcon.Question ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
         /// Returns true for yes, false for no, and null when the box is closed without an answer.
+        /// The question mark, the one icon there is, always shows.
         /// </summary>
         public static bool? Show(Window owner, string text, string yes, string no, MessageIcon icon)
         {
-            var w = new MessageBoxWindow(text, yes, no, icon) { Owner = owner };
+            var w = new MessageBoxWindow(text, yes, no) { Owner = owner };
             w.ShowDialog();
             return w.result;
         }
@@ -41,7 +41,7 @@ namespace Zenvitor.ZenbeVex.WPF
         /// </summary>
         public static bool? Show(IntPtr owner, string text, string yes, string no)
         {
-            var w = new MessageBoxWindow(text, yes, no, MessageIcon.Question);
+            var w = new MessageBoxWindow(text, yes, no);
             new WindowInteropHelper(w).Owner = owner;
             w.ShowDialog();
             return w.result;

@@ -20,8 +20,8 @@ namespace Zenvitor.ZenbeVex
         private Zenvitor.ZenbeVex.Controls.RoundButton btnOk;
 
         /// <summary>
-        /// verifyFile is set when the name comes from the recorder's stopping report rather than
-        /// its completed media info; the file is then checked, and a missing one is reported as a
+        /// verifyFile is set when the name is the recorder's file for the session rather than the
+        /// completed media info's; the file is then checked, and a missing one is reported as a
         /// failed recording.
         /// </summary>
         public static void ShowResult(string file, bool verifyFile, IWin32Window owner)

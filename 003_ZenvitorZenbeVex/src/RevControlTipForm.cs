@@ -23,7 +23,7 @@ namespace Zenvitor.ZenbeVex
         private Zenvitor.ZenbeVex.Controls.RoundButton btnCancel;
 
         /// <summary>
-        /// Shows the "don't show again" box; ticking it turns AppSettings.ControlShowRevTip off.
+        /// Shows the "don't show again" box; ticking it runs the form's dontShowAgain action.
         /// </summary>
         public bool ShowDontShow { get; set; }
 

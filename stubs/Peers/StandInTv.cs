@@ -11,20 +11,20 @@ namespace Peers
         /// <summary>
         /// The port the PC's TV channel connects to.
         /// </summary>
-        public const int ChannelPort = 15333;
+        private const int ChannelPort = 15333;
 
         private readonly WebSocketServer server;
         private readonly string name;
         private volatile bool disposed;
 
         /// <summary>
-        /// A TV named name, waiting for PCs on 127.0.0.1:port.
+        /// A TV named name, waiting for PCs on 127.0.0.1:15333.
         /// </summary>
-        public StandInTv(string name, int port = ChannelPort)
+        public StandInTv(string name)
         {
             this.name = name;
-            server = new WebSocketServer(port);
-            new Thread(AcceptLoop) { IsBackground = true, Name = "StandInTv " + port }.Start();
+            server = new WebSocketServer(ChannelPort);
+            new Thread(AcceptLoop) { IsBackground = true, Name = "StandInTv" }.Start();
         }
 
         public void Dispose()

@@ -200,11 +200,6 @@ namespace Peers
             SendFrame(0x1, Encoding.UTF8.GetBytes(text));
         }
 
-        public void Send(byte[] data)
-        {
-            SendFrame(0x2, data);
-        }
-
         /// <summary>
         /// Starts the closing handshake (status 1000); the connection ends when the client
         /// answers.

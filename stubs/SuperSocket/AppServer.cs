@@ -18,11 +18,9 @@ namespace SuperSocket.SocketBase
 
     public enum CloseReason
     {
-        Unknown,
         ServerShutdown,
         ClientClosing,
         ServerClosing,
-        SocketError,
     }
 
     /// <summary>
@@ -64,7 +62,7 @@ namespace SuperSocket.SocketBase
 
     /// <summary>
     /// Listens on every address at the set-up port. Each line ("\r\n" or "\n" ended, UTF-8) a
-    /// client sends is one request: its Key is the text before the first space, its Body the rest.
+    /// client sends is one request: its Key is the text before the first space.
     /// </summary>
     public class AppServer : IDisposable
     {
@@ -76,14 +74,8 @@ namespace SuperSocket.SocketBase
         public event RequestHandler<AppSession, StringRequestInfo> NewRequestReceived = delegate { };
         public event SessionHandler<AppSession, CloseReason> SessionClosed = delegate { };
 
-        public bool IsRunning => listener != null;
-
         public bool Setup(int port)
         {
-            if (IsRunning || port <= 0 || port > IPEndPoint.MaxPort)
-            {
-                return false;
-            }
             this.port = port;
             return true;
         }
@@ -93,10 +85,6 @@ namespace SuperSocket.SocketBase
         /// </summary>
         public bool Start()
         {
-            if (IsRunning || port == 0)
-            {
-                return false;
-            }
             var l = new TcpListener(IPAddress.Any, port);
             try
             {
@@ -165,7 +153,7 @@ namespace SuperSocket.SocketBase
                     while ((line = reader.ReadLine()) != null)
                     {
                         int space = line.IndexOf(' ');
-                        NewRequestReceived(session, space < 0 ? new StringRequestInfo(line, "") : new StringRequestInfo(line.Substring(0, space), line.Substring(space + 1)));
+                        NewRequestReceived(session, new StringRequestInfo(space < 0 ? line : line.Substring(0, space)));
                     }
                 }
             }
@@ -187,14 +175,11 @@ namespace SuperSocket.SocketBase.Protocol
 {
     public class StringRequestInfo
     {
-        public StringRequestInfo(string key, string body)
+        public StringRequestInfo(string key)
         {
             Key = key;
-            Body = body;
         }
 
         public string Key { get; }
-
-        public string Body { get; }
     }
 }

@@ -12,7 +12,6 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
     [Flags]
     public enum GattCharacteristicProperties : uint
     {
-        None = 0,
         Read = 2,
         WriteWithoutResponse = 4,
         Write = 8,
@@ -93,7 +92,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
     {
         private static readonly List<GattServiceProvider> s_advertising = new List<GattServiceProvider>();
 
-        private GattServiceProvider(Guid serviceUuid)
+        private GattServiceProvider()
         {
             Service = new GattLocalService();
         }
@@ -118,7 +117,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public static Task<GattServiceProviderResult> CreateAsync(Guid serviceUuid)
         {
-            return Task.FromResult(new GattServiceProviderResult { Error = BluetoothError.Success, ServiceProvider = new GattServiceProvider(serviceUuid) });
+            return Task.FromResult(new GattServiceProviderResult { Error = BluetoothError.Success, ServiceProvider = new GattServiceProvider() });
         }
 
         public void StartAdvertising(GattServiceProviderAdvertisingParameters parameters)

@@ -23,7 +23,7 @@ namespace Zenvitor.ZenbeVex.Tests
         /// Changes links only in a network namespace made for the test run, where loopback and
         /// these links are the only interfaces, never in the machine's own.
         /// </summary>
-        private static void Ip(string args)
+        internal static void Ip(string args)
         {
             Assert.True(NetworkInterface.GetAllNetworkInterfaces().All(i => i.Name == "lo" || i.Name == "Bluetooth0" || i.Name == "bt0peer"),
                 "run the tests in their own network namespace: unshare --net");

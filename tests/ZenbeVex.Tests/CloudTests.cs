@@ -48,8 +48,8 @@ namespace Zenvitor.ZenbeVex.Tests
             using (var form = ShowCloudPage(out WifiCloudConnectCtrl page))
             {
                 Assert.Equal(CloudServiceMgr.CloudLoginStatus.LoginStatus, CloudServiceMgr.UserLoginStatus);
-                Assert.False(Find<ScreenCodeCtrl>(page, "screenCodeCtrl").Visible);
-                Assert.False(Find<ScanCodeCtrl>(page, "scanCodeCtrl").Visible);
+                Assert.False(ScreenTests.Find<ScreenCodeCtrl>(page, "screenCodeCtrl").Visible);
+                Assert.False(ScreenTests.Find<ScanCodeCtrl>(page, "scanCodeCtrl").Visible);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Zenvitor.ZenbeVex.Tests
                 using (var form = ShowCloudPage(out WifiCloudConnectCtrl page))
                 {
                     Assert.True(Pump(() => CloudServiceMgr.socketObject != IntPtr.Zero));
-                    var code = Find<RoundScreenCtrl>(page, "roundScreenCtrl");
+                    var code = ScreenTests.Find<RoundScreenCtrl>(page, "roundScreenCtrl");
                     code.SearchText = "987 654 321";
                     PressEnter(code.Controls.OfType<TextBox>().Single());
                     Assert.Equal("{\"method\":\"checkCode\",\"param\":{\"targetCode\":\"987654321\"}}", WaitSent("checkCode"));
@@ -193,11 +193,6 @@ namespace Zenvitor.ZenbeVex.Tests
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return parent.Controls.Find(name, true).OfType<T>().Single();
         }
 
         /// <summary>

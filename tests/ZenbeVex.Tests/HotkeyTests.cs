@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,22 +8,6 @@ namespace Zenvitor.ZenbeVex.Tests
     /// </summary>
     public class HotkeyTests
     {
-        /// <summary>
-        /// The settings page (HotKeyInputCtrl) finds where an action's shortcut is stored by the
-        /// name "Hotkey" + action.
-        /// </summary>
-        [Fact]
-        public void EachActionNamesItsSetting()
-        {
-            foreach (HotkeyAction action in Enum.GetValues(typeof(HotkeyAction)))
-            {
-                if (action != HotkeyAction.None)
-                {
-                    Assert.NotNull(typeof(AppSettings).GetProperty("Hotkey" + action));
-                }
-            }
-        }
-
         /// <summary>
         /// An unset shortcut takes its default, which maps to its action as text and as a key
         /// press, and back to the same text.

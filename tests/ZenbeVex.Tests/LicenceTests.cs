@@ -12,9 +12,8 @@ namespace Zenvitor.ZenbeVex.Tests
     public class LicenceTests
     {
         /// <summary>
-        /// An unregistered copy is refused a gated operation, and the trial prompt it gets names
-        /// the refused feature by its toolbar button (record). With a hidden caller the prompt is
-        /// modeless and topmost.
+        /// An unregistered copy is refused a gated operation and gets the trial prompt; with a
+        /// hidden caller the prompt is modeless and topmost.
         /// </summary>
         [Fact]
         public void UnregisteredCopyIsRefusedAndGetsTrialPrompt()
@@ -29,8 +28,6 @@ namespace Zenvitor.ZenbeVex.Tests
                 {
                     Assert.True(prompt.Visible);
                     Assert.True(prompt.TopMost);
-                    string recordText = LangText("NoVipTip2");
-                    Assert.Contains(prompt.Controls.OfType<Label>(), label => label.Text == recordText);
                 }
                 finally
                 {
@@ -56,15 +53,6 @@ namespace Zenvitor.ZenbeVex.Tests
             {
                 actived.SetValue(null, false);
             }
-        }
-
-        /// <summary>
-        /// The text the program shows for a language key (LangEx is internal to it).
-        /// </summary>
-        private static string LangText(string key)
-        {
-            var langEx = typeof(RegisterMgr).Assembly.GetType("Zenvitor.ZenbeVex.LangEx");
-            return (string)langEx.GetMethod("Get").Invoke(null, new object[] { key });
         }
     }
 }

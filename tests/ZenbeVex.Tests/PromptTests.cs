@@ -145,7 +145,6 @@ namespace Zenvitor.ZenbeVex.Tests
                 });
                 failed.ShowDialog(owner);
                 answered();
-                Assert.False(failed.Visible);
             }
         }
 

@@ -37,8 +37,8 @@ namespace Zenvitor.ZenbeVex.Tests
 
         /// <summary>
         /// Display page: the auto-fullscreen option is for members, so it is disabled for an
-        /// unpaid copy; a click on "stretch in full screen" changes the setting, which Save writes
-        /// to Config.ini and Load reads back. Under Mono the page's LoadConfigs stops at the AirPlay
+        /// unpaid copy; a click on "stretch in full screen" changes the setting (SettingsTests
+        /// follows settings into Config.ini). Under Mono the page's LoadConfigs stops at the AirPlay
         /// resolution list, whose change handler names AppleMirrorContentForm (a WPF-holding
         /// form); the two options come before it.
         /// </summary>
@@ -55,12 +55,6 @@ namespace Zenvitor.ZenbeVex.Tests
 
                 bool before = AppSettings.FullscreenForceShow;
                 ScreenTests.Raise(ScreenTests.Find<CustomCheckBox>(page, "chkFullscreenStretch"), "OnClick", EventArgs.Empty);
-                Assert.Equal(!before, AppSettings.FullscreenForceShow);
-
-                AppSettings.Save();
-                Assert.Contains("FullscreenForceShow=" + !before, File.ReadAllLines(configIni));
-                AppSettings.FullscreenForceShow = before;
-                AppSettings.Load();
                 Assert.Equal(!before, AppSettings.FullscreenForceShow);
             }
         }

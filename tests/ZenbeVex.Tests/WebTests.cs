@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Newtonsoft.Json.Linq;
@@ -29,7 +31,7 @@ namespace Zenvitor.ZenbeVex.Tests
         /// <summary>
         /// A phone announces itself on UDP 4486 and gets a channel; its request to mirror reaches
         /// the request event and the answer reaches the phone; its StartCast asks the new-cast
-        /// gate, and a refused cast opens no mirror socket.
+        /// gate, and a refused cast makes no cast session.
         /// </summary>
         [Fact]
         public void AnnouncedPhoneGetsChannelAndAsksToMirror()
@@ -70,7 +72,10 @@ namespace Zenvitor.ZenbeVex.Tests
 
                     channel.Send("{\"Action\":\"StartCast\",\"IP\":\"127.0.0.1\",\"Port\":\"18611\",\"VersionCode\":\"1500\"}");
                     Assert.True(gateAsked.Wait(Wait));
-                    Assert.Null(phone.Accept("/mirror.do", TimeSpan.FromSeconds(1)));
+                    // Under Mono a cast cannot open (WebMiraData.Start names AppMainForm), so the
+                    // refusal shows as no cast session made.
+                    var sessions = (ICollection)typeof(WebServiceMgr).GetField("webSessionDatas", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    Assert.False(SpinWait.SpinUntil(() => sessions.Count > 0, 1000));
                 }
             }
             finally
@@ -88,14 +93,12 @@ namespace Zenvitor.ZenbeVex.Tests
         [Fact]
         public void QrCodeLinkOpensChannelToPhone()
         {
-            Type webQR = typeof(WebServiceMgr).Assembly.GetType("Zenvitor.ZenbeVex.WebConnect.WebQR");
-            webQR.GetMethod("StartService").Invoke(null, null);
+            WebQR.StartService();
             try
             {
-                Assert.Equal(15486, webQR.GetProperty("Port").GetValue(null));
                 using (var phone = new Phone(18612))
                 {
-                    Assert.True(phone.LinkByQrCode(15486));
+                    Assert.True(phone.LinkByQrCode(WebQR.Port));
                     WebSocketConnection channel = phone.Accept("/channel.do", Wait);
                     Assert.NotNull(channel);
                     Assert.Contains("\"linkType\":1", channel.Query);
@@ -103,7 +106,7 @@ namespace Zenvitor.ZenbeVex.Tests
             }
             finally
             {
-                webQR.GetMethod("StopService").Invoke(null, null);
+                WebQR.StopService();
             }
         }
 

@@ -22,11 +22,6 @@ namespace Zenvitor.ZenbeVex.WPF.Controls
                 element.SetValue(LeftProperty, value);
             }
 
-            public static double GetLeft(UIElement element)
-            {
-                return (double)element.GetValue(LeftProperty);
-            }
-
             private static void OnLeftChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
             {
                 ((UIElement)d).RenderTransform = new TranslateTransform((double)e.NewValue, 0);

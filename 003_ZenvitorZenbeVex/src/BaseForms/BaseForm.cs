@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zenvitor.ZenbeVex.Controls;
 
 namespace Zenvitor.ZenbeVex.BaseForms
 {
@@ -15,8 +14,6 @@ namespace Zenvitor.ZenbeVex.BaseForms
         private const int WS_EX_TOOLWINDOW = 0x80;
 
         private bool toolTipStyle;
-
-        private DisableMaskCtrl disableMask;
 
         public BaseForm()
         {
@@ -70,17 +67,10 @@ namespace Zenvitor.ZenbeVex.BaseForms
         }
 
         /// <summary>
-        /// Centres the form on its owner, kept inside the owner's screen; without an owner it
-        /// centres on the current screen.
+        /// Centres the form on its owner, kept inside the owner's screen.
         /// </summary>
         public void CenterToMyParent()
         {
-            if (Owner == null)
-            {
-                CenterToCurScreen();
-                return;
-            }
-
             Rectangle ob = Owner.Bounds;
             Rectangle area = Screen.FromControl(Owner).WorkingArea;
             int x = ob.Left + (ob.Width - Width) / 2;
@@ -91,24 +81,10 @@ namespace Zenvitor.ZenbeVex.BaseForms
         }
 
         /// <summary>
-        /// Covers the client area with a half-dark mask while a modal dialog of this form is open.
+        /// Masks the form while a modal dialog of it is open; MirrorContentForm masks its panels.
         /// </summary>
         public virtual void ShowDisableMask(bool show)
         {
-            if (show)
-            {
-                if (disableMask == null)
-                {
-                    disableMask = new DisableMaskCtrl { Dock = DockStyle.Fill };
-                    Controls.Add(disableMask);
-                }
-                disableMask.Visible = true;
-                disableMask.BringToFront();
-            }
-            else if (disableMask != null)
-            {
-                disableMask.Visible = false;
-            }
         }
 
         protected override CreateParams CreateParams

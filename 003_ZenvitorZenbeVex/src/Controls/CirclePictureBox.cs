@@ -22,6 +22,11 @@ namespace Zenvitor.ZenbeVex.Controls
             };
         }
 
+        /// <summary>
+        /// Size the image is drawn at; an empty size draws it over the whole control.
+        /// </summary>
+        public Size ImageSize { get; set; }
+
         public void StartRotation()
         {
             timer.Start();
@@ -49,9 +54,10 @@ namespace Zenvitor.ZenbeVex.Controls
                 return;
             }
 
+            Size size = ImageSize.IsEmpty ? ClientSize : ImageSize;
             pe.Graphics.TranslateTransform(Width / 2f, Height / 2f);
             pe.Graphics.RotateTransform(angle);
-            pe.Graphics.DrawImage(Image, -Width / 2f, -Height / 2f, Width, Height);
+            pe.Graphics.DrawImage(Image, -size.Width / 2f, -size.Height / 2f, size.Width, size.Height);
             pe.Graphics.ResetTransform();
         }
 

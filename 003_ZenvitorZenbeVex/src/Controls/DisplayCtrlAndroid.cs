@@ -7,7 +7,7 @@ namespace Zenvitor.ZenbeVex.Controls
     /// <summary>
     /// The Android mirror picture. Frame data is rendered into its window by the native decoder;
     /// bitmap frames (JPEG over WebSocket) are set as Image and painted here, stretched to the
-    /// control and turned by ImageRotate quarter turns.
+    /// control and turned by Rotate quarter turns.
     /// </summary>
     public class DisplayCtrlAndroid : IMEInputCtrl
     {
@@ -39,9 +39,9 @@ namespace Zenvitor.ZenbeVex.Controls
         }
 
         /// <summary>
-        /// Quarter turns, 0 to 3, counter-clockwise, as the view is rotated.
+        /// View rotation in quarter turns, 0 to 3, counter-clockwise.
         /// </summary>
-        protected int ImageRotate
+        public int Rotate
         {
             get { return imageRotate; }
             set

@@ -57,15 +57,6 @@ namespace Zenvitor.ZenbeVex.Controls
         public int SensY { get; set; } = 5;
 
         /// <summary>
-        /// View rotation in quarter turns, 0 to 3.
-        /// </summary>
-        public int Rotate
-        {
-            get { return ImageRotate; }
-            set { ImageRotate = value; }
-        }
-
-        /// <summary>
         /// Aiming: the mouse is captured at AimPoint and its moves drag a finger on the phone.
         /// Turning it off lifts that finger.
         /// </summary>

@@ -48,11 +48,6 @@ namespace Zenvitor.ZenbeVex.Controls
             {
                 return currentRenderWindow ?? GetImageRenderWindow(0);
             }
-            if (type >= renderWindows.Length)
-            {
-                return null;
-            }
-
             if (renderWindows[type] == null)
             {
                 Control window = CreateRenderWindow(type);

@@ -16,8 +16,6 @@ namespace AQWiFi
 
     public static class Programd
     {
-        private static string lastLog = "";
-
         public static bool IsSupported()
         {
             return false;
@@ -28,19 +26,17 @@ namespace AQWiFi
         /// </summary>
         public static string StartWifi()
         {
-            lastLog = "Wi-Fi hotspot not supported on this machine.";
             return "";
         }
 
         public static bool StopWifi()
         {
-            lastLog = "Wi-Fi hotspot not supported on this machine.";
             return false;
         }
 
         public static string GetWifiLog()
         {
-            return lastLog;
+            return "Wi-Fi hotspot not supported on this machine.";
         }
     }
 

@@ -62,21 +62,20 @@ namespace Zenvitor.CommUtilities
 
     public static class CommInfo
     {
-        private static CommWindowInfo windowInfo;
-
         public static CommAppInfo AppInfo { get; set; }
         public static CommUrlInfo UrlInfo { get; set; }
 
+        /// <summary>
+        /// The window info serves the maker's own windows, which are not here.
+        /// </summary>
         public static void Init(CommWindowInfo window, CommAppInfo appInfo, CommUrlInfo urlInfo)
         {
-            windowInfo = window;
             AppInfo = appInfo;
             UrlInfo = urlInfo;
         }
 
         public static void Dispose()
         {
-            windowInfo = null;
         }
     }
 }

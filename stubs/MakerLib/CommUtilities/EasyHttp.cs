@@ -49,37 +49,13 @@ namespace Zenvitor.CommUtilities
         }
 
         /// <summary>
-        /// Posts the fields on a worker thread and hands the result to callback (sender is the
-        /// url). The fields go as a JSON object when the headers ask for application/json, else
-        /// as a form.
+        /// Posts the fields as a JSON object (the one caller sends application/json) on a worker
+        /// thread and hands the result to callback (sender is the url).
         /// </summary>
         public static void PostAsync(string url, NameValueCollection fields, HttpHeaders headers, Action<object, HttpResult> callback)
         {
-            string contentType;
-            bool json = headers != null && headers.Items.TryGetValue("Content-Type", out contentType) && contentType.Contains("json");
-            string body;
-            if (json)
-            {
-                body = JsonConvert.SerializeObject(fields.AllKeys.ToDictionary(k => k, k => fields[k]));
-            }
-            else
-            {
-                body = string.Join("&", fields.AllKeys.Select(k => Uri.EscapeDataString(k) + "=" + Uri.EscapeDataString(fields[k] ?? "")));
-                if (headers == null)
-                {
-                    headers = new HttpHeaders();
-                }
-                if (!headers.Items.ContainsKey("Content-Type"))
-                {
-                    headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                }
-            }
-
-            Task.Factory.StartNew(() =>
-            {
-                HttpResult result = Send("POST", url, body, headers);
-                callback?.Invoke(url, result);
-            });
+            string body = JsonConvert.SerializeObject(fields.AllKeys.ToDictionary(k => k, k => fields[k]));
+            Task.Factory.StartNew(() => callback?.Invoke(url, Send("POST", url, body, headers)));
         }
 
         private static HttpResult Send(string method, string url, string body, HttpHeaders headers)

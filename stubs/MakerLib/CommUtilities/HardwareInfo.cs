@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using Zenvitor.WinAPI;
 
 namespace Zenvitor.CommUtilities
 {
@@ -29,7 +30,7 @@ namespace Zenvitor.CommUtilities
         {
             try
             {
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                if (User32.IsWindows)
                 {
                     using (var key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(@"SOFTWARE\Microsoft\Cryptography"))
                     {

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using Zenvitor.WinAPI;
 
 namespace Zenvitor.CommUtilities
 {
@@ -28,7 +29,7 @@ namespace Zenvitor.CommUtilities
 
             // Mono keeps named mutexes inside one process, so elsewhere a locked file stands for
             // it between processes.
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            if (!User32.IsWindows)
             {
                 try
                 {

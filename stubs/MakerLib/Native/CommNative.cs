@@ -1,4 +1,4 @@
-// Stand-in for the maker's native shared layer (Zenvitor.CommUtilities.Native): it keeps what the program tells it and serves no account, update or feedback window.
+// Stand-in for the maker's native shared layer (Zenvitor.CommUtilities.Native): it serves no account, update or feedback window, so what the program tells it goes unused.
 using System;
 using System.Drawing;
 
@@ -34,39 +34,20 @@ namespace Zenvitor.CommUtilities.Native
 
     public static class CommNative
     {
-        private static CommAppInfo appInfo;
-        private static CommProductInfo productInfo;
-        private static CommWindowInfo windowInfo;
-
         public static void Init(CommAppInfo app, CommProductInfo product, CommWindowInfo window, object reserved)
         {
-            appInfo = app;
-            productInfo = product;
-            windowInfo = window;
         }
 
         public static void UpdateProductInfo(CommProductInfo product, string name, string reserved)
         {
-            productInfo = product;
-            if (appInfo != null)
-            {
-                appInfo.LocalizedName = name;
-            }
         }
 
         public static void UpdateLanguage(string language)
         {
-            if (appInfo != null)
-            {
-                appInfo.Language = language;
-            }
         }
 
         public static void Dispose()
         {
-            appInfo = null;
-            productInfo = null;
-            windowInfo = null;
         }
     }
 }

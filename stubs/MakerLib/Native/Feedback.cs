@@ -1,6 +1,5 @@
 // Stand-in for the maker's feedback service: there is no feedback server here, so nothing is sent.
 using log4net;
-using System.Collections.Generic;
 
 namespace Zenvitor.CommUtilities
 {
@@ -20,20 +19,11 @@ namespace Zenvitor.CommUtilities.Native
     {
         private static readonly ILog log = LogManager.GetLogger(typeof(Feedback));
 
-        private static readonly List<string> logFiles = new List<string>();
-
         /// <summary>
-        /// Notes a log file to attach; the flag is not used here.
+        /// A log file to attach; with nothing sent, none is attached.
         /// </summary>
         public static void AddLogFile(string path, bool compress)
         {
-            lock (logFiles)
-            {
-                if (!logFiles.Contains(path))
-                {
-                    logFiles.Add(path);
-                }
-            }
         }
 
         /// <summary>
@@ -41,10 +31,7 @@ namespace Zenvitor.CommUtilities.Native
         /// </summary>
         public static bool SubmitFeedback()
         {
-            lock (logFiles)
-            {
-                log.InfoFormat("No feedback server: nothing sent ({0} log files noted).", logFiles.Count);
-            }
+            log.Info("No feedback server: nothing sent.");
             return false;
         }
     }

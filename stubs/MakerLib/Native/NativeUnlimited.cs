@@ -3,13 +3,12 @@ namespace Zenvitor.CommUtilities.Native.Unlimited
 {
     public static class NativeUnlimited
     {
-        public static bool LaunchedByUnlimited { get; private set; }
+        public static bool LaunchedByUnlimited => false;
 
-        public static string AuthorizedAppLanguage { get; private set; } = "";
+        public static string AuthorizedAppLanguage => "";
 
         public static void AuthorizeCheck(bool showWindow, string arguments)
         {
-            LaunchedByUnlimited = false;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Zenvitor.WinAPI
         /// </summary>
         public static bool SendArgs(IntPtr hWnd, string text)
         {
-            if (hWnd == IntPtr.Zero || Environment.OSVersion.Platform != PlatformID.Win32NT)
+            if (hWnd == IntPtr.Zero || !User32.IsWindows)
             {
                 return false;
             }

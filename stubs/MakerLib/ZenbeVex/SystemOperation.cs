@@ -2,6 +2,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Zenvitor.WinAPI;
 
 namespace Zenvitor.ZenbeVex
 {
@@ -19,11 +20,9 @@ namespace Zenvitor.ZenbeVex
         [DllImport("user32.dll")]
         private static extern bool SystemParametersInfo(uint action, uint param, IntPtr value, uint winIni);
 
-        private static bool IsWindows => Environment.OSVersion.Platform == PlatformID.Win32NT;
-
         public static bool IsXPorOlder()
         {
-            return IsWindows && Environment.OSVersion.Version.Major < 6;
+            return User32.IsWindows && Environment.OSVersion.Version.Major < 6;
         }
 
         /// <summary>
@@ -32,7 +31,7 @@ namespace Zenvitor.ZenbeVex
         /// </summary>
         public static void SetFloatingPointUnit()
         {
-            if (IsWindows && IntPtr.Size == 4)
+            if (User32.IsWindows && IntPtr.Size == 4)
             {
                 _controlfp(PC_53, MCW_PC);
             }
@@ -48,7 +47,7 @@ namespace Zenvitor.ZenbeVex
             {
                 savedMouseSpeed = SystemInformation.MouseSpeed;
             }
-            if (IsWindows)
+            if (User32.IsWindows)
             {
                 SystemParametersInfo(SPI_SETMOUSESPEED, 0, (IntPtr)speed, 0);
             }
@@ -58,7 +57,7 @@ namespace Zenvitor.ZenbeVex
         {
             if (savedMouseSpeed > 0)
             {
-                if (IsWindows)
+                if (User32.IsWindows)
                 {
                     SystemParametersInfo(SPI_SETMOUSESPEED, 0, (IntPtr)savedMouseSpeed, 0);
                 }
