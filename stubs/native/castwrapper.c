@@ -53,13 +53,8 @@ static void *connect_job(void *arg)
 {
     job *j = arg;
     callbacks c = current();
-    int connected = 0;
-    pthread_mutex_lock(&mu);
-    for (int i = 0; i < 8; i++)
-        connected += sessions[i].used && sessions[i].connected;
-    pthread_mutex_unlock(&mu);
-    /* The engine turns a phone away once the app's device limit is reached. */
-    if (!c.connect || (c.max_dev && connected >= c.max_dev()))
+    /* The app answers how many more phones may connect; the engine turns a phone away at 0. */
+    if (!c.connect || (c.max_dev && c.max_dev() <= 0))
         return NULL;
     ConnectStatusStruct css = { 1, 2 };
     u16cpy(css.wszDevName, j->name, 256);

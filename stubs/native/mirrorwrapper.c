@@ -1,6 +1,7 @@
 /* Stand-in for Zenvitor.LibMirrorWrapper.dll, the Android USB/ADB mirror engine: keeps the app's
    callbacks; a test or a tester plugs devices in and plays them through the zv_mirror_* functions.
-   Input sent to a device goes nowhere. */
+   Input sent to a device is kept for it, in order, and read back through zv_mirror_received. */
+#include <stdio.h>
 #include "zvstub.h"
 
 typedef struct
@@ -33,6 +34,12 @@ static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
 static callbacks cb;
 static device devices[16];
 static int fail_next;
+
+/* One input call a device received: its device ID ("" for the driver install) and the call as
+   text, the function's name and then its values. The newest 256 calls are kept. */
+typedef struct { wchar16 id[100], text[200]; } received_call;
+static received_call received[256];
+static int received_count;
 
 /* Finds a device by ID, or by IP for one without an ID; call under mu. */
 static device *find(const wchar16 *id)
@@ -268,28 +275,119 @@ int StartAndroidVideo(const wchar16 *id, int usb, const wchar16 *ip) { return kn
 int StopAndroidVideo(const wchar16 *id) { return known(id); }
 int WXStopAndroidControl(const wchar16 *id) { return known(id); }
 
-/* Encoder settings for the phone, and input for it: nothing receives them here. */
+/* Encoder settings for the phone: nothing receives them here. */
 int SetRateMode(const wchar16 *id, int mode) { return known(id); }
 int SetFrameInterval(const wchar16 *id, int interval) { return known(id); }
 int SetDisplaySize(const wchar16 *id, int size) { return known(id); }
 int SetFrameABitRate(const wchar16 *id, int rate, int bit_rate) { return known(id); }
 int SendVideoArges(const wchar16 *id) { return known(id); }
-#define INPUT(name) void name(void) {}
-INPUT(InstallUsbDriverEx)
-INPUT(SendTouchEventEx)
-INPUT(SendKeybdEventEx)
-INPUT(SendScreenEventEx)
-INPUT(StartMirrorKeybdEx)
-INPUT(StopMirrorKeybdEx)
-INPUT(InputMirrorKeybdStringEx)
-INPUT(InputMirrorKeybdCharEx)
-INPUT(SendTouchEventAimPointModeEx)
-INPUT(StartGameEx)
-INPUT(SetRockerCircleValueEx)
-INPUT(SetRockerDriectionValueEx)
-INPUT(SetKeybdValueEx)
-INPUT(SetAimPointEx)
-INPUT(SetLeftClickShotEx)
-INPUT(SetWindowSizeEx)
-INPUT(SendRightClickEventEx)
-INPUT(SetFPointsEx)
+
+/* Keeps a call for device id: its name, n ints and, when text is not NULL, that text. */
+static void keep(const wchar16 *id, const char *name, const int *v, int n, const wchar16 *text)
+{
+    received_call call = { { 0 } };
+    char line[120];
+    int at = snprintf(line, sizeof line, "%s", name);
+    for (int i = 0; i < n; i++)
+        at += snprintf(line + at, sizeof line - at, " %d", v[i]);
+    u16cpy(call.id, id, 100);
+    for (at = 0; line[at]; at++)
+        call.text[at] = (unsigned char)line[at];
+    if (text) {
+        call.text[at++] = ' ';
+        u16cpy(call.text + at, text, 200 - at);
+    }
+    pthread_mutex_lock(&mu);
+    received[received_count++ % 256] = call;
+    pthread_mutex_unlock(&mu);
+}
+
+/* Writes the calls device id received, oldest first, one line each, into buf of size units;
+   "" reads the driver installs. Returns how many calls there were. */
+int zv_mirror_received(const wchar16 *id, wchar16 *buf, int size)
+{
+    int count = 0, at = 0;
+    pthread_mutex_lock(&mu);
+    for (int k = received_count > 256 ? received_count - 256 : 0; k < received_count; k++) {
+        received_call *call = &received[k % 256];
+        if (!u16eq(call->id, id))
+            continue;
+        for (int i = 0; call->text[i] && at + 2 < size; i++)
+            buf[at++] = call->text[i];
+        if (at + 2 < size)
+            buf[at++] = '\n';
+        count++;
+    }
+    pthread_mutex_unlock(&mu);
+    if (size > 0)
+        buf[at] = 0;
+    return count;
+}
+
+typedef struct { int X, Y; } PointStruct;
+
+void InstallUsbDriverEx(const wchar16 *hard_id) { keep(NULL, "InstallUsbDriverEx", NULL, 0, hard_id); }
+
+void SendTouchEventEx(const wchar16 *id, int x, int y, int window_x, int window_y, int type)
+{
+    int v[] = { x, y, window_x, window_y, type };
+    keep(id, "SendTouchEventEx", v, 5, NULL);
+}
+
+void SendKeybdEventEx(const wchar16 *id, int type, int value, int press_type)
+{
+    int v[] = { type, value, press_type };
+    keep(id, "SendKeybdEventEx", v, 3, NULL);
+}
+
+void SendScreenEventEx(const wchar16 *id, int model) { keep(id, "SendScreenEventEx", &model, 1, NULL); }
+void StartMirrorKeybdEx(const wchar16 *id) { keep(id, "StartMirrorKeybdEx", NULL, 0, NULL); }
+void StopMirrorKeybdEx(const wchar16 *id) { keep(id, "StopMirrorKeybdEx", NULL, 0, NULL); }
+void InputMirrorKeybdStringEx(const wchar16 *id, const wchar16 *s) { keep(id, "InputMirrorKeybdStringEx", NULL, 0, s); }
+void InputMirrorKeybdCharEx(const wchar16 *id, int c) { keep(id, "InputMirrorKeybdCharEx", &c, 1, NULL); }
+void SendTouchEventAimPointModeEx(const wchar16 *id, int type) { keep(id, "SendTouchEventAimPointModeEx", &type, 1, NULL); }
+void StartGameEx(const wchar16 *id, int on) { keep(id, "StartGameEx", &on, 1, NULL); }
+
+void SetRockerCircleValueEx(const wchar16 *id, PointStruct center, int radius)
+{
+    int v[] = { center.X, center.Y, radius };
+    keep(id, "SetRockerCircleValueEx", v, 3, NULL);
+}
+
+void SetRockerDriectionValueEx(const wchar16 *id, int direction, int key)
+{
+    int v[] = { direction, key };
+    keep(id, "SetRockerDriectionValueEx", v, 2, NULL);
+}
+
+void SetKeybdValueEx(const wchar16 *id, int key, PointStruct p)
+{
+    int v[] = { key, p.X, p.Y };
+    keep(id, "SetKeybdValueEx", v, 3, NULL);
+}
+
+void SetAimPointEx(const wchar16 *id, int key, PointStruct p)
+{
+    int v[] = { key, p.X, p.Y };
+    keep(id, "SetAimPointEx", v, 3, NULL);
+}
+
+void SetLeftClickShotEx(const wchar16 *id, PointStruct p)
+{
+    int v[] = { p.X, p.Y };
+    keep(id, "SetLeftClickShotEx", v, 2, NULL);
+}
+
+void SetWindowSizeEx(const wchar16 *id, int w, int h)
+{
+    int v[] = { w, h };
+    keep(id, "SetWindowSizeEx", v, 2, NULL);
+}
+
+void SendRightClickEventEx(const wchar16 *id, int press_type) { keep(id, "SendRightClickEventEx", &press_type, 1, NULL); }
+
+void SetFPointsEx(const wchar16 *id, PointStruct p)
+{
+    int v[] = { p.X, p.Y };
+    keep(id, "SetFPointsEx", v, 2, NULL);
+}

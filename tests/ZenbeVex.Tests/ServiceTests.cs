@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -53,6 +54,9 @@ namespace Zenvitor.ZenbeVex.Tests
         [DllImport("libzv_mirrorwrapper.so")]
         private static extern void zv_mirror_fail_next(int code);
 
+        [DllImport("libzv_mirrorwrapper.so", CharSet = CharSet.Unicode)]
+        private static extern int zv_mirror_received(string id, StringBuilder calls, int size);
+
         [DllImport("libzv_aus.so")]
         private static extern int zv_aus_msg(int code);
 
@@ -86,9 +90,14 @@ namespace Zenvitor.ZenbeVex.Tests
             var started = new ManualResetEventSlim();
             AirPlayServiceMgr.AirPlayStartResult += code => started.Set();
             var connects = new BlockingCollection<Tuple<string, bool, ulong>>();
+            // AppMainForm opens a mirror window for each phone and answers how many more may come.
+            int windows = 0;
+            AirPlayServiceMgr.AirPlayGetMaxDevNum = () => MirrorFormsMgr.MAX_WINDOW_NUM - windows;
             AirPlayServiceMgr.AirplayReportConnectInfo = (ref ConnectStatusStruct css, ulong id) =>
             {
-                connects.Add(Tuple.Create(css.wszDevName, AirPlayServiceMgr.ConnectStatusStructIsConnect(css), id));
+                bool connected = AirPlayServiceMgr.ConnectStatusStructIsConnect(css);
+                Interlocked.Add(ref windows, connected ? 1 : -1);
+                connects.Add(Tuple.Create(css.wszDevName, connected, id));
                 return 1;
             };
             var sizes = new BlockingCollection<WindowShowStruct>();
@@ -106,8 +115,19 @@ namespace Zenvitor.ZenbeVex.Tests
             WindowShowStruct size = Next(sizes);
             Assert.Equal(new[] { 1170, 2532, 1 }, new[] { size.iScreenW, size.iScreenH, size.eWindowStatus });
 
-            AirPlayServiceMgr.Disconnect(7, false);
-            Assert.Equal(Tuple.Create("Test iPhone", false, 7UL), Next(connects));
+            // Three more phones get in, one window each; a fifth is turned away.
+            for (ulong id = 8; id <= 10; id++)
+            {
+                Assert.Equal(1, AirPlayConnect(id, "iPhone " + id, "127.0.0.1"));
+                Assert.Equal(id, Next(connects).Item3);
+            }
+            Assert.Equal(0, AirPlayConnect(11, "iPhone 11", "127.0.0.1"));
+            Assert.Empty(connects);
+
+            for (ulong id = 7; id <= 10; id++)
+                AirPlayServiceMgr.Disconnect(id, false);
+            var gone = Enumerable.Range(0, 4).Select(i => Next(connects)).Where(c => !c.Item2).Select(c => c.Item3);
+            Assert.Equal(new ulong[] { 7, 8, 9, 10 }, gone.OrderBy(id => id));
         }
 
         [Fact]
@@ -184,6 +204,15 @@ namespace Zenvitor.ZenbeVex.Tests
             Assert.Equal(DeviceControlState.Connected, device.ControlState);
             Assert.Equal("127.0.0.1:27183", device.IP + ":" + device.Port);
             Assert.Equal(new[] { 0, 0.5, 1 }, new[] { Next(progress), Next(progress), Next(progress) });
+
+            // Keys typed into the mirror window (WM_KEYUP): End is the phone's back key, Insert its
+            // power key; typed text goes through the phone's keyboard.
+            KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x23, false);
+            KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x2D, false);
+            KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x41, true);
+            var received = new StringBuilder(1024);
+            Assert.Equal(3, zv_mirror_received("R58M123", received, received.Capacity));
+            Assert.Equal("SendKeybdEventEx 11 -1 1\nSendKeybdEventEx 14 -1 1\nInputMirrorKeybdCharEx 97\n", received.ToString());
 
             Assert.Equal(1, zv_mirror_remove("R58M123"));
             Assert.Equal(Tuple.Create("R58M123", false), Next(changes));
