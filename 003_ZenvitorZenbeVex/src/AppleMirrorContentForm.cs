@@ -170,11 +170,16 @@ namespace Zenvitor.ZenbeVex
         /// <summary>
         /// The USB engine's state. A port it cannot bind means another program holds the phone's
         /// USB mirroring; otherwise, until the picture arrives, the guide takes the user through
-        /// the driver and trust steps.
+        /// the driver and trust steps. Unplugging ends the USB cast and shows the guide again.
         /// </summary>
         public override void OnAusMessage(STATE_CODE code)
         {
             this.log.InfoFormat("Aus message: {0}.", code);
+            if (code == STATE_CODE.DEVICE_PLUG_OUT)
+            {
+                AusServiceMgr.IsAusUnplug = true;
+                this.OnDisconnect();
+            }
             AusBasePanel.AusGuideType page;
             if (code == STATE_CODE.ERROR_PORT_ALREADY_BIND)
             {

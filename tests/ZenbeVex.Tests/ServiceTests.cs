@@ -249,6 +249,16 @@ namespace Zenvitor.ZenbeVex.Tests
             Tuple<WindowStatus, ulong> window = Next(windows);
             Assert.Equal(new[] { 1170, 2532 }, new[] { window.Item1.iScreenW, window.Item1.iScreenH });
             Assert.Equal(plugged.Item2, window.Item2);
+
+            // Unplugged and plugged in again: each step reaches the iOS window, and a new picture
+            // starts a new cast.
+            zv_aus_msg((int)STATE_CODE.DEVICE_PLUG_OUT);
+            zv_aus_msg((int)STATE_CODE.DEVICE_PLUG_IN);
+            zv_aus_msg((int)STATE_CODE.OK);
+            Assert.Equal(new[] { STATE_CODE.DEVICE_PLUG_OUT, STATE_CODE.DEVICE_PLUG_IN, STATE_CODE.OK },
+                new[] { Next(messages).Item1, Next(messages).Item1, Next(messages).Item1 });
+            Assert.Equal(1, zv_aus_size(1170, 2532));
+            Assert.Equal(plugged.Item2, Next(windows).Item2);
         }
 
         [Fact]
