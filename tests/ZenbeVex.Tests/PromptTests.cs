@@ -74,6 +74,9 @@ namespace Zenvitor.ZenbeVex.Tests
                 {
                     Assert.True(prompt.Modal);
                     Assert.Contains(prompt.Controls.OfType<Label>(), label => label.Text == LangEx.Get("NoVipTip3"));
+                    // The VIP picture and its two texts stand on one line inside the form.
+                    Assert.InRange(ScreenTests.Find<PictureBox>(prompt, "picVIP").Left, 0, prompt.Width);
+                    Assert.InRange(ScreenTests.Find<Label>(prompt, "lblIgnore").Right, 0, prompt.Width);
                     var buy = ScreenTests.Find<RoundButton>(prompt, "btnBuyVip");
                     Assert.Equal(LangEx.Get("NoVipTip9"), buy.TextStr);
                     Press(buy);

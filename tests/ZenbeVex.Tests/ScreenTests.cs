@@ -7,6 +7,7 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Zenvitor.ZenbeVex.BaseForms;
 using Zenvitor.ZenbeVex.Controls;
+using Zenvitor.ZenbeVex.Mirror;
 using Xunit;
 
 namespace Zenvitor.ZenbeVex.Tests
@@ -199,30 +200,48 @@ namespace Zenvitor.ZenbeVex.Tests
         }
 
         /// <summary>
-        /// Connect page: a click on the right half of the header slides to the USB tab, one on the
-        /// left half back to Wi-Fi.
+        /// Connect page: a click on the right half of the header slides to the USB tab, which lists
+        /// the plugged phones above its USB-debugging link; one on the left half back to Wi-Fi.
         /// </summary>
         [Fact]
         public void ConnectPageSwitchesBetweenWifiAndUsbTabs()
         {
             var panel = new ConnectControlPanel();
-            using (Host(panel))
+            string[] phones = { "R58M201", "R58M202", "R58M203" };
+            MirrorControl.Initialize();
+            try
             {
-                var usb = panel.Controls.OfType<UsbConnectCtrl>().Single();
-                var wifi = panel.Controls.OfType<WifiLANConnectCtrl>().Single();
-                Assert.True(wifi.Visible);
-                Assert.False(usb.Visible);
+                using (Host(panel))
+                {
+                    for (int i = 0; i < phones.Length; i++)
+                    {
+                        Assert.True(System.Threading.SpinWait.SpinUntil(() => ServiceTests.zv_mirror_add(phones[i], "SM-G973F", "127.0.0.1", 27183, 0) == 1
+                            && MirrorControl.DeviceCount == i + 1, 10000));
+                    }
+                    var usb = panel.Controls.OfType<UsbConnectCtrl>().Single();
+                    var wifi = panel.Controls.OfType<WifiLANConnectCtrl>().Single();
+                    Assert.True(wifi.Visible);
+                    Assert.False(usb.Visible);
 
-                Raise(panel, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, panel.ClientSize.Width * 3 / 4, 10, 0));
-                PumpUntil(() => usb.Visible);
-                Assert.True(usb.Visible);
-                Assert.False(wifi.Visible);
-                Assert.Equal(UsbConnectCtrl.SubIndex.Devices, usb.ShowingIndex);
+                    Raise(panel, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, panel.ClientSize.Width * 3 / 4, 10, 0));
+                    PumpUntil(() => usb.Visible);
+                    Assert.True(usb.Visible);
+                    Assert.False(wifi.Visible);
+                    Assert.Equal(UsbConnectCtrl.SubIndex.Devices, usb.ShowingIndex);
+                    Assert.True(Find<LinkLabel>(usb, "lnkUsbDebugHelp").Top >= Find<DeviceListCtrl>(usb, "deviceList").Bottom);
 
-                Raise(panel, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, panel.ClientSize.Width / 4, 10, 0));
-                PumpUntil(() => wifi.Visible);
-                Assert.True(wifi.Visible);
-                Assert.False(usb.Visible);
+                    Raise(panel, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, panel.ClientSize.Width / 4, 10, 0));
+                    PumpUntil(() => wifi.Visible);
+                    Assert.True(wifi.Visible);
+                    Assert.False(usb.Visible);
+                }
+            }
+            finally
+            {
+                foreach (string phone in phones)
+                {
+                    ServiceTests.zv_mirror_remove(phone);
+                }
             }
         }
 

@@ -46,10 +46,10 @@ namespace Zenvitor.ZenbeVex.Tests
         private static extern void zv_dlna_play(ulong uid, string url, ulong totalMs);
 
         [DllImport("libzv_mirrorwrapper.so", CharSet = CharSet.Unicode)]
-        private static extern int zv_mirror_add(string serial, string model, string ip, int port, int state);
+        internal static extern int zv_mirror_add(string serial, string model, string ip, int port, int state);
 
         [DllImport("libzv_mirrorwrapper.so", CharSet = CharSet.Unicode)]
-        private static extern int zv_mirror_remove(string serial);
+        internal static extern int zv_mirror_remove(string serial);
 
         [DllImport("libzv_mirrorwrapper.so")]
         private static extern void zv_mirror_fail_next(int code);

@@ -60,7 +60,8 @@ namespace Zenvitor.ZenbeVex.Tests
         }
 
         /// <summary>
-        /// Each drag is one red stroke and one undo step; clearing is undone stroke by stroke.
+        /// Each drag is one red stroke and one undo step, a loop that ends where it began too; a
+        /// click alone draws nothing; clearing is undone stroke by stroke.
         /// </summary>
         [Fact]
         public void DrawUndoRedoAndClear()
@@ -68,7 +69,8 @@ namespace Zenvitor.ZenbeVex.Tests
             using (var board = ShowBoard())
             {
                 Stroke(board, new Point(20, 50), new Point(80, 50), new Point(140, 50));
-                Stroke(board, new Point(20, 150), new Point(140, 150));
+                Stroke(board, new Point(20, 150), new Point(80, 150), new Point(140, 150), new Point(80, 180), new Point(20, 150));
+                Click(board, 200, 100);
                 Assert.Equal(2, board.ElementsCount);
                 Assert.True(Near(Color.Red, PixelAt(board, 80, 50)));
                 Assert.True(Near(Color.Red, PixelAt(board, 80, 150)));

@@ -143,6 +143,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 deviceList.AddDeviceItem(device);
             }
             deviceList.Searching = devices.Count == 0;
+            UpdateLayout();
         }
 
         private void ShowUsbDebuggingHelp()

@@ -68,16 +68,19 @@ namespace Zenvitor.ZenbeVex.DrawingEdit
         private void AddPoint(Point pt, bool always)
         {
             Point relative = new Point(pt.X - Location.X, pt.Y - Location.Y);
+            double distance = double.MaxValue;
             if (points.Count > 0)
             {
                 Point last = points[points.Count - 1];
-                double distance = Math.Sqrt(Math.Pow(relative.X - last.X, 2) + Math.Pow(relative.Y - last.Y, 2));
-                if (distance == 0 || (!always && distance <= MinPointDistance))
-                {
-                    return;
-                }
+                distance = Math.Sqrt(Math.Pow(relative.X - last.X, 2) + Math.Pow(relative.Y - last.Y, 2));
             }
-            points.Add(relative);
+            if (distance != 0 && (always || distance > MinPointDistance))
+            {
+                points.Add(relative);
+            }
+            // The size is the extent of the points, not the offset to the pointer that the form
+            // sets before each move, so a loop that ends where it began keeps its size.
+            Size = new Size(points.Max(p => p.X) - points.Min(p => p.X), points.Max(p => p.Y) - points.Min(p => p.Y));
         }
     }
 }
