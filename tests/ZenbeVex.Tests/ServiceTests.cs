@@ -28,10 +28,10 @@ namespace Zenvitor.ZenbeVex.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
         [DllImport("libzv_airplaywrapper.so", EntryPoint = "zv_cast_connect", CharSet = CharSet.Unicode)]
-        private static extern int AirPlayConnect(ulong id, string name, string ip);
+        internal static extern int AirPlayConnect(ulong id, string name, string ip);
 
         [DllImport("libzv_airplaywrapper.so", EntryPoint = "zv_cast_size")]
-        private static extern int AirPlaySize(ulong id, int w, int h, int ipad);
+        internal static extern int AirPlaySize(ulong id, int w, int h, int ipad);
 
         [DllImport("libzv_chromecastwrapper.so", EntryPoint = "zv_cast_connect", CharSet = CharSet.Unicode)]
         private static extern int CastConnect(ulong id, string name, string ip);
