@@ -70,10 +70,11 @@ namespace Zenvitor.ZenbeVex.WPF
 
         /// <summary>
         /// 2 is paused; any other state reported while the player is open counts as playing.
+        /// The engine reports from its own thread, so the change is made on the window's dispatcher.
         /// </summary>
         public void UpdatePlayerStatus(int status)
         {
-            tbStatus.Text = L10N.Get(status == 2 ? "DlnaPaused" : "DlnaPlaying");
+            Dispatcher.Invoke(new Action(() => tbStatus.Text = L10N.Get(status == 2 ? "DlnaPaused" : "DlnaPlaying")));
         }
 
         public void SetLogoVisible(bool visible)

@@ -60,6 +60,8 @@ namespace Zenvitor.ZenbeVex.WPF
             // The close button sits on the tip's top-right corner, whatever the text's length.
             enterBorTip.SizeChanged += (o, e) => Canvas.SetLeft(btnCloseTip, enterBorTip.ActualWidth - btnCloseTip.Width - 2);
             Loaded += (o, e) => EnterKeyHandle(GetCenter(), GetKeyRect());
+            // The window that holds the key starts in setting mode.
+            OnUpdateLanguages(true);
         }
 
         /// <summary>

@@ -1722,7 +1722,12 @@ namespace Zenvitor.ZenbeVex
         private void OnDeviceConnectInfoChanged(int type, int status)
         {
             // Type 0 is playback, where status 3 means stopped. Type 1 is mirroring, where status
-            // 2 means connected.
+            // 2 means connected. On a connecting report the type is set before the flags, so the
+            // connected page already knows the cast is ChromeCast when it asks for the user's consent.
+            if (type == 0 ? status != 3 : type == 1 && status == 2)
+            {
+                this.MirroringType = MirrorContentForm.MirrorType.ChromeCast;
+            }
             if (type == 0)
             {
                 this.Playing = !(status == 3);
@@ -2096,16 +2101,16 @@ namespace Zenvitor.ZenbeVex
                 this.curControlDevice?.StopMirrorKeybdEx();
                 this.curControlDevice?.StopControl();
             }
-            if (this.displayCtrl != null && this.curControlDevice != null)
+            if (this.displayCtrl != null && (this.curControlDevice != null || !this.ReverseControlConnected))
             {
-                this.displayCtrl.EnabledReverseControl(this.ReverseControlConnected && this.Mirroring, this.curControlDevice.IsUSB);
+                this.displayCtrl.EnabledReverseControl(this.ReverseControlConnected && this.Mirroring, this.curControlDevice?.IsUSB ?? false);
                 this.SafeBeginInvokeCallback(() =>
                 {
                     if (this.ReverseControlConnected)
                     {
                         this.displayCtrl.Cursor = this.IsGameMode ? CustomCursors.Game : CustomCursors.HandNormal;
-                        // The mouse handlers are added on every connect and removed on every
-                        // disconnect. This keeps them attached once as long as the two alternate.
+                        // The mouse handlers are added on every connect with a device and removed
+                        // on every disconnect, also once the device is gone, so they stay attached once.
                         this.displayCtrl.MouseDown += this.OnDisplayCtrlMouseDown;
                         this.displayCtrl.MouseUp += this.OnDisplayCtrlMouseUp;
                         this.displayCtrl.MouseDoubleClick += this.OnDisplayMouseDouble;

@@ -1553,12 +1553,12 @@ namespace Zenvitor.ZenbeVex
                 AusServiceMgr.StopAusService();
             });
 
-            // The only stop here that runs on the calling thread.
+            // These two stops run on the calling thread: a WPF window closes only on its own thread.
             WebQR.StopService();
+            remoteDrawWin?.Close();
 
             Task.Factory.StartNew(() =>
             {
-                remoteDrawWin?.Close();
                 RemoteServiceMgr.DeviceConnect -= OnRemoteDeviceConnect;
                 RemoteServiceMgr.DrawStatus -= OnRemoteDrawStatus;
                 RemoteServiceMgr.DrawData -= OnRemoteDrawData;

@@ -1545,8 +1545,8 @@ namespace Zenvitor.ZenbeVex
                 // 账户
                 new ButtonData {
                     ID = MirrorToolbarForm.ButtonIndexAccount,
-                    ImageNormal = ResMgr.Table.ToolBtnAccountHover,
-                    ImageHover = ResMgr.Table.ToolBtnAccountNormal,
+                    ImageNormal = ResMgr.Table.ToolBtnAccountNormal,
+                    ImageHover = ResMgr.Table.ToolBtnAccountHover,
                     ImageDown = ResMgr.Table.ToolBtnAccountDown,
                     ImageDisabled = ResMgr.Table.ToolBtnAccountDisabled,
                     Size = DpiHelper.GetScaledSize(40, 40),
