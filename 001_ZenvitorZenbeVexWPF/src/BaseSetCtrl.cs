@@ -541,7 +541,7 @@ namespace Zenvitor.ZenbeVex.WPF
                         //keep width/height ratio
                         h = w / hwRatio;
 
-                        if (h < minh || y + h > maxBottom)
+                        if (h < minh || (MaxMoveBottom > 0 && y + h > maxBottom))
                         {
                             valid = false;
                         }
@@ -556,7 +556,7 @@ namespace Zenvitor.ZenbeVex.WPF
                         //keep width/height ratio
                         h = w / hwRatio;
 
-                        if (h < minh || y + h > maxBottom)
+                        if (h < minh || (MaxMoveBottom > 0 && y + h > maxBottom))
                         {
                             valid = false;
                         }
@@ -569,7 +569,7 @@ namespace Zenvitor.ZenbeVex.WPF
                         //keep width/height ratio
                         w = h * hwRatio;
 
-                        if (w < minw || x + w > maxRight)
+                        if (w < minw || (MaxMoveRight > 0 && x + w > maxRight))
                         {
                             valid = false;
                         }
