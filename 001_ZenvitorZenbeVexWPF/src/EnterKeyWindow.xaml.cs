@@ -73,9 +73,9 @@ namespace Zenvitor.ZenbeVex.WPF
 
                 // In setting mode the window stays fully opaque; the stored value is applied when
                 // setting ends.
-                if(IsSetting == false)
+                if(IsSetting == false && myEnterCtrl != null)
                 {
-                    this.Opacity = keyboardOpacity;
+                    myEnterCtrl.border.Opacity = keyboardOpacity;
                 }
             }
         }
@@ -241,6 +241,7 @@ namespace Zenvitor.ZenbeVex.WPF
                 myEnterCtrl.btnSave.Visibility = Visibility.Hidden;
                 myEnterCtrl.IsEnabled = false;
                 // Restarts the five-second countdown that hides the tip again.
+                timeOut = 0;
                 timer.Start();
             }
 
