@@ -27,8 +27,10 @@ namespace Zenvitor.ZenbeVex.WPF
             {
                 if (keySet != value)
                 {
-                    keySet = value;
-                    SetKey(KeyInterop.KeyFromVirtualKey(keySet));
+                    if (value == -1)
+                        SetRightKey();
+                    else
+                        SetKey(KeyInterop.KeyFromVirtualKey(value));
                 }
             }
         }
