@@ -14,6 +14,7 @@ namespace Zenvitor.ZenbeVex.WPF
         {
             InitializeComponent();
             this.Loaded += OnLoaded;
+            this.Closing += (s, a) => this.isClosing = true;
         }
 
         /// <summary>
@@ -36,11 +37,14 @@ namespace Zenvitor.ZenbeVex.WPF
         protected override void OnDeactivated(EventArgs e)
         {
             base.OnDeactivated(e);
-            this.Close();
+            if (!this.isClosing)
+                this.Close();
             this.callerForm?.BringToFront();
         }
 
         private Form callerForm = null;
+
+        private bool isClosing = false;
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
