@@ -27,8 +27,8 @@ namespace Zenvitor.ZenbeVex.WPF
         public int UpKey
         {
             get { return upKey; }
-            // Values are Win32 virtual-key codes; a changed value goes through SetKey, which
-            // relabels the cell and moves the key's registration in KCParent.
+            // Values are Win32 virtual-key codes; a changed value goes through SetProperty, which
+            // moves the key's registration in KCParent and relabels the cell through SetKey.
             set { SetProperty("UpKey", ref upKey, value); }
         }
 
@@ -319,7 +319,9 @@ namespace Zenvitor.ZenbeVex.WPF
             // Assigning the same value does nothing, so no redundant refresh happens.
             if (!EqualityComparer<T>.Default.Equals(field, value))
             {
+                KCParent?.RemoveKeyUse(Convert.ToInt32(field));
                 field = value;
+                KCParent?.AddKeyUse(Convert.ToInt32(field));
                 OnPropertyChanged(name);
             }
         }
