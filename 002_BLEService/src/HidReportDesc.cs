@@ -115,7 +115,7 @@ namespace BLEService
             0x25, 0x7F, /* 逻辑最大值 127 */
             0x75, 0x08, /* 字段长度 (8) 3个字节长度,每个字节一个信号*/
             0x95, 0x03, /* 字段数量 (3) 3个信号*/
-            0x81, 0x02, /* Input (Data,Variable,Absolute) */
+            0x81, 0x06, /* Input (Data,Variable,Relative) */
 
             0xc0,        /*   End Collection                       */
 
