@@ -10,9 +10,9 @@ namespace BLEService
         static private byte keybdReportId = (byte)HidReportDesc.REPORT_ID_KEYBD;
         static private int keybdEventLen = 9;
         /// <summary>
-        /// Values from 0xE0 to 0xE7 are modifier usages. Sent as keyValue they land in the key
-        /// array, whose declared usage range ends at 0x65, rather than in the modifier bitmap.
-        /// Entries above 0x65 fall outside that range as well. Lookups by name throw
+        /// Values from 0xE0 to 0xE7 are modifier usages. Sent as keyValue they are moved into the
+        /// modifier bitmap, since the key array's declared usage range ends at 0x65.
+        /// Other entries above 0x65 fall outside that range. Lookups by name throw
         /// KeyNotFoundException for unknown names.
         /// </summary>
         public static Dictionary<string, byte> dictionary = new Dictionary<string, byte>()
@@ -197,6 +197,12 @@ namespace BLEService
             actual[6] = 0x00;
             actual[7] = 0x00;
             actual[8] = 0x00;
+            // A modifier usage given as keyValue is set as its bit in the modifier bitmap.
+            if (keyValue >= 0xe0 && keyValue <= 0xe7)
+            {
+                actual[1] |= (byte)(1 << (keyValue - 0xe0));
+                actual[3] = 0x00;
+            }
             // stateType 0 means release. It clears the modifier and key so the host sees every key
             // up; any other value is treated as a press.
             if (stateType == 0)
