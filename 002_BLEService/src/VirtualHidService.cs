@@ -490,10 +490,22 @@ namespace BLEService
             var hostNameList = NetworkInformation.GetHostNames();
         }
 
-        private void readRequest(GattLocalCharacteristic sender, object args)
+        private async void readRequest(GattLocalCharacteristic sender, object args)
         {
             LogUtil.WriteLog("Number of clients now registered for keyboard notifications: " + sender.SubscribedClients.Count);
             SubscribedHidClientsChanged?.Invoke(sender.SubscribedClients);
+            try
+            {
+                var readArgs = (GattReadRequestedEventArgs)args;
+                var deferral = readArgs.GetDeferral();
+                var request = await readArgs.GetRequestAsync();
+                request.RespondWithValue(m_lastSentKeyboardReportValue.AsBuffer());
+                deferral.Complete();
+            }
+            catch (Exception e)
+            {
+                LogUtil.WriteLog("Failed to handle read of keyboard report due to: " + e.Message);
+            }
         }
 
         /// <summary>

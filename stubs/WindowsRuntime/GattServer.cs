@@ -199,7 +199,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public event TypedEventHandler<GattLocalCharacteristic, object> SubscribedClientsChanged;
 #pragma warning disable CS0067 // raised only by a real central's read or write
-        public event TypedEventHandler<GattLocalCharacteristic, object> ReadRequested;
+        public event TypedEventHandler<GattLocalCharacteristic, GattReadRequestedEventArgs> ReadRequested;
         public event TypedEventHandler<GattLocalCharacteristic, GattWriteRequestedEventArgs> WriteRequested;
 #pragma warning restore CS0067
 
@@ -274,6 +274,26 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             {
                 m_notifiedValues.Add(value);
             }
+        }
+    }
+
+    public sealed class GattReadRequest
+    {
+        public void RespondWithValue(IBuffer value)
+        {
+        }
+    }
+
+    public sealed class GattReadRequestedEventArgs
+    {
+        public Deferral GetDeferral()
+        {
+            return new Deferral();
+        }
+
+        public Task<GattReadRequest> GetRequestAsync()
+        {
+            return Task.FromResult(new GattReadRequest());
         }
     }
 
