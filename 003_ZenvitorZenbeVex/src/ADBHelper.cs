@@ -45,11 +45,18 @@ namespace Zenvitor.ZenbeVex
             {
                 // Matching the startup path leaves same-named processes from other installs
                 // running. MainModule can throw for processes that cannot be inspected.
-                if (item.MainModule.FileName.StartsWith(Application.StartupPath))
+                try
                 {
-                    p = item;
-                    break;
-                }  
+                    if (item.MainModule.FileName.StartsWith(Application.StartupPath))
+                    {
+                        p = item;
+                        break;
+                    }
+                }
+                catch (Exception e)
+                {
+                    log.DebugFormat("Skip process {0}, {1}.", item.Id, e.Message);
+                }
             }
 
             return p;
