@@ -36,6 +36,7 @@ namespace Zenvitor.ZenbeVex
 				form.StartPosition = FormStartPosition.CenterParent;
 			}
 			form.ShowDialog();
+			form.Dispose();
 		}
 
 		private bool ShowQQGroup => AppSettings.Language == "ChineseSimplified";
