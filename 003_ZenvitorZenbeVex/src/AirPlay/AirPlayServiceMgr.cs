@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Net;
 using System.Threading.Tasks;
 using System.Windows;
 
@@ -105,8 +106,8 @@ namespace Zenvitor.ZenbeVex.AirPlay
             Task.Factory.StartNew(
                 () =>
                 {
-                    // Keeps trying successive ports until a start returns 0; an exception during a
-                    // start counts as -1 and also moves on.
+                    // Keeps trying successive ports until a start returns 0 or no valid port is left;
+                    // an exception during a start counts as -1 and also moves on.
                     do
                     {
                         // Stat service async operation.
@@ -114,7 +115,7 @@ namespace Zenvitor.ZenbeVex.AirPlay
 
                         AirPlayPort++;
 
-                    } while (ServiceStartResult != 0);
+                    } while (ServiceStartResult != 0 && AirPlayPort <= IPEndPoint.MaxPort);
 
                     ServiceRunning = ServiceStartResult == 0;
 
