@@ -123,10 +123,16 @@ namespace Zenvitor.ZenbeVex
             string winVer = "";
             using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem"))
             {
-                foreach (ManagementObject managementObject in searcher.Get())
+                using (ManagementObjectCollection results = searcher.Get())
                 {
-                    winVer = managementObject["Version"].ToString();
-                    break;   // 有多个对象时，只查看第一个对象就可以了
+                    foreach (ManagementObject managementObject in results)
+                    {
+                        using (managementObject)
+                        {
+                            winVer = managementObject["Version"].ToString();
+                        }
+                        break;   // 有多个对象时，只查看第一个对象就可以了
+                    }
                 }
             }
             try
