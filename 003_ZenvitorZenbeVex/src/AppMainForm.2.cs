@@ -1769,13 +1769,16 @@ namespace Zenvitor.ZenbeVex
                     ulong time = DlnaLib.WXDLNAGetTotalTime();
                     this.SafeInvokeCallback(() =>
                     {
-                        dlnaConnecterForm.RefreshDlnaTotalTime(time, true);
+                        dlnaConnecterForm?.RefreshDlnaTotalTime(time, true);
                     });
                 }
             }
             else
             {
-                dlnaConnecterForm?.UpdatePlayerStatus(isplay);
+                this.SafeInvokeCallback(() =>
+                {
+                    dlnaConnecterForm?.UpdatePlayerStatus(isplay);
+                });
             }
         }
         #endregion
@@ -1796,12 +1799,14 @@ namespace Zenvitor.ZenbeVex
             WebServiceMgr.WebMiraMessage -= OnWebMiraMessage;
             WebServiceMgr.RequestMirrorToPc -= OnWebRequestMirrorToPc;
             WebServiceMgr.RequestMirrorToPhone -= OnWebRequestMirrorToPhone;
+            WebServiceMgr.PPTConnectStateChanged -= OnWebPPTConnectStateChanged;
             WebServiceMgr.StopService();
 
             ChromecastServiceMgr.ChromecastGetParentWindow = null;
             ChromecastServiceMgr.ChromecastReportConnectInfo = null;
             ChromecastServiceMgr.ChromecastCheckWindowExist = null;
             ChromecastServiceMgr.ChromecastReportWindowChange -= OnChromecastReportWindowChange;
+            ChromecastServiceMgr.ChromecastStartResult -= OnChromecastStartResult;
             ChromecastServiceMgr.StopService();
 
             AirPlayServiceMgr.AirPlayGetParentWindow = null;

@@ -1521,6 +1521,7 @@ namespace Zenvitor.ZenbeVex
                 WebServiceMgr.WebMiraMessage -= OnWebMiraMessage;
                 WebServiceMgr.RequestMirrorToPc -= OnWebRequestMirrorToPc;
                 WebServiceMgr.RequestMirrorToPhone -= OnWebRequestMirrorToPhone;
+                WebServiceMgr.PPTConnectStateChanged -= OnWebPPTConnectStateChanged;
                 WebServiceMgr.StopService();
             });
 
@@ -1531,6 +1532,7 @@ namespace Zenvitor.ZenbeVex
                 ChromecastServiceMgr.ChromecastCheckWindowExist = null;
 
                 ChromecastServiceMgr.ChromecastReportWindowChange -= OnChromecastReportWindowChange;
+                ChromecastServiceMgr.ChromecastStartResult -= OnChromecastStartResult;
                 ChromecastServiceMgr.StopService();
             });
 
@@ -2110,7 +2112,7 @@ namespace Zenvitor.ZenbeVex
                     UInt64 totalTime = DlnaLib.WXDLNAGetTotalTime();
                     this.SafeInvokeCallback(() =>
                     {
-                        dlnaConnecterForm.RefreshDlnaTotalTime(totalTime, true);
+                        dlnaConnecterForm?.RefreshDlnaTotalTime(totalTime, true);
                     });
                 }
             }
