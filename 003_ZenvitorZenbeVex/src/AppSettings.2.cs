@@ -398,7 +398,7 @@ namespace Zenvitor.ZenbeVex
 
                     if (enterKeyPoint.Contains("-"))
                     {
-                        ini.Write("Main", "EnterKeyPoint", "0.5,0.5");
+                        CheckAndSetValue(ref enterKeyPoint, "0.5,0.5", nameof(EnterKeyPoint));
                     }
 
                     ini.Write("Main", "EnterKeyPoint", EnterKeyPoint);
