@@ -616,6 +616,7 @@ namespace Zenvitor.ZenbeVex
                     CheckAndSetValue(ref enterKeyPoint, value, nameof(EnterKeyPoint));
                     if (enterKeyPoint.Contains("-"))
                     {
+                        CheckAndSetValue(ref enterKeyPoint, "0.5,0.5", nameof(EnterKeyPoint));
                         ini.Write("Main", "EnterKeyPoint", "0.5,0.5");
                     }
                     // Written straight to Main/EnterKeyPoint in addition to Save, so a new point
