@@ -53,8 +53,10 @@ namespace Zenvitor.ZenbeVex
                 string value = Application.ExecutablePath + " /autoStart";
                 // OpenSubKey returns null when the key is missing. The resulting exception is
                 // caught and reported as false.
-                RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                runKey.SetValue(name, value);
+                using (RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
+                {
+                    runKey.SetValue(name, value);
+                }
 
                 return true;
             }
@@ -71,10 +73,12 @@ namespace Zenvitor.ZenbeVex
             try
             {
                 const string name = "ZenbeVex";
-                RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                // DeleteValue throws when the value is absent, so disabling when already off
-                // returns false.
-                runKey.DeleteValue(name);
+                using (RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
+                {
+                    // DeleteValue throws when the value is absent, so disabling when already off
+                    // returns false.
+                    runKey.DeleteValue(name);
+                }
                 return true;
             }
             catch (Exception e)
