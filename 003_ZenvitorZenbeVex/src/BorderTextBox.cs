@@ -26,7 +26,7 @@ namespace Zenvitor.ZenbeVex
         /// unfocused.
         /// </summary>
         private bool _IsMouseOver;
-        private Color _BorderColor = Color.Black;
+        private Color _BorderColor = Color.FromArgb(167, 166, 170);
         private Color _HotColor = Color.FromArgb(51, 94, 168);
         private Color _ErrorColor = Color.FromArgb(255, 91, 34);
         /// <summary>
@@ -228,6 +228,7 @@ namespace Zenvitor.ZenbeVex
                     // since DrawRectangle covers one pixel past the given size; a 173 by 25 box
                     // gets a rectangle from 0,0 to 172,24.
                     g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                    g.Dispose();
                     pen.Dispose();
                 }
                 m.Result = IntPtr.Zero;   //处理完毕，不需要内部的处理
