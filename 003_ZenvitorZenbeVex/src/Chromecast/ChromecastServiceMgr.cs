@@ -129,6 +129,7 @@ namespace Zenvitor.ZenbeVex.Chromecast
         {
             log.Info("AirPlay of Chromecast stopping.");
             ChromecastLib.StopAirplayEx();
+            ChromecastRunning = false;
             log.Info("AirPlay of Chromecast stopped.");
         }
 
