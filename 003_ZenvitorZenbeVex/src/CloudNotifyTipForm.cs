@@ -243,6 +243,7 @@ namespace Zenvitor.ZenbeVex
             PathShadow.DrawShadow(graphics, mainBorder, 10);
 
             Region oldClip = graphics.Clip;
+            oldClip.Dispose();
             // The clip lives inside this container, so EndContainer restores it and the header
             // icon and text are drawn unclipped.
             GraphicsContainer container = graphics.BeginContainer();
@@ -299,6 +300,7 @@ namespace Zenvitor.ZenbeVex
             var timeDescSize = graphics.MeasureString(timeDesc, Fonts.Font12Bold).ToSize();
             graphics.DrawString(timeDesc, Fonts.Font12Bold, contentForeBrush, left, top);
             graphics.DrawString(time, Fonts.Font12, blueBrush, left + timeDescSize.Width, top);
+            blueBrush.Dispose();
 
             var img = MouseHoverConnClose ? ResMgr.Table.ToolBtnLightOffHover : ResMgr.Table.ToolBtnLightOffNormal;
             graphics.DrawImage(img, GetCloseConnectRect());
