@@ -88,7 +88,7 @@ namespace Zenvitor.ZenbeVex.Controls
             lnkLast.Left = DpiHelper.GetScaledValue(20, ScaleXY.X);
             lnkLast.Top = Height - DpiHelper.GetScaledValue(32, ScaleXY.Y);
             lnkNext.Left = Width - lnkNext.Width - DpiHelper.GetScaledValue(10, ScaleXY.X);
-            lnkNext.Top = Height - DpiHelper.GetScaledValue(32, ScaleXY.X);
+            lnkNext.Top = Height - DpiHelper.GetScaledValue(32, ScaleXY.Y);
             lblSecondStep.Width = Width - lblSecondStep.Left * 2;
 
             ResumeLayout();
