@@ -84,7 +84,12 @@ namespace Zenvitor.ZenbeVex.Controls
         private void GenerateQRCode()
         {
             // The QR image is built again on each InitGuidePanel call from the download address.
+            Image oldImage = picScanCode.Image;
             picScanCode.Image = QRCodeHelper.GenerateQRCodeImage(Urls.GetAppDownloadAddress);
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
 
         /// <summary>
@@ -122,12 +127,12 @@ namespace Zenvitor.ZenbeVex.Controls
                 lblScanCode.Left = DpiHelper.GetScaledValue(30, ScaleXY.X);
                 lblScanCode.MaximumSize = new Size(Width - lblScanCode.Left, 0);
             }
-            // The QR image is square at half the panel width before scaling. A 340-wide panel asks
+            // The QR image is square at half the panel width. A 340-wide panel asks
             // for 170 by 170.
-            picScanCode.Size = DpiHelper.GetScaledSize(Width / 2, Width / 2);
+            picScanCode.Size = new Size(Width / 2, Width / 2);
             picScanCode.Left = (Width - picScanCode.Width) / 2;
             picScanCode.Top = lblScanCode.Bottom + DpiHelper.GetScaledValue(22, ScaleXY.Y);
-            lnkScreenMirror.Top = Height - DpiHelper.GetScaledValue(42, ScaleXY.X);
+            lnkScreenMirror.Top = Height - DpiHelper.GetScaledValue(42, ScaleXY.Y);
             lnkScreenMirror.Left = DpiHelper.GetScaledValue(24, ScaleXY.X);
             // Keeps the left link within the left half. lnkNextStep is capped at half the width
             // below, so the two links do not meet.
