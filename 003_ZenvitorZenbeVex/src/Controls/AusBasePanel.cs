@@ -333,10 +333,6 @@ namespace Zenvitor.ZenbeVex.Controls
         private void installDriverPanel_InstallHandle(object sender, EventArgs e)
         {
             AusBaseGuideType = AusGuideType.Loading;
-            BehaviorData.AddEvent("expose_onconnectionPage", new Dictionary<string, string>
-            {
-                {"isSecond","True" }
-            });
         }
 
         /// <summary>
@@ -392,6 +388,13 @@ namespace Zenvitor.ZenbeVex.Controls
         /// </summary>
         private void installFailedPanel_AgainInstallEventHandle(object sender, EventArgs e)
         {
+            if (installTimer != null)
+            {
+                installTimer.Stop();
+                installTimer.Dispose();
+                // The stopped attempt's last tick is what re-enabled the check page.
+                checkDriverPanel.StopRotateImage();
+            }
             Thread t = new Thread(new ThreadStart(InstallDriver));
             t.Start();
             timeTickCount = 0;
@@ -444,10 +447,12 @@ namespace Zenvitor.ZenbeVex.Controls
                 processStartInfo.CreateNoWindow = true;
                 processStartInfo.UseShellExecute = true;
                 processStartInfo.Verb = "runas";
-                Process process = new Process();
-                process.StartInfo = processStartInfo;
-                process.Start();
-                process.WaitForExit();
+                using (Process process = new Process())
+                {
+                    process.StartInfo = processStartInfo;
+                    process.Start();
+                    process.WaitForExit();
+                }
             }
             catch (Exception e)
             {
