@@ -152,7 +152,10 @@ namespace Zenvitor.ZenbeVex.Controls
             // This event can arrive while a different tip is showing; it only rewrites the text in
             // the busy-bridge case.
             if (MessageType == CommonTipType.ADBOccupied)
+            {
                 UpdateAdbHelpInfo();
+                UpdateLayout();
+            }
         }
 
         private void UpdateAdbHelpInfo()
