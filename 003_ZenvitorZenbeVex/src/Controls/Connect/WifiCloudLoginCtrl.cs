@@ -170,7 +170,10 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
             g.DrawImage(image, rect);
             int y = y0 + DpiHelper.GetScaledValue(15, ScaleXY.Y);
             int x = DpiHelper.GetScaledValue(25, ScaleXY.X);
-            g.DrawString(userNotes, Fonts.Font14Bold, new SolidBrush(Color.FromArgb(13, 132, 251)), x, y);
+            using (Brush notesBrush = new SolidBrush(Color.FromArgb(13, 132, 251)))
+            {
+                g.DrawString(userNotes, Fonts.Font14Bold, notesBrush, x, y);
+            }
 
             int height = y + size.Height - y0;
             // Hit area runs from the arrow top to the text bottom, e.g. y0 40, y 55, text height
@@ -198,7 +201,10 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
             int y = y0 + DpiHelper.GetScaledValue(18, ScaleXY.Y);
             Size size = g.MeasureString(userNotes, Fonts.Font14Bold).ToSize();
             int x1 = (this.picUserNotesDetail.Width - size.Width) / 2;
-            g.DrawString(userNotes, Fonts.Font14Bold, new SolidBrush(Color.FromArgb(13, 132, 251)), x1, y);
+            using (Brush notesBrush = new SolidBrush(Color.FromArgb(13, 132, 251)))
+            {
+                g.DrawString(userNotes, Fonts.Font14Bold, notesBrush, x1, y);
+            }
             int height = y + size.Height - y0;
             // Clicking this area, arrow plus title, collapses the detail view.
             this.UserNotesDetailRect = new Rectangle(x1, y0, size.Width, height);
@@ -213,7 +219,7 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
             int width = this.picUserNotesDetail.Width - DpiHelper.GetScaledValue(70, ScaleXY.X);
             y = y + size.Height + DpiHelper.GetScaledValue(25, ScaleXY.Y);
             string note1 = LangEx.Get("UserNotes2");
-            Size noteSize1 = g.MeasureString(note1, font).ToSize();
+            Size noteSize1 = g.MeasureString(note1, font, width).ToSize();
             y = y + DpiHelper.GetScaledValue(30, ScaleXY.Y);
             g.DrawString("1.", font, index, x0, y);
             // The height of 1000 leaves the note free to wrap within width; the box itself clips
@@ -226,6 +232,8 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
             g.DrawString("2.", font, index, x0, y);
             Rectangle rect2 = new Rectangle(x0 + DpiHelper.GetScaledValue(15, ScaleXY.X), y, width, 1000);
             g.DrawString(note2, font, details, rect2);
+            details.Dispose();
+            index.Dispose();
         }
 
         /// <summary>
@@ -267,12 +275,12 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
             this.MouseHoverUserNotes = this.UserNotesRect.Contains(e.Location);
             if (this.MouseHoverUserNotes)
             {
-                this.Cursor = Cursors.Hand;
+                this.picUserNotes.Cursor = Cursors.Hand;
             }
             else
             {
                 this.MouseHoverUserNotes = false;
-                this.Cursor = Cursors.Default;
+                this.picUserNotes.Cursor = Cursors.Default;
             }
         }
 
@@ -359,6 +367,10 @@ namespace Zenvitor.ZenbeVex.Controls.Connect
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
