@@ -123,6 +123,7 @@ namespace Zenvitor.ZenbeVex.Controls
             CloudServiceMgr.MirrorSuccessHandle += OnMirrorSuccessHandle;
             CloudServiceMgr.MirrorComplatedHandle += OnMirrorComplatedHandle;
 
+            Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
             Account.RegisterStatusMightChanged += OnRegisterStatusMightChanged;
         }
 

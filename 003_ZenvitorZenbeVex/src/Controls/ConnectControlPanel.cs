@@ -147,6 +147,7 @@ namespace Zenvitor.ZenbeVex.Controls
 
             }
             // From now on, every possible registration change recomputes the cloud login status.
+            Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
             Account.RegisterStatusMightChanged += OnRegisterStatusMightChanged;
         }
         /// <summary>
