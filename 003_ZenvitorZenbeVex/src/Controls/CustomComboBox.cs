@@ -41,6 +41,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 if (selectedIndex != value)
                 {
                     selectedIndex = value;
+                    Invalidate();
                     SelectedIndexChanged(this, EventArgs.Empty);
                 }
             }
