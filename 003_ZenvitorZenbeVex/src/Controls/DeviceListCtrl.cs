@@ -169,6 +169,7 @@ namespace Zenvitor.ZenbeVex.Controls
 				deleted.Click -= new EventHandler(OnDeviceListItemClick);
 				items.Remove(deleted);
 				this.Controls.Remove(deleted);
+				deleted.Dispose();
 				UpdateLayout();
 			}
 		}
@@ -184,6 +185,7 @@ namespace Zenvitor.ZenbeVex.Controls
 			foreach(DeviceListItem item in items) {
 				item.Click -= new EventHandler(OnDeviceListItemClick);
 				this.Controls.Remove(item);
+				item.Dispose();
 			}
 			items.Clear();
 			
