@@ -26,6 +26,7 @@ namespace Zenvitor.ZenbeVex.Controls
         private int xdiff = 0, ydiff = 0;
         private System.Drawing.Point mouseDownPos;
         private bool mouseIsDown = false;
+        private bool pressSent = false;
         private IContainer components;
         private ILog log = LogManager.GetLogger(typeof(DisplayCtrliOS));
 
@@ -79,6 +80,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 }
 
                 mouseIsDown = true;
+                pressSent = true;
 
                 Point realPoint = GetNewLocationPoint(e.X, e.Y, this.Width, this.Height);
                 Size windowSize = GetNewWindowSize(e.X, e.Y, this.Width, this.Height);
@@ -137,6 +139,10 @@ namespace Zenvitor.ZenbeVex.Controls
             {
                 MouseDownMovingEnd(this, EventArgs.Empty);
             }
+
+            if (!pressSent)
+                return;
+            pressSent = false;
 
             Point realPoint = GetNewLocationPoint(e.X, e.Y, this.Width, this.Height);
             Size windowSize = GetNewWindowSize(e.X, e.Y, this.Width, this.Height);
@@ -250,10 +256,13 @@ namespace Zenvitor.ZenbeVex.Controls
                 || e.Modifiers == Keys.Shift)
             {
                 int keyvalue = AppleDeviceHelper.ConvertKeyCode((int)e.KeyCode);
-                // Unlike the other sends, there is no check that the mapped value is positive. The
+                // Like the other sends, mapped values of 0 or less are dropped. The
                 // press carries modifier 2 and the release carries 0.
-                BleControlServiceMgr.BleControlService.SendKeybd(0, 1, keyvalue, 2);
-                BleControlServiceMgr.BleControlService.SendKeybd(0, 0, keyvalue, 0);
+                if (keyvalue > 0)
+                {
+                    BleControlServiceMgr.BleControlService.SendKeybd(0, 1, keyvalue, 2);
+                    BleControlServiceMgr.BleControlService.SendKeybd(0, 0, keyvalue, 0);
+                }
                 return;
             }
 
