@@ -382,6 +382,20 @@ namespace Zenvitor.ZenbeVex.Controls
 			if(disposing && components != null) {
 				components.Dispose();
 			}
+			if(disposing) {
+				if(leftBorder != null) {
+					leftBorder.Dispose();
+				}
+				if(leftRegion != null) {
+					leftRegion.Dispose();
+				}
+				if(rightBorder != null) {
+					rightBorder.Dispose();
+				}
+				if(rightRegion != null) {
+					rightRegion.Dispose();
+				}
+			}
 			base.Dispose(disposing);
 		}
 		
