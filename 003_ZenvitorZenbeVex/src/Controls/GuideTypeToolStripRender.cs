@@ -33,7 +33,7 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             base.OnRenderToolStripBorder(e);
             // The border is drawn after the base border so it stays on top.
-            e.Graphics.DrawRectangle(borderPen, e.AffectedBounds);
+            e.Graphics.DrawRectangle(borderPen, e.AffectedBounds.X, e.AffectedBounds.Y, e.AffectedBounds.Width - 1, e.AffectedBounds.Height - 1);
         }
 
         protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
