@@ -68,6 +68,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 foreach (var lbl in normalLabels)
                 {
                     Controls.Remove(lbl);
+                    lbl.Dispose();
                 }
 
                 normalLabels.Clear();
@@ -79,6 +80,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 foreach (var lbl in hightLabels)
                 {
                     Controls.Remove(lbl);
+                    lbl.Dispose();
                 }
 
                 hightLabels.Clear();
