@@ -123,9 +123,9 @@ namespace Zenvitor.ZenbeVex.Controls
         public IMEInputCtrl()
         {
             InitializeComponent();
-            // The input context is fetched once here, which forces creation of the window handle
-            // inside the constructor.
-            hImc = ImmGetContext(this.Handle);
+            // The window handle is created inside the constructor, which fetches the input context.
+            IntPtr handle = this.Handle;
+            if (hImc == IntPtr.Zero) hImc = ImmGetContext(handle);
             // Simplified Chinese starts the IME on in half-width mode; other languages just turn
             // it on.
             this.ImeMode = AppSettings.Language == "ChineseSimplified" ? ImeMode.OnHalf : ImeMode.On;
@@ -135,6 +135,22 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             base.OnClick(e);
             Focus();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (hImc == IntPtr.Zero) hImc = ImmGetContext(this.Handle);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            if (hImc != IntPtr.Zero)
+            {
+                ImmReleaseContext(this.Handle, hImc);
+                hImc = IntPtr.Zero;
+            }
+            base.OnHandleDestroyed(e);
         }
 
         IntPtr hImc = IntPtr.Zero;
@@ -197,11 +213,10 @@ namespace Zenvitor.ZenbeVex.Controls
                         // dropped.
                         if (j.ToInt32() == 1)
                         {
-                            StringBuilder sb = new StringBuilder();
-                            // The buffer size is derived from the composition string's length plus
-                            // 2 but is used to read the result string; the StringBuilder itself is
-                            // not presized.
-                            int size = ImmGetCompositionString(hImc, GCS_COMPSTR, null, 0) + 2;
+                            // The buffer size is derived from the result string's length plus 2,
+                            // and the StringBuilder is presized to it.
+                            int size = ImmGetCompositionString(hImc, GCS_RESULTSTR, null, 0) + 2;
+                            StringBuilder sb = new StringBuilder(size);
                             ImmGetCompositionString(hImc, GCS_RESULTSTR, sb, size);
                             OnNewStringInputed(sb.ToString());
                         }
