@@ -134,16 +134,18 @@ namespace Zenvitor.ZenbeVex.Controls
                 processStartInfo.CreateNoWindow = true;
                 processStartInfo.UseShellExecute = true;
                 processStartInfo.Verb = "runas";
-                Process process = new Process();
-                process.StartInfo = processStartInfo;
-                process.Start();
-                //启动进度加载
-                this.SafeInvokeCallback(new MethodInvoker(() =>
+                using (Process process = new Process())
                 {
-                    BehaviorData.AddCount("expose_installDrive", 1);
-                    progressTimer.Start();
-                }));
-                process.WaitForExit();
+                    process.StartInfo = processStartInfo;
+                    process.Start();
+                    //启动进度加载
+                    this.SafeInvokeCallback(new MethodInvoker(() =>
+                    {
+                        BehaviorData.AddCount("expose_installDrive", 1);
+                        progressTimer.Start();
+                    }));
+                    process.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
