@@ -71,6 +71,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 picTip.Visible = lblTip.Visible = false;
                 // Each show restarts the count from zero. Hiding does not stop the timer.
                 timerCount = 0;
+                showNewTip = false;
                 loadTimer.Start();
             }
         }
@@ -92,7 +93,7 @@ namespace Zenvitor.ZenbeVex.Controls
         /// <summary>
         /// Tick 6 shows the tip, resets the count and sets showNewTip. After that, an unplugged
         /// device keeps counting up, so the timeout first fires 6 + 13 = 19 ticks after showing.
-        /// showNewTip is reset only on load, so on a later show this can take 13 ticks.
+        /// showNewTip is reset on load and on each show.
         /// </summary>
         private void loadTimer_Tick(object sender, EventArgs e)
         {
@@ -110,6 +111,7 @@ namespace Zenvitor.ZenbeVex.Controls
                     {
                         BehaviorData.AddCount("expose_timeoutPage");
                     }
+                    lblTip.Text = LangEx.Get("AusloadTip");
                     picTip.Visible = lblTip.Visible = true;
                     // While plugged, this branch repeats every six ticks, and so does the view
                     // count. The count is skipped if a plug change brings the count here later
