@@ -142,6 +142,8 @@ namespace Zenvitor.ZenbeVex.Controls
             if (lblPc.Left == 0)
                 lblPcValue.Left = lblPc.Right;
             lblIP.Left = lblIpVal.Left - lblIP.Width > 0 ? lblIpVal.Left - lblIP.Width : 0;
+            if (lblIP.Left == 0)
+                lblIpVal.Left = lblIP.Right;
 
             //avoid net label flow
             if (lblNet.Width > lblPc.Right)
