@@ -19,6 +19,12 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             InitializeComponent();
             LoadVisualStyle();
+            this.Disposed += (a, d) =>
+            {
+                hoverBrush.Dispose();
+                nomalBrush.Dispose();
+                nomalFormat.Dispose();
+            };
         }
 
         public void UpdateLanguage()
@@ -103,9 +109,9 @@ namespace Zenvitor.ZenbeVex.Controls
             // The BothCentered format is used only for measuring. The string is drawn at a
             // computed point, so centering comes from x.
             var textSize = g.MeasureString(text, Fonts.Font14Bold, 1000, StrFormat.BothCentered).ToSize();
-            // Centers the caption within the clip rectangle. For example, a width of 126 and a
+            // Centers the caption within the picture. For example, a width of 126 and a
             // text width of 60 give x = 33.
-            int x = (e.ClipRectangle.Width - textSize.Width) / 2;
+            int x = (picAndroid.Width - textSize.Width) / 2;
             int y = DpiHelper.GetScaledValue(52, ScaleXY.Y);
             g.DrawString(text, Fonts.Font14Bold, hoverBrush, x, y, nomalFormat);
         }
@@ -126,7 +132,7 @@ namespace Zenvitor.ZenbeVex.Controls
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
             var textSize = g.MeasureString(text, Fonts.Font14Bold, 1000, StrFormat.BothCentered).ToSize();
-            int x = (e.ClipRectangle.Width - textSize.Width) / 2;
+            int x = (picApple.Width - textSize.Width) / 2;
             int y = DpiHelper.GetScaledValue(52, ScaleXY.Y);
             g.DrawString(text, Fonts.Font14Bold, hoverBrush, x, y, nomalFormat);
         }
@@ -147,7 +153,7 @@ namespace Zenvitor.ZenbeVex.Controls
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
             var textSize = g.MeasureString(text, Fonts.Font14Bold, 1000, StrFormat.BothCentered).ToSize();
-            int x = (e.ClipRectangle.Width - textSize.Width) / 2;
+            int x = (picTv.Width - textSize.Width) / 2;
             int y = DpiHelper.GetScaledValue(52, ScaleXY.Y);
             g.DrawString(text, Fonts.Font14Bold, hoverBrush, x, y, nomalFormat);
         }
