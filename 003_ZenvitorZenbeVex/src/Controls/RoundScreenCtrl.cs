@@ -184,6 +184,7 @@ namespace Zenvitor.ZenbeVex.Controls
             loadingCtrl.Size = DpiHelper.GetScaledSize(24, 24);
             loadingCtrl.Image = ResMgr.Table.MirrorLoading;
             loadingCtrl.Visible = false;
+            textBox.KeyPress += textBox_KeyPress;
         }
 
         /// <summary>
@@ -302,7 +303,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 return;
             var hover = MouseInEdit || mouseInTxtBox || textBoxFocused;
             if ((hover && HoverEditBorderColor == Color.Transparent) ||
-                (!hover && NormalButtonBackColor == Color.Transparent))
+                (!hover && NormalEditBorderColor == Color.Transparent))
                 return;
 
             using (var region = new Region(editOutLine))
@@ -426,6 +427,11 @@ namespace Zenvitor.ZenbeVex.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                editOutLine?.Dispose();
+                buttonOutLine?.Dispose();
             }
             base.Dispose(disposing);
         }
