@@ -36,8 +36,13 @@ namespace Zenvitor.ZenbeVex.Controls
             if (isRefresh||(Account.UseAccount && Account.CloudScreenCode != ""))
             {
                 Task.Factory.StartNew(() => {
-                    picScanCode.Image = QRCodeHelper.GenerateQRCodeImage(Account.CloudScreenCode);
-                    Mirror.CloudLib.CloudServiceMgr.CloudScanCodeComplated = true;
+                    var cloudImage = QRCodeHelper.GenerateQRCodeImage(Account.CloudScreenCode);
+                    this.SafeBeginInvokeCallback(
+                        () =>
+                        {
+                            picScanCode.Image = cloudImage;
+                            Mirror.CloudLib.CloudServiceMgr.CloudScanCodeComplated = true;
+                        });
                 });
                 
             }
