@@ -46,27 +46,10 @@ namespace Zenvitor.ZenbeVex.Controls
                 }
                 // Failure records an unsuccessful projection event and shows the input error
                 // label. Success only ends loading.
-                TvServiceMgr.TvConnectFailed += () =>
-                {
-                    BehaviorData.AddEvent("click_wifiConnection_pinCode_project",
-                        new Dictionary<string, string> { { "isSuccess", false.ToString().ToLower() } });
-                    this.SafeInvokeCallback(() =>
-                    {
-                        SetScreeCtrlHoverColor();
-                        roundScreenCtrl.ButtonLoading = false;
-                        lblInputCode.Visible = true;
-
-                    });
-                };
-                TvServiceMgr.TvConnectComplate += () =>
-                {
-                    this.SafeInvokeCallback(() =>
-                    {
-                        SetScreeCtrlHoverColor();
-                        roundScreenCtrl.ButtonLoading = false;
-                    });
-
-                };
+                TvServiceMgr.TvConnectFailed -= TvServiceMgr_TvConnectFailed;
+                TvServiceMgr.TvConnectFailed += TvServiceMgr_TvConnectFailed;
+                TvServiceMgr.TvConnectComplate -= TvServiceMgr_TvConnectComplate;
+                TvServiceMgr.TvConnectComplate += TvServiceMgr_TvConnectComplate;
                 // ConnectTV runs on a worker thread. The handlers above return to the UI thread
                 // through SafeInvokeCallback.
                 Task.Factory.StartNew(() =>
@@ -74,6 +57,28 @@ namespace Zenvitor.ZenbeVex.Controls
                     TvServiceMgr.ConnectTV(pinCode);
                 });
             }
+        }
+
+        private void TvServiceMgr_TvConnectFailed()
+        {
+            BehaviorData.AddEvent("click_wifiConnection_pinCode_project",
+                new Dictionary<string, string> { { "isSuccess", false.ToString().ToLower() } });
+            this.SafeInvokeCallback(() =>
+            {
+                SetScreeCtrlHoverColor();
+                roundScreenCtrl.ButtonLoading = false;
+                lblInputCode.Visible = true;
+
+            });
+        }
+
+        private void TvServiceMgr_TvConnectComplate()
+        {
+            this.SafeInvokeCallback(() =>
+            {
+                SetScreeCtrlHoverColor();
+                roundScreenCtrl.ButtonLoading = false;
+            });
         }
 
         private void LoadVisualStyle()
@@ -114,6 +119,7 @@ namespace Zenvitor.ZenbeVex.Controls
                     string str2 = strCopy.Substring(3, 3);
                     string str3 = strCopy.Substring(6);
                     roundScreenCtrl.SearchText = str1 + " " + str2 + " " + str3;
+                    eventArgs.SuppressKeyPress = true;
                 }
             }
             // Enter acts like clicking the button, including its enabled check.
