@@ -50,7 +50,7 @@ namespace Zenvitor.ZenbeVex.Controls
         /// </summary>
         public void GenerateCloudPinCode(bool isRefresh = false)
         {
-            this.lblCode.Width = DpiHelper.GetScaledValue(this.Width - 30, ScaleXY.X);
+            this.lblCode.Width = this.Width - DpiHelper.GetScaledValue(30, ScaleXY.X);
             if (isRefresh ||(Account.CloudScreenCode != "" && Account.CloudScreenAuth != ""))
             {
                 string str1 = Account.CloudScreenCode.Substring(0, 3);
@@ -129,7 +129,7 @@ namespace Zenvitor.ZenbeVex.Controls
             this.SafeInvokeCallback(
                 () =>
                 {
-                    this.lblCode.Width = DpiHelper.GetScaledValue(this.Width - 30, ScaleXY.X);
+                    this.lblCode.Width = this.Width - DpiHelper.GetScaledValue(30, ScaleXY.X);
                     // Loopback together with the not-connected network name means there is no
                     // usable network, so a prompt replaces the code.
                     if(bestIp.ToString()== "127.0.0.1" && NetInfoPanel.NetWorkName == LangEx.Get("NotConnectNetWork"))
