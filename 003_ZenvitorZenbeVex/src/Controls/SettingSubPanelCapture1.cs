@@ -558,6 +558,11 @@ namespace Zenvitor.ZenbeVex.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                AppSettings.PropertyChanged -= OnAppSettingsPropertyChanged;
+                Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -198,6 +198,10 @@ namespace Zenvitor.ZenbeVex.Controls {
         }
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                AppSettings.PropertyChanged -= this.OnAppSettingsPropertyChanged;
+                Account.RegisterStatusMightChanged -= this.OnRegisterStatusMightChanged;
+            }
             if (disposing && (this.components != null)) {
                 this.components.Dispose();
             }

@@ -1388,6 +1388,11 @@ namespace Zenvitor.ZenbeVex.Controls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                AppSettings.PropertyChanged -= OnAppSettingsPropertyChanged;
+                Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -282,6 +282,8 @@ namespace Zenvitor.ZenbeVex.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                AppSettings.PropertyChanged -= OnAppSettingsPropertyChanged;
             if (disposing && (components != null))
             {
                 components.Dispose();
