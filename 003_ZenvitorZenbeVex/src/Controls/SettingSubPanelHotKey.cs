@@ -133,7 +133,7 @@ namespace Zenvitor.ZenbeVex.Controls {
             // All four sections take the page's full Width rather than pnlHotKey's client width.
             this.pnlLink.Width = this.hotKeyGroupCommon.Width = this.hotKeyGroupControl.Width = this.pnlHotKey.Width = Width;
 
-            this.hotKeyGroupControl.Top = this.hotKeyGroupCommon.Height;
+            this.hotKeyGroupControl.Top = this.hotKeyGroupCommon.Top + this.hotKeyGroupCommon.Height;
             this.pnlLink.Top = this.hotKeyGroupControl.Top + this.hotKeyGroupControl.Height;
 
             this.picFeedBack.Size = DpiHelper.GetScaledSize(25, 24);
