@@ -673,7 +673,7 @@ namespace Zenvitor.ZenbeVex.Controls
             }
             var frm = FindForm() as MirrorContentForm;
 
-            if (!frm.Mirroring)
+            if (frm == null || !frm.Mirroring)
             {
                 AppSettings.LandScapeLiveMode = value;
                 return;
@@ -725,6 +725,10 @@ namespace Zenvitor.ZenbeVex.Controls
             // While mirroring, the mode is stored directly and a restart is offered, with no tip
             // window. Otherwise ChangDirectMode decides whether to confirm first.
             var frm = FindForm() as MirrorContentForm;
+            if (frm == null)
+            {
+                return;
+            }
             if (!frm.Mirroring)
             {
                 this.SafeInvokeCallback(() => ChangDirectMode(connectMode));

@@ -729,8 +729,8 @@ namespace Zenvitor.ZenbeVex.Controls
 
         /// <summary>
         /// Unlike the resolution handler, the unchecked test comes first, so the equality guard
-        /// sees only the box being turned on. The direct cast requires the host to be a
-        /// MirrorContentForm.
+        /// sees only the box being turned on. Outside a MirrorContentForm the choice is stored as
+        /// when not mirroring.
         /// </summary>
         private void chkEnable_CheckedChanged(object sender, EventArgs e)
         {
@@ -743,7 +743,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 item.Checked = true;
                 return;
             }
-            if (((MirrorContentForm)FindForm()).Mirroring == false)
+            if ((FindForm() as MirrorContentForm)?.Mirroring != true)
             {
                 AppSettings.LandScapeLiveMode = enableFlag;
             }
@@ -788,7 +788,10 @@ namespace Zenvitor.ZenbeVex.Controls
                 item.Checked = true;
                 return;
             }
-            if (((MirrorContentForm)FindForm()).Mirroring == false)
+            var contentFrm = FindForm() as MirrorContentForm;
+            if (contentFrm == null)
+                return;
+            if (contentFrm.Mirroring == false)
             {
                 this.SafeInvokeCallback(() => ChangDirectMode(connectMode));
             }
