@@ -462,6 +462,8 @@ namespace Zenvitor.ZenbeVex.Controls
             if (contentFrm == null || !contentFrm.Mirroring || contentFrm.ReverseControlConnected == false)
                 return;
             CustomCheckBox item = sender as CustomCheckBox;
+            if (item == null)
+                return;
             chkEnterEnable.Checked = item.Name == chkEnterEnable.Name;
             chkEnterDisable.Checked = item.Name == chkEnterDisable.Name;
             // By this point chkEnterEnable_CheckedChanged has stored the new EnterSendMessage
