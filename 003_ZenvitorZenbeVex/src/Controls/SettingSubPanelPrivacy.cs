@@ -194,6 +194,8 @@ namespace Zenvitor.ZenbeVex.Controls
             chkPhoneToComputer.Checked = false;
             chkComputerToPhone.Checked = false;
             radEnable.Checked = true;
+            radDisable.Checked = false;
+            AppSettings.AirplayEnabled = true;
 
             txtDeviceName.Text = AirPlayHelper.DeviceName;
 
