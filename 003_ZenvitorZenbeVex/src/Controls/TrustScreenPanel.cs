@@ -122,6 +122,11 @@ namespace Zenvitor.ZenbeVex.Controls
                 x3 = x + DpiHelper.GetScaledValue(85, ScaleXY.X);
             }
             g.DrawString(notTrust, fontBig, brushLightBlue, new PointF(x3, y));
+
+            brushBlack.Dispose();
+            brushGray.Dispose();
+            brushLightBlue.Dispose();
+            sf.Dispose();
         }
 
         #endregion
