@@ -158,6 +158,7 @@ namespace Zenvitor.ZenbeVex.Controls
             var arrowWidth = pnlTopLeft.Width - DpiHelper.GetScaledValue(2, ScaleXY.X) - picSize.Width;
             g.DrawString(LangEx.Get("ManualEnable"), Fonts.Font14Bold, IsHoverManual ? hoverBrush : normalBrush,
                 Rectangle.FromLTRB(DpiHelper.GetScaledValue(16, ScaleXY.X), 0, arrowWidth, pnlTopLeft.Height), strFmt);
+            strFmt.Dispose();
 
             var centerY = pnlTopLeft.Height / 2;
             g.DrawImage(IsHoverManual ? ResMgr.Table.SetArrowHover : ResMgr.Table.SetArrowNormal, arrowWidth, centerY - picSize.Height / 2, picSize.Width, picSize.Height);
@@ -176,6 +177,7 @@ namespace Zenvitor.ZenbeVex.Controls
             // begin.
             g.DrawString(LangEx.Get("AutoEnable"), Fonts.Font14Bold, IsHoverAuto ? hoverBrush : normalBrush,
                 Rectangle.FromLTRB(DpiHelper.GetScaledValue(16, ScaleXY.X), 0, arrowWidth, pnlTopRight.Height), strFmt);
+            strFmt.Dispose();
         }
         #endregion 事件响应
 
@@ -411,7 +413,17 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             // The list is refilled first so that UpdateTip reads the new items, and the layout
             // runs last so it measures the new texts.
+            var hadSelection = cboBrands.SelectedIndex >= 0;
+            var brandCode = GetSelectedBrandCode();
             LoadBrands();
+            if (hadSelection)
+            {
+                for (var i = 0; i < cboBrands.Items.Count; i++)
+                {
+                    cboBrands.SelectedIndex = i;
+                    if (GetSelectedBrandCode() == brandCode) break;
+                }
+            }
 
             lblTitle.Text = LangEx.Get("EnableUSBDebuging");
             lblBrands.Text = LangEx.Get("PhoneBrands");
