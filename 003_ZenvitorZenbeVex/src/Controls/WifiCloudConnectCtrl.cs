@@ -196,6 +196,7 @@ namespace Zenvitor.ZenbeVex.Controls
             // Entering this device's own code counts as a failed cast.
             if (sPinCode.Equals(Account.CloudScreenCode))
             {
+                timeOut.Stop();
                 using (var form = new CloudScreenFailedForm())
                 {
                     BehaviorData.AddCount("expose_mirrorFail", 1);
@@ -403,8 +404,8 @@ namespace Zenvitor.ZenbeVex.Controls
                     scanCodeCtrl.GenerateCloudQRCode();
                 }
 
-                screenCodeCtrl.Visible = true;
-                scanCodeCtrl.Visible = true;
+                screenCodeCtrl.Visible = wifiConnectMode.SelectedIndex == WifiConnectModeTab.Index.CodeScreen;
+                scanCodeCtrl.Visible = wifiConnectMode.SelectedIndex != WifiConnectModeTab.Index.CodeScreen;
                 UserLoginStatus = CloudServiceMgr.CloudLoginStatus.VIPStatus;
             }
             else
@@ -505,6 +506,13 @@ namespace Zenvitor.ZenbeVex.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                CloudServiceMgr.CheckPinCodeHandle -= OnCheckPinCodeHandle;
+                CloudServiceMgr.RequestAuthFailedHandle -= OnRequestAuthFailedHandle;
+                Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
+                Account.PassportLoginedStatusChanged -= OnPassportLoginedStatusChanged;
+            }
             if (disposing && components != null)
                 components.Dispose();
             base.Dispose(disposing);
