@@ -266,7 +266,7 @@ namespace Zenvitor.ZenbeVex.Controls
             {
                 posWidth = Width / 2;
                 left = posWidth + (posWidth - size.Width) / 2;
-                lineX = left + size.Width / 2 + DpiHelper.GetScaledValue(2, ScaleXY.X);
+                lineX = left + size.Width / 2 - DpiHelper.GetScaledValue(2, ScaleXY.X);
                 if (size.Width > posWidth)
                 {
                     // For an even width, Width - posWidth equals posWidth, so this is the start of
@@ -296,7 +296,7 @@ namespace Zenvitor.ZenbeVex.Controls
         /// </summary>
         private void DrawLine(Graphics graphics)
         {
-            Pen pen = new Pen(Color.LightGray, 1);
+            using (Pen pen = new Pen(Color.LightGray, 1))
             graphics.DrawLine(pen, 0, ClientSize.Height - 3, ClientSize.Width, ClientSize.Height - 3);
         }
 
@@ -305,6 +305,12 @@ namespace Zenvitor.ZenbeVex.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                hoverBrush.Dispose();
+                nomalBrush.Dispose();
+                hoverPen.Dispose();
             }
             base.Dispose(disposing);
         }

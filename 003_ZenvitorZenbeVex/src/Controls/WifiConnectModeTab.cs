@@ -298,7 +298,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 itemwidth = Width / 2;
                 // With Width 230, itemwidth is 115. Text 60 wide gives itemleft 115 + 27 = 142.
                 itemleft = itemwidth + (itemwidth - strSize.Width) / 2;
-                center = itemleft + strSize.Width / 2 + DpiHelper.GetScaledValue(2, ScaleXY.X);
+                center = itemleft + strSize.Width / 2 - DpiHelper.GetScaledValue(2, ScaleXY.X);
                 // Text wider than the half is moved to a fixed offset from the column start, and
                 // the dot goes to the column's middle.
                 if(strSize.Width > itemwidth)
