@@ -325,17 +325,25 @@ namespace Zenvitor.ZenbeVex.Controls
 
         private void DrawLine(Graphics graphics)
         {
-            Pen pen = new Pen(Color.LightGray, 1);
-            // The light grey baseline runs the full client width, 3 pixels above the bottom edge.
-            graphics.DrawLine(pen, 0, this.ClientSize.Height - 3, this.ClientSize.Width, this.ClientSize.Height - 3);
+            using (Pen pen = new Pen(Color.LightGray, 1))
+            {
+                // The light grey baseline runs the full client width, 3 pixels above the bottom edge.
+                graphics.DrawLine(pen, 0, this.ClientSize.Height - 3, this.ClientSize.Width, this.ClientSize.Height - 3);
+            }
         }
 
         protected override void Dispose(bool disposing)
         {
-            // Only the designer container is disposed here.
+            // The designer container and the drawing objects held in fields are disposed here.
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                hoverBrush.Dispose();
+                nomalBrush.Dispose();
+                hoverPen.Dispose();
             }
             base.Dispose(disposing);
         }
