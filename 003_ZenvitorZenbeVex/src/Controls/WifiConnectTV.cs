@@ -123,7 +123,8 @@ namespace Zenvitor.ZenbeVex.Controls
                     {
                         // ShowDialog blocks, so the UI returns to idle only after the failure
                         // dialog closes.
-                        new MirrorFailedForm().ShowDialog(FindForm());
+                        using (MirrorFailedForm failedForm = new MirrorFailedForm())
+                            failedForm.ShowDialog(FindForm());
                         UpdateConnectStatus(0);
                     }));
                 }
@@ -147,6 +148,7 @@ namespace Zenvitor.ZenbeVex.Controls
 
         private void UpdateConnectStatus(int status)
         {
+            isConnectiong = status == 1;
             if (status == 1)
             {
                 btnConnect.TextStr = LangEx.Get("Connecting");
