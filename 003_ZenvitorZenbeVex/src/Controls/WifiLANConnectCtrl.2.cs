@@ -159,7 +159,7 @@ namespace Zenvitor.ZenbeVex.Controls
             lnkCloudScreen.Top = this.Height - DpiHelper.GetScaledValue(32, ScaleXY.Y);
             lnkCloudScreen.Left = this.Width - lnkCloudScreen.Width - DpiHelper.GetScaledValue(10, ScaleXY.X);
 
-            quickScreenCtrl.Top = scanCodeCtrl.Top = screenCodeCtrl.Top = wifiConnectMode.Bottom + DpiHelper.GetScaledValue(12, ScaleXY.X);
+            quickScreenCtrl.Top = scanCodeCtrl.Top = screenCodeCtrl.Top = wifiConnectMode.Bottom + DpiHelper.GetScaledValue(12, ScaleXY.Y);
             // For example, a tab strip ending at 250 and a link top at 409 give the views 409 -
             // 250 - 12 = 147 at 96 DPI.
             quickScreenCtrl.Height = scanCodeCtrl.Height = screenCodeCtrl.Height = lnkCloudScreen.Top - wifiConnectMode.Bottom - DpiHelper.GetScaledValue(12, ScaleXY.Y);
