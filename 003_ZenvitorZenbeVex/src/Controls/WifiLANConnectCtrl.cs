@@ -168,7 +168,7 @@ namespace Zenvitor.ZenbeVex.Controls
             btnCloudScreen.Top = (cloudMirrorNavPnl.Height - btnCloudScreen.Height)/2;
 
             //QuickScreenCtrl
-            quickScreenCtrl.Top = scanCodeCtrl.Top = screenCodeCtrl.Top = wifiConnectMode.Bottom + DpiHelper.GetScaledValue(12, ScaleXY.X);
+            quickScreenCtrl.Top = scanCodeCtrl.Top = screenCodeCtrl.Top = wifiConnectMode.Bottom + DpiHelper.GetScaledValue(12, ScaleXY.Y);
             // All three content panels get the same bounds; only their visibility differs.
             quickScreenCtrl.Height = scanCodeCtrl.Height = screenCodeCtrl.Height = cloudMirrorNavPnl.Top - wifiConnectMode.Bottom - DpiHelper.GetScaledValue(12, ScaleXY.Y);
             quickScreenCtrl.Width = scanCodeCtrl.Width = screenCodeCtrl.Width = this.Width;
