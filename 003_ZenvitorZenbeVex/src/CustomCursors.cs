@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Zenvitor.WinAPI;
 
@@ -12,6 +13,9 @@ namespace Zenvitor.ZenbeVex
     internal static class CustomCursors
 	{
         static log4net.ILog log = log4net.LogManager.GetLogger(typeof(CustomCursors));
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Every cursor is built the first time any member is touched. A cursor that fails to build
@@ -52,6 +56,8 @@ namespace Zenvitor.ZenbeVex
                     tmp.hbmColor = cursorBmp.GetHbitmap();
 
                     IntPtr ptr = User32.CreateIconIndirect(ref tmp);
+                    DeleteObject(tmp.hbmMask);
+                    DeleteObject(tmp.hbmColor);
 
                     return new Cursor(ptr);
                 }
