@@ -22,6 +22,7 @@ namespace Zenvitor.ZenbeVex
         /// </summary>
         private Brush nomalBrush = new SolidBrush(Color.FromArgb(0xCC, 0xCC, 0xCC));
         private Brush selectBrush = new SolidBrush(Color.FromArgb(13, 131, 251));
+        private Brush disableBrush = new SolidBrush(Color.FromArgb(0x99, 0x99, 0x99));
         /// <summary>
         /// selectRect is the filled part, nomalRect the whole track and ellipseRect the knob
         /// bounds; centerPoint is where the small dot is drawn.
@@ -177,9 +178,9 @@ namespace Zenvitor.ZenbeVex
             }
             set
             {
-                if (myValue < Minimum)
+                if (value < Minimum)
                     throw new ArgumentException("小于最小值");
-                if (myValue > Maximum)
+                if (value > Maximum)
                     throw new ArgumentException("超过最大值");
                 myValue = value;
                 // Fill width is the value's share of Maximum times the track width, so Minimum
@@ -224,12 +225,14 @@ namespace Zenvitor.ZenbeVex
         /// </summary>
         private void DrawLine(Graphics e)
         {
-            e.DrawLine(new Pen(nomalBrush, 3), nomalRect.X, nomalRect.Y, nomalRect.Width, nomalRect.Height);
-            Brush currentBrush = VIPEnable ? selectBrush : new SolidBrush(Color.FromArgb(0x99, 0x99, 0x99));
+            using (Pen trackPen = new Pen(nomalBrush, 3))
+                e.DrawLine(trackPen, nomalRect.X, nomalRect.Y, nomalRect.Width, nomalRect.Height);
+            Brush currentBrush = VIPEnable ? selectBrush : disableBrush;
             // A fill of 15 pixels or less is not drawn, and the knob snaps to the track start.
             if (selectRect.Width > 15)
             {
-                e.DrawLine(new Pen(currentBrush, 3), selectRect.X, selectRect.Y, selectRect.Width, selectRect.Height);
+                using (Pen fillPen = new Pen(currentBrush, 3))
+                    e.DrawLine(fillPen, selectRect.X, selectRect.Y, selectRect.Width, selectRect.Height);
             }
             else
             {
@@ -238,8 +241,10 @@ namespace Zenvitor.ZenbeVex
             // The dot takes the fill colour once the fill covers half the track, otherwise the
             // track colour.
             Brush tempBrush = selectRect.Width >= (nomalRect.Width / 2) ? currentBrush : nomalBrush;
-            e.DrawEllipse(new Pen(tempBrush, 4), centerPoint.X, centerPoint.Y, 4, 4);
-            e.DrawEllipse(new Pen(currentBrush, 7), ellipseRect);
+            using (Pen dotPen = new Pen(tempBrush, 4))
+                e.DrawEllipse(dotPen, centerPoint.X, centerPoint.Y, 4, 4);
+            using (Pen knobPen = new Pen(currentBrush, 7))
+                e.DrawEllipse(knobPen, ellipseRect);
         }
 
         private void MySlider_MouseUp(object sender, MouseEventArgs e)
@@ -288,7 +293,7 @@ namespace Zenvitor.ZenbeVex
                     }
                     else
                     {
-                        double v = Math.Round(xPercent * maximum);
+                        double v = Math.Round(minimum + xPercent * (maximum - minimum));
                         Value = (int)v;
                         selectRect.Width = (int)(xPercent * nomalRect.Width);
                         ellipseRect.X = selectRect.Width + 3;
@@ -300,6 +305,7 @@ namespace Zenvitor.ZenbeVex
                         AfterValueChanged(this, EventArgs.Empty);
                 }
             }
+            setRectDown = setRectMove = setLineDown = false;
         }
 
         private void MySlider_MouseMove(object sender, MouseEventArgs e)
@@ -344,9 +350,9 @@ namespace Zenvitor.ZenbeVex
                 }
                 else
                 {
-                    // Rounded against Maximum only; the lines after this overwrite the fill and
+                    // Rounded across Minimum to Maximum; the lines after this overwrite the fill and
                     // knob that the Value setter just computed.
-                    double v = Math.Round(xPercent * maximum);
+                    double v = Math.Round(minimum + xPercent * (maximum - minimum));
                     Value = (int)v;
                     selectRect.Width = (int)(xPercent * nomalRect.Width);
                     ellipseRect.X = selectRect.Width + 3;
@@ -389,15 +395,15 @@ namespace Zenvitor.ZenbeVex
         {
             if (!VIPEnable)
                 return;
-            // Arrow keys step by 1, Left only while the value is above 1 and Right only while it
-            // is below 100, and each step reports AfterValueChanged.
-            if (e.KeyCode.Equals(Keys.Left) && Value > 1)
+            // Arrow keys step by 1, Left only while a step stays at or above Minimum and Right only
+            // while it stays at or below Maximum, and each step reports AfterValueChanged.
+            if (e.KeyCode.Equals(Keys.Left) && Value >= Minimum + 1)
             {
                 Value -= 1;
                 if (AfterValueChanged != null)
                     AfterValueChanged(this, EventArgs.Empty);
             }
-            if (e.KeyCode.Equals(Keys.Right) && Value < 100)
+            if (e.KeyCode.Equals(Keys.Right) && Value <= Maximum - 1)
             {
                 Value += 1;
                 if (AfterValueChanged != null)
