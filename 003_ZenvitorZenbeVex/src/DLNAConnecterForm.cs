@@ -101,16 +101,18 @@ namespace Zenvitor.ZenbeVex
 
             // Re-evaluates the trial state whenever account status may change. The tip is only
             // wanted while this form is visible.
-            Account.RegisterStatusMightChanged += (o, s) =>
-            {
-                ShowTimeForm = !RegisterMgr.CheckOperAuthoried(AuthoriedOper.MirrorWaterMark) && Visible;
+            Account.RegisterStatusMightChanged += Account_RegisterStatusMightChanged;
+        }
 
-                dlnaWindow?.SetLogoVisible(ShowTimeForm);
-                if (ShowTimeForm == false && this.mirrorTipForm != null)
-                {
-                    this.mirrorTipForm?.Hide();
-                }
-            };
+        private void Account_RegisterStatusMightChanged(object o, object s)
+        {
+            ShowTimeForm = !RegisterMgr.CheckOperAuthoried(AuthoriedOper.MirrorWaterMark) && Visible;
+
+            dlnaWindow?.SetLogoVisible(ShowTimeForm);
+            if (ShowTimeForm == false && this.mirrorTipForm != null)
+            {
+                this.mirrorTipForm?.Hide();
+            }
         }
 
         protected override void OnVisibleChanged(EventArgs e)
@@ -247,22 +249,8 @@ namespace Zenvitor.ZenbeVex
                 // Handlers are attached only once per form, since mirrorTipForm stays set after
                 // the first call.
                 mirrorTipForm = NotVipMirrorTipForm.GetInstance;
-                this.mirrorTipForm.NotifyDisConnectHandle += () =>
-                {
-                    // Closes this form only if the user still lacks the permission, for example
-                    // when the account was not upgraded in the meantime.
-                    if (!RegisterMgr.CheckOperAuthoried(AuthoriedOper.MirrorWaterMark))
-                    {
-                        ShowTimeForm = false;
-                        timer.Stop();
-                        this.Close();
-                    }
-                };
-                this.mirrorTipForm.CloseMirrorTipHandle += () =>
-                {
-                    this.mirrorTipForm?.Hide();
-                    this.ShowTimeForm = false;
-                };
+                this.mirrorTipForm.NotifyDisConnectHandle += MirrorTipForm_NotifyDisConnect;
+                this.mirrorTipForm.CloseMirrorTipHandle += MirrorTipForm_CloseMirrorTip;
             }
 
             // Registers the DLNA tip on the shared form with the trial length in seconds.
@@ -274,6 +262,24 @@ namespace Zenvitor.ZenbeVex
             this.mirrorTipForm.Top = viableRect.Bottom - this.mirrorTipForm.Height - DpiHelper.GetScaledValue(30, ScaleXY.Y);
             this.mirrorTipForm.TopMost = true;
             this.mirrorTipForm.Show();
+        }
+
+        private void MirrorTipForm_NotifyDisConnect()
+        {
+            // Closes this form only if the user still lacks the permission, for example
+            // when the account was not upgraded in the meantime.
+            if (!RegisterMgr.CheckOperAuthoried(AuthoriedOper.MirrorWaterMark))
+            {
+                ShowTimeForm = false;
+                timer.Stop();
+                this.Close();
+            }
+        }
+
+        private void MirrorTipForm_CloseMirrorTip()
+        {
+            this.mirrorTipForm?.Hide();
+            this.ShowTimeForm = false;
         }
 
         bool mouseDown;
@@ -385,6 +391,15 @@ namespace Zenvitor.ZenbeVex
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Account.RegisterStatusMightChanged -= Account_RegisterStatusMightChanged;
+                if (mirrorTipForm != null)
+                {
+                    mirrorTipForm.NotifyDisConnectHandle -= MirrorTipForm_NotifyDisConnect;
+                    mirrorTipForm.CloseMirrorTipHandle -= MirrorTipForm_CloseMirrorTip;
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -415,7 +430,7 @@ namespace Zenvitor.ZenbeVex
             // 
             // timer
             // 
-            this.timer.Interval = 500;
+            this.timer.Interval = 1000;
             this.timer.Tick += new System.EventHandler(this.timer_Tick);
             // 
             // DLNAConnecterForm

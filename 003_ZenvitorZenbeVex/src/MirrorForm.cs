@@ -515,11 +515,13 @@ namespace Zenvitor.ZenbeVex
             }
             // This subscription sits outside the design-mode check; it repaints the frame and
             // brings it to the front when the account status may have changed.
-            Account.RegisterStatusMightChanged += (a, d) =>
-            {
-                UpdateWindowShow();
-                this.BringToFront();
-            };
+            Account.RegisterStatusMightChanged += OnRegisterStatusMightChanged;
+        }
+
+        private void OnRegisterStatusMightChanged(object sender, EventArgs e)
+        {
+            UpdateWindowShow();
+            this.BringToFront();
         }
 
         /// <summary>
@@ -574,6 +576,7 @@ namespace Zenvitor.ZenbeVex
         {
             base.OnClosed(e);
             UnBindRecEvents();
+            Account.RegisterStatusMightChanged -= OnRegisterStatusMightChanged;
         }
 
         /// <summary>
