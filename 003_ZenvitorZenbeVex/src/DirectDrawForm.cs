@@ -87,6 +87,7 @@ namespace Zenvitor.ZenbeVex
 
             if (backImage != null && backImage.Size != size)
             {
+                backImage.Dispose();
                 backImage = null;
             }
 
