@@ -113,11 +113,10 @@ namespace Zenvitor.ZenbeVex
 
 
 
-            search = "中文";
             var keyword = HttpUtility.UrlEncode(search, Encoding.UTF8);
             var searchUrl = "https://www.googleapis.com/youtube/v3/search?q=" + keyword +  "&key=" + apikeys[0];
 
-            HttpResult result = EasyHttp.Get(urlHttp);
+            HttpResult result = EasyHttp.Get(searchUrl);
             var jObj = JsonConvert.DeserializeObject(result.Html) as JToken;
             var items = JsonHelper.GetJsonItemStrValue(jObj, "items");
 
