@@ -193,9 +193,9 @@ namespace Zenvitor.ZenbeVex
                     if (drive.DriveType == DriveType.Fixed || drive.DriveType == DriveType.Removable)
                     {
                         var root = drive.RootDirectory.FullName;
-                        // Only the first characters are compared, case-sensitively, so "c:\..."
-                        // does not match drive "C:\".
-                        if (!string.IsNullOrEmpty(root) && root[0] == path[0])
+                        // Only the first characters are compared, case-insensitively, so "c:\..."
+                        // matches drive "C:\".
+                        if (!string.IsNullOrEmpty(root) && char.ToUpperInvariant(root[0]) == char.ToUpperInvariant(path[0]))
                         {
                             return true;
                         }
