@@ -159,9 +159,9 @@ namespace Zenvitor.ZenbeVex
             Fonts.Font30Bold = Fonts.CreateFont(fontFamily, 22.5f, FontStyle.Bold, GraphicsUnit.Point);
 
             Fonts.Font32 = Fonts.CreateFont(fontFamily, 24, FontStyle.Regular, GraphicsUnit.Point);
-            Fonts.Font32Bold = Fonts.CreateFont(fontFamily, 27, FontStyle.Bold, GraphicsUnit.Point);
+            Fonts.Font32Bold = Fonts.CreateFont(fontFamily, 24, FontStyle.Bold, GraphicsUnit.Point);
 
-            Fonts.Font36Bold = Fonts.CreateFont(fontFamily, 24, FontStyle.Bold, GraphicsUnit.Point);
+            Fonts.Font36Bold = Fonts.CreateFont(fontFamily, 27, FontStyle.Bold, GraphicsUnit.Point);
 
             Fonts.Font40 = Fonts.CreateFont(fontFamily, 30, FontStyle.Regular, GraphicsUnit.Point);
             Fonts.Font40Bold = Fonts.CreateFont(fontFamily, 30, FontStyle.Bold, GraphicsUnit.Point);
