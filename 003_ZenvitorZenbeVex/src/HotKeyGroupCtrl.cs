@@ -98,6 +98,7 @@ namespace Zenvitor.ZenbeVex
             lblTitle.Text = LangEx.Get(this.groupNameKey);
             lblTitle.Left = DpiHelper.GetScaledValue(10, ScaleXY.X);
             lblTitle.Font = Fonts.Font14;
+            lblTitle.MouseDown -= LabelTitle_MouseDown;
             lblTitle.MouseDown += LabelTitle_MouseDown;
 
         }
