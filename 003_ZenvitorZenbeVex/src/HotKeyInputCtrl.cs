@@ -77,7 +77,7 @@ namespace Zenvitor.ZenbeVex
             }
             if (lblInvalid.Text.Length > length)
             {
-                (new ToolTip() { ShowAlways = true, IsBalloon = false })?.SetToolTip(lblInvalid, lblInvalid.Text);
+                (tip = new ToolTip() { ShowAlways = true, IsBalloon = false }).SetToolTip(lblInvalid, lblInvalid.Text);
                 lblInvalid.Text = lblInvalid.Text.Substring(0, length) + "...:";
             }
             lblInvalid.Top = (Height - lblInvalid.Height) / 2;
@@ -125,8 +125,7 @@ namespace Zenvitor.ZenbeVex
                         // applied and saved.
                         txtHotKeyInput.Text = LangEx.Get(HotkeyHelper.KeyMap[key]);
                         txtHotKeyInput.ForeColor = Color.FromArgb(0x2C, 0x2C, 0x2C);
-                        // CheckInvalid tests the box's text, which at this point is the localized
-                        // name.
+                        // CheckInvalid tests the raw key name, not the localized name in the box.
                         if (CheckInvalid(key))
                         {
                             keyIsSet = true;
@@ -158,7 +157,7 @@ namespace Zenvitor.ZenbeVex
 
         /// <summary>
         /// Reloads the saved value in the current language; here the label is cut at 8 characters,
-        /// 5 for Japanese and 6 for Korean, and each call adds a new tooltip to the label.
+        /// 5 for Japanese and 6 for Korean, and each call replaces the label's previous tooltip.
         /// </summary>
         public void UpdateLanguage()
         {
@@ -182,7 +181,7 @@ namespace Zenvitor.ZenbeVex
             }
             if (lblInvalid.Text.Length > length)
             {
-                (new ToolTip() { ShowAlways = true, IsBalloon = false })?.SetToolTip(lblInvalid, lblInvalid.Text);
+                (tip = new ToolTip() { ShowAlways = true, IsBalloon = false }).SetToolTip(lblInvalid, lblInvalid.Text);
                 lblInvalid.Text = lblInvalid.Text.Substring(0, length) + "...";
             }
         }
@@ -195,6 +194,10 @@ namespace Zenvitor.ZenbeVex
             {
                 txtHotKeyInput.ForeColor = Color.FromArgb(0x2C, 0x2C, 0x2C);
                 txtHotKeyInput.Text = Text = propertyInfo.GetValue(settingType).ToString();
+                if (Text.Equals("MButton") || Text.Equals("RButton"))
+                {
+                    txtHotKeyInput.Text = Text = LangEx.Get(HotkeyHelper.KeyMap[Text]);
+                }
             }
         }
 
@@ -305,9 +308,9 @@ namespace Zenvitor.ZenbeVex
         /// <returns></returns>
         private bool CheckInvalid(string keyStr)
         {
-            // Returns true when the box's current text belongs to no action or to this one, so
+            // Returns true when keyStr belongs to no action or to this one, so
             // re-entering the control's own shortcut counts as free.
-            HotkeyAction ha = HotkeyHelper.CheckKey(txtHotKeyInput.Text);
+            HotkeyAction ha = HotkeyHelper.CheckKey(keyStr);
             if (ha.Equals(HotkeyAction.None) || ha.Equals(action))
             {
                 return true;
