@@ -207,6 +207,8 @@ namespace Zenvitor.ZenbeVex
             AppSettings.HotkeyScreenOff = defaultScreenOff;
             AppSettings.HotkeyAddVolume = defaultAddVolume;
             AppSettings.HotkeyReduceVolume = defaultReduceVolume;
+            AppSettings.HotkeySend = defaultSend;
+            AppSettings.HotkeyNewLine = defaultNewLine;
 
             ChangeHotKey(HotkeyAction.Boss, defaultBoss);
             ChangeHotKey(HotkeyAction.Screenshot, defaultScreenshot);
@@ -222,6 +224,8 @@ namespace Zenvitor.ZenbeVex
             ChangeHotKey(HotkeyAction.ScreenOff, defaultScreenOff);
             ChangeHotKey(HotkeyAction.AddVolume, defaultAddVolume);
             ChangeHotKey(HotkeyAction.ReduceVolume, defaultReduceVolume);
+            ChangeHotKey(HotkeyAction.Send, defaultSend);
+            ChangeHotKey(HotkeyAction.NewLine, defaultNewLine);
         }
 
         public static void ChangeHotKey(HotkeyAction action, string newKeyStr)
@@ -380,16 +384,17 @@ namespace Zenvitor.ZenbeVex
         }
 
         /// <summary>
-        /// Registers the shortcut on the main form's window and returns false when the last Win32
-        /// error afterwards is 1409. Otherwise it unregisters the same id at once and returns true,
-        /// so the shortcut is only tested and never left registered.
+        /// Registers the shortcut on the main form's window and returns false when registration
+        /// fails with 1409, a key that another program holds. Otherwise it unregisters the same id
+        /// at once and returns true, so the shortcut is only tested and never left registered.
         /// </summary>
         public static bool RegHotKey(int hotKeyId, string keyStr)
         {
-            RegisterHotKey(AppMainForm.Instance.Handle, hotKeyId, ConvertDotNetToSystemModifier(GetModifiersFromString(keyStr)), GetKeyFromString(keyStr));
-            if (Marshal.GetLastWin32Error() == 1409)
+            if (!RegisterHotKey(AppMainForm.Instance.Handle, hotKeyId, ConvertDotNetToSystemModifier(GetModifiersFromString(keyStr)), GetKeyFromString(keyStr)))
             {
-                return false;
+                int error = Marshal.GetLastWin32Error();
+                log.ErrorFormat("Failed to register hotkey, {0}, {1}.", keyStr, error);
+                return error != 1409;
             }
             UnRegHotKey(AppMainForm.Instance.Handle, hotKeyId);
             return true;
