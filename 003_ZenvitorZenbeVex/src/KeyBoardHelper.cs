@@ -37,9 +37,9 @@ namespace Zenvitor.ZenbeVex
             {
                 byte[] r = new byte[256];
                 GetKeyboardState(r);
-                // Only an exact 1 counts. With the toggle bit set while the key is held, the byte
-                // can be 0x81, which reads as off.
-                return r[0x14] == 1;
+                // Only the low (toggle) bit counts; the high bit, set while the key is held, is
+                // ignored.
+                return (r[0x14] & 1) == 1;
             }
         }
 
