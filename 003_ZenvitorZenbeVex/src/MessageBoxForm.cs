@@ -29,7 +29,9 @@ namespace Zenvitor.ZenbeVex
                 }
                 // For YesNo the result is Yes or whatever closes the dialog another way, because
                 // the form shows only the confirm button.
-                return boxForm.ShowDialog(owner);
+                DialogResult result = boxForm.ShowDialog(owner);
+                boxForm.Dispose();
+                return result;
             }
             return MessageBox.Show(owner, text, caption, buttons, icon);
         }
@@ -74,6 +76,7 @@ namespace Zenvitor.ZenbeVex
                 // The checkbox result is read only after the modal loop returns, so it reflects
                 // the state at close.
                 notShowAgainRet = boxForm.DontShowAgainResult;
+                boxForm.Dispose();
                 return ret;
             }
             else
