@@ -222,6 +222,11 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
         private static string channelName = "";
 
         /// <summary>
+        /// 离开频道同步锁
+        /// </summary>
+        private static readonly object leaveLock = new object();
+
+        /// <summary>
         /// 鉴权失败次数
         /// </summary>
         private static int authFailedCount = 0;
@@ -265,7 +270,7 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
             agoraParam.m_cbUserOffline = wxAgoraOnUserOffline;//获取Uid是否下线
             try
             {
-                // A failed create leaves agoraObject as IntPtr.Zero or the previous handle. The
+                // A failed create leaves agoraObject as IntPtr.Zero. The
                 // log line runs without checking the result, so a zero handle still logs success.
                 agoraObject = CloudLib.WXAgoraCreate(ref agoraParam);
                 log.Info(String.Format("Agora Create Complated"));
@@ -274,6 +279,7 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
             catch (Exception ex)
             {
                 log.Error("WXAgoraCreate  Error，Exception： " + ex.Message);
+                agoraObject = IntPtr.Zero;
             }
         }
 
@@ -305,6 +311,8 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
             {
                 // Leaving only while both flags are set makes repeat calls harmless, because the
                 // finish path can fire from several callbacks for one session.
+                lock (leaveLock)
+                {
                 if (IsStartCloudScreen && channelName != "")
                 {
                     log.Info("Agora LeaveChannel Start");     // start
@@ -315,6 +323,7 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
                     WXWSClientSendMessage(jsonMsg);
                     // The flag is cleared only after the message is sent; channelName is kept.
                     IsStartCloudScreen = false;
+                }
                 }
             }
             catch (Exception ex)
@@ -479,10 +488,11 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
                 return;
             }
             // processing message
-            JToken jsonObject = JsonConvert.DeserializeObject(jsonString) as JToken;
-            int status = JsonHelper.GetJsonItemIntValue(jsonObject, "status");
+            int status = 0;
             try
             {
+                JToken jsonObject = JsonConvert.DeserializeObject(jsonString) as JToken;
+                status = JsonHelper.GetJsonItemIntValue(jsonObject, "status");
                 string message = JsonHelper.GetJsonItemStrValue(jsonObject, "message");
                 // The data field is stored as a JSON string and parsed a second time here.
                 object data = JsonConvert.DeserializeObject(JsonHelper.GetJsonItemStrValue(jsonObject, "data"));
@@ -597,6 +607,11 @@ namespace Zenvitor.ZenbeVex.Mirror.CloudLib
             // This throws if GetRenderWindowHandle was never assigned, since it defaults to null.
             winIntPtr = GetRenderWindowHandle.Invoke(senderDeviceType, receiveDeviceType);
             WXAgoraCreate(winIntPtr, uid, channelName, token, AgoraType);
+            if (agoraObject == IntPtr.Zero)
+            {
+                log.Error("Agora object is not created, join channel skipped");
+                return;
+            }
 
             WXAgoraJoinChannel();
 
