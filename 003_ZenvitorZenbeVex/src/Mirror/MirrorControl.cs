@@ -389,9 +389,8 @@ namespace Zenvitor.ZenbeVex.Mirror
             MirrorLib.SetDisplaySize(strDeviceId, AppSettings.DirectDisplaySize);
             MirrorLib.SetFrameABitRate(strDeviceId, AppSettings.DirectFrameRate, AppSettings.DirectABitRate);
             int code = MirrorLib.StartAndroidVideo(strDeviceId, isUsb, strIp);
-            // info can be null when strDeviceId is not in the list, and the log call below then
-            // dereferences it.
-            DeviceInfo info = FindDeviceByID(strDeviceId);
+            // A device that is not in the list is reported with the caller's object.
+            DeviceInfo info = FindDeviceByID(strDeviceId) ?? deviceInfo;
             log.InfoFormat("MirrorControl StartAndroidVideo() Result={0} ID={1} USB={2} StrIp={3} PackageName={4}",
                 code, strDeviceId, isUsb, strIp, info.PackageName);
 
@@ -405,7 +404,7 @@ namespace Zenvitor.ZenbeVex.Mirror
                 {
                     // Replays the current foreground app so listeners learn it without waiting for
                     // the next OnAndroidInfo change.
-                    string packAction = "{\"Action\":\"TopAppChanged\",\"PackageName\":\"" + deviceInfo.PackageName + "\"}";
+                    string packAction = "{\"Action\":\"TopAppChanged\",\"PackageName\":\"" + info.PackageName + "\"}";
                     GetMsgAndroidVideoHandle(packAction, info);
                 }
             }
