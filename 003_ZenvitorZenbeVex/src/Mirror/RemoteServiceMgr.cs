@@ -341,6 +341,7 @@ namespace Zenvitor.ZenbeVex.Mirror
             // Every request uses this same fixed id, so only one pending approval can be told
             // apart at a time.
             string id = "1234567890";
+            waitingSessions.TryRemove(id, out _);
             int reply = AuthCallback(deviceName, id);
             if (reply < 0)
             {
