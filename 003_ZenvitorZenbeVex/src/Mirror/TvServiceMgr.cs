@@ -58,6 +58,7 @@ namespace Zenvitor.ZenbeVex.Mirror
 
         static TVChannel tvChannel;
         static System.Timers.Timer timer;
+        static string pendingIP;
 
         /// <summary>
         /// Always returns 0. The outcome arrives later through the TvConnected or TvConnectFailed
@@ -73,6 +74,7 @@ namespace Zenvitor.ZenbeVex.Mirror
                 TvConnectFailed?.Invoke();
                 return 0;
             }
+            pendingIP = ipA.ToString();
             try
             {
                 // No new channel is made when the PIN gives the IP already in use. A new channel
@@ -87,6 +89,7 @@ namespace Zenvitor.ZenbeVex.Mirror
             catch (Exception t)
             {
                 log.ErrorFormat("Error in creating socket for pin: {0}, {1}.", pinCode, t.Message);
+                TvConnectFailed?.Invoke();
                 return 0;
             }
             System.Threading.Thread.Sleep(1000);
@@ -174,12 +177,12 @@ namespace Zenvitor.ZenbeVex.Mirror
             try
             {
 
-                BehaviorData.AddEvent("click_wifiConnection_pinCode_project", new System.Collections.Generic.Dictionary<string, string> { { "isSuccess", "true" } });
                 object a = JsonConvert.DeserializeObject(msg);
                 string act = JsonHelper.GetJsonItemStrValue(a as JToken, "Action");
                 if (act == "StartSocketClient")
                 {
                     log.Debug("StartSocketClient");
+                    BehaviorData.AddEvent("click_wifiConnection_pinCode_project", new System.Collections.Generic.Dictionary<string, string> { { "isSuccess", "true" } });
                     IsConnected = true;
                     return;
                 }
@@ -234,7 +237,7 @@ namespace Zenvitor.ZenbeVex.Mirror
             if (tickCount >= 5)
             {
                 timer.Stop();
-                if (tvChannel == null)
+                if (tvChannel == null || tvChannel.IP != pendingIP)
                 {
                     TvConnectFailed?.Invoke();
                 }
