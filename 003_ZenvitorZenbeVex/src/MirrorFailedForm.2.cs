@@ -56,6 +56,10 @@ namespace Zenvitor.ZenbeVex
             // Centres the title using its width after the text is set.
             lblCast.Left = (Width - lblCast.Width) / 2;
 
+            lblMakeSure.Top = lblCast.Bottom + DpiHelper.GetScaledValue(24, ScaleXY.Y);
+
+            lblSameWIFI.Top = lblMakeSure.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);
+
             lblCodeIsRight.Top = lblSameWIFI.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);
 
             lblAPIsolation.Top = lblCodeIsRight.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);

@@ -58,8 +58,10 @@ namespace Zenvitor.ZenbeVex
         {
             this.SuspendLayout();
             this.lblCast.Left = (this.Width - this.lblCast.Width) / 2;
-            // lblSameWIFI keeps its designer Top, and the next two items are chained 20 scaled
-            // pixels below the previous item's Bottom, so wrapped lines push later items down.
+            // Each item is chained below the previous item's Bottom, so wrapped lines push later
+            // items down.
+            this.lblMakeSure.Top = this.lblCast.Bottom + DpiHelper.GetScaledValue(24, ScaleXY.Y);
+            this.lblSameWIFI.Top = this.lblMakeSure.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);
             this.lblCodeIsRight.Top = this.lblSameWIFI.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);
             this.lblAPIsolation.Top = this.lblCodeIsRight.Bottom + DpiHelper.GetScaledValue(20, ScaleXY.Y);
             // The help icon is placed right after the end of the AP-isolation text, so it follows
