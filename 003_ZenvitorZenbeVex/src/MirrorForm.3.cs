@@ -596,10 +596,9 @@ namespace Zenvitor.ZenbeVex
 			}
 			set
 			{
-				// The cursor is set from the old hover state before the new value is stored, so it
-				// changes one mouse move after the hover state does. The same applies to the
-				// corner grippers.
-				base.Cursor = ((mouseHoverSizingGripper || MouseDownSizingGripper) ? Cursors.SizeNWSE : Cursors.Default);
+				// The cursor is set from the new hover state. The corner grippers set it from their
+				// old hover state, so theirs changes one mouse move after the hover state does.
+				base.Cursor = ((value || MouseDownSizingGripper) ? Cursors.SizeNWSE : Cursors.Default);
 				if (mouseHoverSizingGripper != value)
 				{
 					mouseHoverSizingGripper = value;
@@ -1041,6 +1040,10 @@ namespace Zenvitor.ZenbeVex
 							MouseHoverRDGripper = (!MouseHoverBtnClose && !MouseHoverBtnMin && !MouseHoverBtnRotate && !MouseHoverSizingGripper && !MouseHoverLUGripper && !MouseHoverLDGripper && !MouseHoverRUGripper && MirrorConnected && RDSizeGripperRect.Contains(e.X, e.Y));
 						}
 					}
+				}
+				if (MouseHoverSizingGripper)
+				{
+					base.Cursor = Cursors.SizeNWSE;
 				}
 			}
 		}

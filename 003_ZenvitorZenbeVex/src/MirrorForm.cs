@@ -351,12 +351,13 @@ namespace Zenvitor.ZenbeVex
         protected bool MouseHoverBtnHome { get { return mouseHoverBtnHome; } set { if (mouseHoverBtnHome != value) { mouseHoverBtnHome = value; UpdateWindowShow(); } } }
         protected bool MouseDownBtnHome { get { return mouseDownBtnHome; } set { if (mouseDownBtnHome != value) { mouseDownBtnHome = value; UpdateWindowShow(); } } }
         /// <summary>
-        /// The gripper hover setters also assign Cursor on every call. They pick a sizing cursor
-        /// from the hover flag as it stood before this assignment, or from the pressed flag.
-        /// OnMouseMove returns early after a corner hit so that a later setter does not reset the
-        /// cursor to Default.
+        /// The gripper hover setters also assign Cursor on every call. The sizing gripper picks its
+        /// cursor from the new hover flag, the corner grippers from the flag as it stood before
+        /// this assignment; each also from the pressed flag. OnMouseMove returns early after a
+        /// corner hit, and sets the sizing cursor again last, so that a later setter does not reset
+        /// the cursor to Default.
         /// </summary>
-        protected bool MouseHoverSizingGripper { get { return mouseHoverSizingGripper; } set { Cursor = mouseHoverSizingGripper || MouseDownSizingGripper ? Cursors.SizeNWSE : Cursors.Default ; if (mouseHoverSizingGripper != value) { mouseHoverSizingGripper = value; UpdateWindowShow(); } } }
+        protected bool MouseHoverSizingGripper { get { return mouseHoverSizingGripper; } set { Cursor = value || MouseDownSizingGripper ? Cursors.SizeNWSE : Cursors.Default ; if (mouseHoverSizingGripper != value) { mouseHoverSizingGripper = value; UpdateWindowShow(); } } }
         protected bool MouseDownSizingGripper { get { return mouseDownSizingGripper; } set { if (mouseDownSizingGripper != value) { mouseDownSizingGripper = value; UpdateWindowShow(); } } }
         protected bool MouseHoverLUGripper { get { return mouseHoverLUGripper; } set { Cursor = mouseHoverLUGripper || MouseDownLUGripper ? Cursors.SizeNWSE : Cursors.Default; if (mouseHoverLUGripper != value) { mouseHoverLUGripper = value; UpdateWindowShow(); } } }
         protected bool MouseDownLUGripper { get { return mouseDownLUGripper; } set { if (mouseDownLUGripper != value) { mouseDownLUGripper = value; UpdateWindowShow(); } } }
@@ -706,6 +707,10 @@ namespace Zenvitor.ZenbeVex
                         return;
                     }
                     MouseHoverRDGripper = !MouseHoverBtnClose && !MouseHoverBtnMin && !MouseHoverBtnRotate && !MouseHoverSizingGripper && !MouseHoverLUGripper && !MouseHoverLDGripper && !MouseHoverRUGripper && MirrorConnected && RDSizeGripperRect.Contains(e.X, e.Y);
+                    if (MouseHoverSizingGripper)
+                    {
+                        Cursor = Cursors.SizeNWSE;
+                    }
                 }
             }
         }
