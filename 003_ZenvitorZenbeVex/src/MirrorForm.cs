@@ -1902,10 +1902,10 @@ namespace Zenvitor.ZenbeVex
                     toolbarForm.ShowButton(9, false);
                 }
                 contentForm?.ClearWhiteBoard();
-                contentForm.Refresh();
+                contentForm?.Refresh();
             }
             ConnectedChanged.Invoke(this, EventArgs.Empty);
-            ContentForm.Focus();
+            ContentForm?.Focus();
         }
 
         /// <summary>
