@@ -151,8 +151,12 @@ namespace Zenvitor.ZenbeVex
             newForm.SizeUpdatedForShow += new EventHandler(OnMirrorFormSizeUpdatedForShow);
             MirrorForm nullForm;
             // Replaces any existing free-window entry, so the map keeps a single ulong.MaxValue
-            // slot.
-            sessionFromMap.TryRemove(ulong.MaxValue, out nullForm);
+            // slot. The replaced window is closed unless it still controls a device.
+            if (sessionFromMap.TryRemove(ulong.MaxValue, out nullForm) && nullForm != null
+                && nullForm.ContentForm?.CurControlDevice == null)
+            {
+                nullForm.DoClose();
+            }
             sessionFromMap.TryAdd(ulong.MaxValue, newForm);
             log.DebugFormat("Create new mirror form wait for session {0}.", waitSessionID);
             return newForm;
@@ -385,8 +389,8 @@ namespace Zenvitor.ZenbeVex
                 form.Visible = true;
             }
             FullscreenLayoutForm.Instance.Visible = false;
-            // Calls DoAutoLayout directly, which skips the autoLayouting guard.
-            DoAutoLayout();
+            // Goes through AutoLayout so the autoLayouting guard applies.
+            AutoLayout();
         }
 
         public static void StartWaitSeesion(string deviceName, string channelIpPort, string type)
