@@ -926,10 +926,10 @@ namespace Zenvitor.ZenbeVex
             {
                 appleReverseTipWindow = new AppleReverseTipWindow();
                 appleReverseTipWindow.SetOwner(Handle);
-                // On Closed the window is only hidden, and the field keeps the reference.
+                // On Closed the field is cleared, so a later call creates a new window.
                 appleReverseTipWindow.Closed += (o, e) =>
                 {
-                    appleReverseTipWindow.Hide();
+                    appleReverseTipWindow = null;
                 };
 
                 // Clicking the tip hides it for the rest of this toolbar's lifetime.
@@ -1663,9 +1663,9 @@ namespace Zenvitor.ZenbeVex
                 }
             }
 
+            CheckMouseHover(e.Location, false);
             if (arrowHoverBtnID == -1)
             {
-                CheckMouseHover(e.Location, false);
                 BringToFront();
             }
         }
@@ -2485,12 +2485,12 @@ namespace Zenvitor.ZenbeVex
 
         private void OnUserAvatarChanged(object sender, EventArgs e)
         {
+            // The repaint and the bring-to-front are both queued to the UI thread.
             this.SafeBeginInvokeCallback(() =>
             {
                 UpdateWindowShow();
+                ContentForm?.BringToFront();
             });
-            // This runs immediately on the calling thread, while the repaint is queued.
-            ContentForm?.BringToFront();
         }
 
         protected override void Dispose(bool disposing)

@@ -550,8 +550,8 @@ namespace Zenvitor.ZenbeVex
                     }
                 }
             }
+            this.CheckMouseHover(e.Location, false);
             if (subArrowHoverID == -1) {
-                this.CheckMouseHover(e.Location, false);
                 this.BringToFront();
             }
             #endregion
@@ -1347,7 +1347,7 @@ namespace Zenvitor.ZenbeVex
                 appleReverseTipWindow = new AppleReverseTipWindow();
                 appleReverseTipWindow.SetOwner(this.Handle);
                 appleReverseTipWindow.Closed += (o, e) => {
-                    appleReverseTipWindow.Hide();
+                    appleReverseTipWindow = null;
                 };
                 appleReverseTipWindow.MouseDownHandle += (o, e) => {
                     appleReverseTipWindow.Hide();
@@ -1359,7 +1359,7 @@ namespace Zenvitor.ZenbeVex
             // While simple mode is on and the tip has not been dismissed, the tip's WPF Visibility
             // follows this form's Visible.
             this.VisibleChanged += (o, e) => {
-                if (ContentForm.ParentMirrorForm.SimpleModeEnable && isShowReverseTip) {
+                if (appleReverseTipWindow != null && ContentForm.ParentMirrorForm.SimpleModeEnable && isShowReverseTip) {
                     appleReverseTipWindow.Visibility = this.Visible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                 }
             };
@@ -2073,15 +2073,14 @@ namespace Zenvitor.ZenbeVex
         }
 
         /// <summary>
-        /// The repaint is queued through SafeBeginInvokeCallback, while BringToFront is called
-        /// directly in this handler.
+        /// Both the repaint and BringToFront are queued to the UI thread.
         /// </summary>
         private void OnUserAvatarChanged(object sender, EventArgs e)
         {
             this.SafeBeginInvokeCallback(new MethodInvoker(() => {
                 this.UpdateWindowShow();
+                ContentForm?.BringToFront();
             }));
-            ContentForm?.BringToFront();
         }
         #endregion
 
