@@ -252,19 +252,22 @@ namespace Zenvitor.ZenbeVex
                 return;
             }
 
-            Process process = new Process();
-            process.StartInfo.FileName = "cmd.exe";
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.RedirectStandardInput = true;
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardError = true;
-            process.StartInfo.CreateNoWindow = true;
-            process.Start();
-            process.StandardInput.WriteLine("netsh wlan show interface");
-            // Without "exit", cmd keeps running and ReadToEnd below never returns.
-            process.StandardInput.WriteLine("exit");
+            string result;
+            using (Process process = new Process())
+            {
+                process.StartInfo.FileName = "cmd.exe";
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.RedirectStandardInput = true;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardError = true;
+                process.StartInfo.CreateNoWindow = true;
+                process.Start();
+                process.StandardInput.WriteLine("netsh wlan show interface");
+                // Without "exit", cmd keeps running and ReadToEnd below never returns.
+                process.StandardInput.WriteLine("exit");
 
-            string result = process.StandardOutput.ReadToEnd();
+                result = process.StandardOutput.ReadToEnd();
+            }
             log.Debug(result);
 
             if (result.Contains("SSID") == false)
