@@ -25,11 +25,12 @@ namespace Zenvitor.ZenbeVex
         /// </summary>
         public static bool JudgeNetworkAvailable()
         {
+            System.Net.NetworkInformation.Ping ping = null;
             try
             {
                 List<long> pingTime = new List<long>();
                 string pingIP = "www.baidu.com";
-                var ping = new System.Net.NetworkInformation.Ping();
+                ping = new System.Net.NetworkInformation.Ping();
                 var lPingOptions = new System.Net.NetworkInformation.PingOptions();
                 lPingOptions.DontFragment = true;
                 string pingData = "test data abcabc";
@@ -69,6 +70,10 @@ namespace Zenvitor.ZenbeVex
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                ping?.Dispose();
             }
         }
     }
