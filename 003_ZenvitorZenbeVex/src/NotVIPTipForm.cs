@@ -100,6 +100,7 @@ namespace Zenvitor.ZenbeVex
                 // Blocks until the pop-up closes, so clearing the instance afterwards allows the
                 // next warning.
                 instance.ShowDialog();
+                instance.Dispose();
                 instance = null;
             }
         }
