@@ -230,7 +230,7 @@ namespace Zenvitor.ZenbeVex
             // The main button is hit-tested at its slid position. Example: width 355 and margins
             // 22+10 give (323 * 5) / 10 = 161 px at step 5. Drawing uses float division (161.5),
             // so the two can differ by under a pixel.
-            if (AnimateDiff < 0 || AnimateDiff > 10)
+            if (showMirrorComplated || AnimateDiff < 0 || AnimateDiff > 10)
             {
                 MouseHoverMain = false;
             }
@@ -249,6 +249,7 @@ namespace Zenvitor.ZenbeVex
             base.OnMouseLeave(e);
             MouseHoverBuyMirror = MouseHoverMain = MouseHoverAgainMirror = MouseHoverLinkVIP = MouseHoverClose = false;
             this.Cursor = Cursors.Default;
+            UpdateWindowShow();
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -438,11 +439,13 @@ namespace Zenvitor.ZenbeVex
                 Brush TextBrush1 = this.MouseHoverAgainMirror ? new SolidBrush(Color.White) : new SolidBrush(Color.FromArgb(13, 131, 250));
                 var buttonPath1 = RoundRectangle.Create(confirmLeft, y, RectAgainMirror.Width, RectAgainMirror.Height, 6);
                 DrawAgainButton(graphics, FillBrush1, buttonPath1);
+                buttonPath1.Dispose();
                 // Text is centred horizontally from its measured width. A fixed 7 px offset stands
                 // in for vertical centring.
                 var x1 = RectAgainMirror.Left + (RectAgainMirror.Width - siz1i.Width) / 2;
                 var textRect1 = new Rectangle(x1 + DpiHelper.GetScaledValue(2, ScaleXY.X), RectAgainMirror.Top + DpiHelper.GetScaledValue(7, ScaleXY.Y), x, y);
                 graphics.DrawString(opText1, Fonts.Font12, TextBrush1, textRect1);
+                TextBrush1.Dispose();
 
                 //会员支付按钮
                 Brush FillBrush2 = this.MouseHoverBuyMirror ? new SolidBrush(Color.FromArgb(240, 106, 47)) : new SolidBrush(Color.FromArgb(240, 142, 47));
@@ -451,9 +454,10 @@ namespace Zenvitor.ZenbeVex
                 RectBuyMirror = rect2;
                 var buttonPath2 = RoundRectangle.Create(confirmLeft, y, RectBuyMirror.Width, RectBuyMirror.Height, 6);
                 DrawBuyButton(graphics, FillBrush2, buttonPath2);
+                buttonPath2.Dispose();
                 var x2 = RectBuyMirror.Left + (RectBuyMirror.Width - siz2.Width) / 2;
                 var textRect2 = new Rectangle(x2, RectBuyMirror.Top + DpiHelper.GetScaledValue(7, ScaleXY.Y), x, y);
-                graphics.DrawString(opText2, Fonts.Font12, new SolidBrush(Color.White), textRect2);
+                graphics.DrawString(opText2, Fonts.Font12, Brushes.White, textRect2);
             }
             else
             {
@@ -478,6 +482,7 @@ namespace Zenvitor.ZenbeVex
                 var brush = new SolidBrush(Color.FromArgb(13, 131, 250));
                 var startX = contentXBegin + size1.Width;
                 graphics.DrawString(timeLag, Fonts.Font16Bold, brush, startX, contentTop - DpiHelper.GetScaledValue(2, ScaleXY.Y));
+                brush.Dispose();
 
                 //购买会员
                 contentTop += DpiHelper.GetScaledValue(35, ScaleXY.Y);
@@ -492,9 +497,10 @@ namespace Zenvitor.ZenbeVex
                 Brush FillBrush = this.MouseHoverLinkVIP ? new SolidBrush(Color.FromArgb(240, 106, 47)) : new SolidBrush(Color.FromArgb(240, 142, 47));
                 var buttonPath = RoundRectangle.Create(startXBegin, contentTop, RectLinkVip.Width, RectLinkVip.Height, 6);
                 DrawBuyButton(graphics, FillBrush, buttonPath);
+                buttonPath.Dispose();
                 var x = RectLinkVip.Left + (RectLinkVip.Width - siz.Width) / 2;
                 var textRect = new Rectangle(x + DpiHelper.GetScaledValue(1, ScaleXY.X), RectLinkVip.Top + DpiHelper.GetScaledValue(7, ScaleXY.Y), contentWidth, contentTop);
-                graphics.DrawString(lackOfFieldTips, Fonts.Font12, new SolidBrush(Color.White), textRect);
+                graphics.DrawString(lackOfFieldTips, Fonts.Font12, Brushes.White, textRect);
             }
         }
 
@@ -510,6 +516,7 @@ namespace Zenvitor.ZenbeVex
             {
                 graphics.FillRegion(brush, region);
             }
+            using (BorderBrush)
             using (Pen pen = new Pen(BorderBrush))
             {
                 graphics.DrawPath(pen, graphicsPath);
