@@ -26,7 +26,11 @@ namespace Zenvitor.ZenbeVex
 
         static readonly ILog log = LogManager.GetLogger(typeof(PPTHelper));
 
-        static bool isMonitoring = false;
+        static volatile bool isMonitoring = false;
+
+        static volatile Task monitorTask;
+
+        static readonly object monitorLock = new object();
 
         static bool isWPS = false;
 
@@ -41,19 +45,27 @@ namespace Zenvitor.ZenbeVex
 
         public static void StartMonitoring()
         {
-            if (isMonitoring)
+            lock (monitorLock)
             {
-                return;
+                if (isMonitoring)
+                {
+                    return;
+                }
+
+                isMonitoring = true;
+
+                Task task = new Task(MonitorProc);
+                monitorTask = task;
+                task.Start();
             }
-
-            isMonitoring = true;
-
-            Task.Factory.StartNew(MonitorProc);
         }
 
         public static void StopMonitoring()
         {
-            isMonitoring = false;
+            lock (monitorLock)
+            {
+                isMonitoring = false;
+            }
         }
 
         public static void StartPlay()
@@ -93,9 +105,9 @@ namespace Zenvitor.ZenbeVex
                     log.Error("Failed to stop ppt play.");
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                log.ErrorFormat("Error in stop ppt play: {0}.", ex.Message);
             }
         }
 
@@ -216,7 +228,7 @@ namespace Zenvitor.ZenbeVex
         static void MonitorProc()
         {
             int errCount = 0;
-            while (isMonitoring)
+            while (isMonitoring && Task.CurrentId == monitorTask.Id)
             {
                 bool hasPPTApp = false;
 
