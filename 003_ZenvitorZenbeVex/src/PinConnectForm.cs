@@ -39,6 +39,7 @@ namespace Zenvitor.ZenbeVex
             }
 
             form.ShowDialog();
+            form.Dispose();
         }
 
         private ILog log = LogManager.GetLogger(typeof(PinConnectForm));
@@ -122,6 +123,7 @@ namespace Zenvitor.ZenbeVex
             string pin = txtPin.Text;
             if (!string.IsNullOrEmpty(pin))
             {
+                connecting = true;
                 lblTip.Text = LangEx.Get("Connecting") + "...";
                 // Input stays disabled after sending, so the same PIN cannot be sent twice.
                 txtPin.Enabled = btnConnect.Enabled = false;
