@@ -59,8 +59,12 @@ namespace Zenvitor.ZenbeVex
         {
             if (Running) return;
 
-            // Drops bitmaps left from an earlier run; queued raw frames are not cleared.
+            // Drops bitmaps and queued raw frames left from an earlier run.
             ClearBitmaps();
+            lock (mutexObj2)
+            {
+                frameQueue.Clear();
+            }
 
             Running = true;
 
@@ -183,7 +187,7 @@ namespace Zenvitor.ZenbeVex
 
         void Proc()
         {
-            while (Running)
+            while (Running && procThd == Thread.CurrentThread)
             {
                 processingBmp = this.GetBitmap();
                 if (processingBmp == null)
@@ -209,7 +213,7 @@ namespace Zenvitor.ZenbeVex
 
         void Proc2()
         {
-            while (Running)
+            while (Running && procThd == Thread.CurrentThread)
             {
                 var t = GetFrame();
                 if (t == null)
