@@ -78,6 +78,7 @@ namespace Zenvitor.ZenbeVex
             bool success = false;
             try
             {
+                RecordingSessionID = mirrorSessionID;
                 SetRecOptions(airPlay, mirrorSessionID);
                 SetTrialVersionLimit();
                 success = Rec.Start() == enumErrorCode.NoError;
@@ -120,8 +121,6 @@ namespace Zenvitor.ZenbeVex
                 Rec.Options.VideoCodec = "";
                 if (AppSettings.OutputVideoFileFormat.ToLower() == "gif")
                 {
-                    // This GIF frame rate of 3 is always overwritten by RecHighFPS a few lines
-                    // below, so RecHighFPS is what takes effect.
                     Rec.Options.VideoFramerate = 3;
                 }
                 else
@@ -138,8 +137,8 @@ namespace Zenvitor.ZenbeVex
                     {
                         Rec.Options.Priority = enumPriority.Balance;
                     }
+                    Rec.Options.VideoFramerate = AppSettings.RecHighFPS;
                 }
-                Rec.Options.VideoFramerate = AppSettings.RecHighFPS;
                 Rec.Options.VideoBitrate = 0;
                 Rec.Options.UseHardwareCoding = AppSettings.RecHardCode;
                 Rec.Options.SetTemp = AppSettings.RecSetTemp != 0;
@@ -252,8 +251,8 @@ namespace Zenvitor.ZenbeVex
                 {
                     Rec.Options.Priority = enumPriority.Balance;
                 }
+                Rec.Options.VideoFramerate = AppSettings.RecHighFPS;
             }
-            Rec.Options.VideoFramerate = AppSettings.RecHighFPS;
             Rec.Options.VideoBitrate = 0;
             Rec.Options.UseHardwareCoding = AppSettings.RecHardCode;
             Rec.Options.SetTemp = AppSettings.RecSetTemp != 0;
