@@ -515,7 +515,7 @@ namespace Zenvitor.ZenbeVex
         {
             // LParam packs the cursor's screen position as two signed 16-bit halves: X in the low
             // word, Y in the high word. On a multi-monitor setup either half can be negative.
-            int screenOffset = m.LParam.ToInt32();
+            int screenOffset = unchecked((int)m.LParam.ToInt64());
 
             Point point = new Point
             {
@@ -538,6 +538,7 @@ namespace Zenvitor.ZenbeVex
                 // Buttons inside the title rectangle get no client MouseMove once the point
                 // reports as caption, so their hover state is refreshed here.
                 MouseHoverBtnClose = GetCloseButtonRect().Contains(point);
+                MouseHoverBtnMax = MaximizeBox && GetMaxButtonRect().Contains(point);
                 MouseHoverBtnMin = MinimizeBox && GetMinButtonRect().Contains(point);
 
                 return true;
@@ -610,6 +611,10 @@ namespace Zenvitor.ZenbeVex
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                titleTextFormat.Dispose();
             }
             base.Dispose(disposing);
         }
