@@ -99,6 +99,7 @@ namespace Zenvitor.ZenbeVex
         {
             base.OnMouseMove(e);
             var rect = GetCloseButtonRect();
+            rect.X += (Width - contentMargin.Horizontal) * AnimateDiff / 10;
             MouseHoverClose = rect.Contains(e.Location);
             // While a slide is running, or when the close button is hit, the main button counts as
             // not hovered, so clicks during the animation do nothing.
@@ -176,6 +177,7 @@ namespace Zenvitor.ZenbeVex
             // The saved clip is not used. EndContainer is what restores the clip for the icon and
             // title that follow.
             var oldClip = g.Clip;
+            oldClip.Dispose();
             var state = g.BeginContainer();
             try
             {
@@ -231,7 +233,8 @@ namespace Zenvitor.ZenbeVex
             // A null or empty ConnectedDevice shows the "none connected" text. Otherwise the
             // device name replaces the [#Device#] token in the localized text.
             g.DrawString(string.IsNullOrEmpty(ConnectedDevice) ? LangEx.Get("NoneConnected") : LangEx.Get("DeviceConnected").Replace("[#Device#]", ConnectedDevice),
-                Fonts.Font14, contentForeBrush, new RectangleF(x, y, Width - contentMargin.Horizontal - x, Height - contentMargin.Bottom - y), strFormat);
+                Fonts.Font14, contentForeBrush, new RectangleF(x, y, Width - contentMargin.Right - x, Height - contentMargin.Bottom - y), strFormat);
+            strFormat.Dispose();
         }
 
         Rectangle GetMainButtonRect()
@@ -243,8 +246,8 @@ namespace Zenvitor.ZenbeVex
 
         Rectangle GetCloseButtonRect()
         {
-            // Not offset by AnimateDiff for hit testing, even though it is drawn through the slide
-            // transform.
+            // Not offset by AnimateDiff here; the hit test adds the offset, and drawing goes
+            // through the slide transform.
             return new Rectangle(Width - contentMargin.Right - closeButtonSize.Width - DpiHelper.GetScaledValue(4, ScaleXY.X),
                 contentMargin.Top + (headerHeight - closeButtonSize.Height) / 2, closeButtonSize.Width, closeButtonSize.Height);
         }
