@@ -67,9 +67,9 @@ namespace Zenvitor.ZenbeVex
 
 		public override Image MainWinRotateBtnNormal
 		{
-			// This scaled table returns the non-_2x rotate image while the normal table returns
-			// the _2x one. Check both tables when changing either.
-			get { return ResourceBlack.mobileUIRotate90White; }
+			// This scaled table and the normal table both return
+			// the _2x rotate image. Check both tables when changing either.
+			get { return ResourceBlack.mobileUIRotate90White_2x; }
 		}
 
 		public override Image MainWinOffBtnNormal
