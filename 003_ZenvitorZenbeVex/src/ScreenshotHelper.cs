@@ -54,6 +54,7 @@ namespace Zenvitor.ZenbeVex
                 if (windowDCHandle.IsInvalid)
                 {
                     log.Error("Pic view DCHandle not valid");
+                    bitmap_result.Dispose();
                     return null;
                 }
 
@@ -62,6 +63,7 @@ namespace Zenvitor.ZenbeVex
                     if (compatibleDCHandle.IsInvalid)
                     {
                         log.Error("CompatibleDCHandle not valid");
+                        bitmap_result.Dispose();
                         return null;
                     }
 
@@ -76,6 +78,7 @@ namespace Zenvitor.ZenbeVex
                         if (bitmapSection.IsInvalid)
                         {
                             log.Error("DibSectionHandle not valid");
+                            bitmap_result.Dispose();
                             return null;
                         }
 
@@ -93,12 +96,16 @@ namespace Zenvitor.ZenbeVex
                         // Bitmap._image is marked as read-only, FromHbitmap使用的GDI+会保存句柄(有些资料误说明使用完需要释放，见https://msdn.microsoft.com/en-us/library/ya4wx975.aspx "The system also holds on to the hPalette even after the new is created.This is so that the hPalette can be used when the bitmap is selected into device contexts of different formats (hdc parameter in SetDIBits, GetDIBits, StretchDIBits).")
                         try
                         { 
-                            System.Drawing.Image img = System.Drawing.Image.FromHbitmap(bitmapSection.DangerousGetHandle());
-                            // 复制位图成自定义的Bitmap
-                            bitmap_result = new Bitmap(img.Width, img.Height);
-                            using (var gh = Graphics.FromImage(bitmap_result))
+                            using (System.Drawing.Image img = System.Drawing.Image.FromHbitmap(bitmapSection.DangerousGetHandle()))
                             {
-                                gh.DrawImageUnscaled(img, 0, 0);
+                                // 复制位图成自定义的Bitmap
+                                Bitmap copy = new Bitmap(img.Width, img.Height);
+                                bitmap_result.Dispose();
+                                bitmap_result = copy;
+                                using (var gh = Graphics.FromImage(bitmap_result))
+                                {
+                                    gh.DrawImageUnscaled(img, 0, 0);
+                                }
                             }
                         }
                         catch (Exception ex)
