@@ -31,7 +31,7 @@ namespace Zenvitor.ZenbeVex
 
         public override Image MainWinMinBtnNormal => Resource.ResourceBlack.min_black_mobile2x;
 
-        public override Image MainWinRotateBtnNormal => Resource.ResourceBlack.mobileUIRotate90White;
+        public override Image MainWinRotateBtnNormal => Resource.ResourceBlack.mobileUIRotate90White_2x;
 
         public override Image MainWinOffBtnNormal => Resource.ResourceBlack.closeScreen_black_mobile2x;
 
