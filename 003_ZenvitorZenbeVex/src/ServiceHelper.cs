@@ -76,18 +76,19 @@ namespace Zenvitor.ZenbeVex
             try
             {
                 //连接到本地计算机
-                ServiceController sc = new ServiceController(name);
-
-                //服务没有在运行
-                if (sc.Status != ServiceControllerStatus.Running)
+                using (ServiceController sc = new ServiceController(name))
                 {
-                    TimeSpan timeout = TimeSpan.FromMilliseconds(5000);
+                    //服务没有在运行
+                    if (sc.Status != ServiceControllerStatus.Running)
+                    {
+                        TimeSpan timeout = TimeSpan.FromMilliseconds(5000);
 
-                    //启动此服务并等待其状态更改为 running
-                    sc.Start();
-                    // Throws System.ServiceProcess.TimeoutException after 5 seconds, which is
-                    // caught and turned into false.
-                    sc.WaitForStatus(ServiceControllerStatus.Running, timeout);
+                        //启动此服务并等待其状态更改为 running
+                        sc.Start();
+                        // Throws System.ServiceProcess.TimeoutException after 5 seconds, which is
+                        // caught and turned into false.
+                        sc.WaitForStatus(ServiceControllerStatus.Running, timeout);
+                    }
                 }
             }
             catch (Exception ex)
