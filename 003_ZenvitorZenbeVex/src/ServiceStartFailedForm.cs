@@ -200,6 +200,10 @@ namespace Zenvitor.ZenbeVex
 
                     isSuccess = false;
                 }
+                finally
+                {
+                    runProcess.Dispose();
+                }
             }
 
             if (!isSuccess)
@@ -249,7 +253,7 @@ namespace Zenvitor.ZenbeVex
             {
                 // If the user declines the elevation prompt, Process.Start throws and only a log
                 // entry is written; the observer stays registered until the form closes.
-                Process.Start(startInfo);
+                Process.Start(startInfo)?.Dispose();
             }
             catch (Exception ex)
             {
