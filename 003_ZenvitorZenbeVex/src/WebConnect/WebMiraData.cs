@@ -138,6 +138,10 @@ namespace Zenvitor.ZenbeVex.WebConnect
         /// </summary>
         public bool Start()
         {
+            H265DecoderWrapper.H265TcpMediaSizeChangedHandle -= OnWXTcpMediaOnSizeChanged;
+            H265DecoderWrapper.H265TcpMediaSizeChangedHandle += OnWXTcpMediaOnSizeChanged;
+            H265DecoderWrapper.H265TcpMediaRecvDataHandle -= OnWXTcpMediaOnRecvDataChanged;
+            H265DecoderWrapper.H265TcpMediaRecvDataHandle += OnWXTcpMediaOnRecvDataChanged;
             if (dataSocket != null)
             {
                 return true;
@@ -178,6 +182,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
                 dataSocket.DataReceived += new EventHandler<DataReceivedEventArgs>(dataSocket_DataReceived);
                 dataSocket.Open();
 
+                voiceDataSocket?.Close();
                 voiceDataSocket = new WebSocket($"ws://{IPPort}/mirrorVoice.do");
                 voiceDataSocket.Opened += new EventHandler(voiceDataSocket_Opened);
                 voiceDataSocket.Error += new EventHandler<ErrorEventArgs>(voiceDataSocket_Error);
@@ -199,6 +204,8 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
         public void Stop()
         {
+            H265DecoderWrapper.H265TcpMediaSizeChangedHandle -= OnWXTcpMediaOnSizeChanged;
+            H265DecoderWrapper.H265TcpMediaRecvDataHandle -= OnWXTcpMediaOnRecvDataChanged;
             dataSocket?.Close();
             voiceDataSocket?.Close();
         }
@@ -389,6 +396,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
             {
                 Thread.Sleep(3000);
                 log.InfoFormat("Rectry connecting, {0}.", dataSocketRetryCount);
+                h264ParseTask = null;
                 Start();
                 return;
             }
@@ -403,7 +411,10 @@ namespace Zenvitor.ZenbeVex.WebConnect
                     h264DataQueue.TryDequeue(out fr);
                 }
 
-                messageDataSegments.Clear();
+                lock (messageDataSegments)
+                {
+                    messageDataSegments.Clear();
+                }
                 h264ParseTask = null;
             }
 
@@ -486,7 +497,10 @@ namespace Zenvitor.ZenbeVex.WebConnect
                         }
                         else if (str.StartsWith("cmd-Resolution-Resp"))
                         {
-                            messageDataSegments.Clear();
+                            lock (messageDataSegments)
+                            {
+                                messageDataSegments.Clear();
+                            }
                         }
                         else if(str.StartsWith("cmd-Rotation-Resp"))
                         {
@@ -516,7 +530,10 @@ namespace Zenvitor.ZenbeVex.WebConnect
             {
                 using (var ms = new MemoryStream(e.Data))
                 {
-                    image = Image.FromStream(ms);
+                    using (var streamImage = Image.FromStream(ms))
+                    {
+                        image = new Bitmap(streamImage);
+                    }
                 }
             }
             catch (Exception ex)
@@ -567,6 +584,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
                 }
 
                 byte[] messageData = null;
+                lock (messageDataSegments)
                 if (data[3] == 1)
                 {
                     messageData = data;
