@@ -111,14 +111,15 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
         private static void OnPPTPlayStateChanged(int state, int index, int pageCount, int errorCode)
         {
-            if (null != instance)
+            WebPPTData current = instance;
+            if (null != current)
             {
                 // Example for state 1, slide 3 of 10, no error:
                 // {"Action":"PPTStateNotify","State":1,"Index":3,"PageCount":10,"ErrorCode":0}.
                 string jsonStr = string.Format(@"{{""Action"":""PPTStateNotify"",""State"":{0},""Index"":{1},""PageCount"":{2},""ErrorCode"":{3}}}", state, index, pageCount, errorCode);
-                if (null != instance.dataSocket)
+                if (null != current.dataSocket)
                 {
-                    instance.dataSocket.Send(jsonStr);
+                    current.dataSocket.Send(jsonStr);
                 }
             }
         }
@@ -152,7 +153,16 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
             // Every message is expected to be a JSON object with an "Action" field; unknown
             // actions are ignored.
-            object jo = JsonConvert.DeserializeObject(e.Message);
+            object jo;
+            try
+            {
+                jo = JsonConvert.DeserializeObject(e.Message);
+            }
+            catch (JsonException ex)
+            {
+                log.WarnFormat("Error while parsing data message: {0}, {1}.", e.Message, ex.Message);
+                return;
+            }
             string action = JsonHelper.GetJsonItemStrValue(jo as JToken, "Action");
 
             if ("ReqPPTStart" == action)
