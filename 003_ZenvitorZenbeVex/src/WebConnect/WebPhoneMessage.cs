@@ -82,7 +82,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
         /// <summary>
         /// Equality compares every field except NotifyID, ShowName and LogoImage. GetHashCode is
-        /// still based on reference, so equal objects can hash differently when used as dictionary
+        /// based on the same fields, so equal objects hash alike when used as dictionary
         /// keys.
         /// </summary>
         public override bool Equals(object obj)
@@ -101,7 +101,18 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (Action == null ? 0 : Action.GetHashCode());
+                hash = hash * 31 + (PhoneNum == null ? 0 : PhoneNum.GetHashCode());
+                hash = hash * 31 + (Name == null ? 0 : Name.GetHashCode());
+                hash = hash * 31 + (Title == null ? 0 : Title.GetHashCode());
+                hash = hash * 31 + (Message == null ? 0 : Message.GetHashCode());
+                hash = hash * 31 + State;
+                hash = hash * 31 + (Logo == null ? 0 : Logo.GetHashCode());
+                return hash;
+            }
         }
 
         private bool CompareNumbers(WebPhoneMessage obj)
