@@ -45,14 +45,15 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
         private static void InterStartService()
         {
-            appServer = new AppServer();
-            appServer.NewSessionConnected += OnNewSessionConnected;
-            appServer.NewRequestReceived += OnRequestReceived;
-            appServer.SessionClosed += OnSessionClosed;
-
             int port = 15486;
             for (; port < 15496; ++port)
             {
+                appServer?.Dispose();
+                appServer = new AppServer();
+                appServer.NewSessionConnected += OnNewSessionConnected;
+                appServer.NewRequestReceived += OnRequestReceived;
+                appServer.SessionClosed += OnSessionClosed;
+
                 try
                 {
                     if (appServer.Setup(port) && appServer.Start())
