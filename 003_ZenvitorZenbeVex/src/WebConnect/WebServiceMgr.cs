@@ -86,7 +86,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
                         IPEndPoint receivePoint = new IPEndPoint(IPAddress.Any, 0);
                         while (!endListening)
                         {
-                            if (!suspendListening)
+                            if (!suspendListening && udpClient.Available > 0)
                             {
                                 try
                                 {
@@ -149,7 +149,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
 
             if (string.IsNullOrEmpty(ip) || port <= 0)
             {
-                result = false;
+                return false;
             }
 
             log.InfoFormat("Directly starting data socket, {0}, {1}.", ip, port);
@@ -157,7 +157,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
             if (!IPAddress.TryParse(ip, out IPAddress ipAddr))
             {
                 log.WarnFormat("Invalid ip str: {0}.", ip);
-                result = false;
+                return false;
             }
 
             var channel = InterCreateWebChannel(ipAddr, port, 0, true);
@@ -554,6 +554,7 @@ namespace Zenvitor.ZenbeVex.WebConnect
                 channel.SendMessage(@"{""Action"":""PPTConnectResp"",""State"":1}");
                 return WebPPTData.Instance.Start();
             }
+            channel.SendMessage(@"{""Action"":""PPTConnectResp"",""State"":0}");
             return false;
         }
 
@@ -611,7 +612,6 @@ namespace Zenvitor.ZenbeVex.WebConnect
                 log.InfoFormat("PPT control {0} already connected.", sender.DeviceInfo.ID);
                 return;
             }
-            else sender.SendMessage(@"{""Action"":""PPTConnectResp"",""State"":1}");
 
             string ip = JsonHelper.GetJsonItemStrValue(json as JToken, "IP");
             string port = JsonHelper.GetJsonItemStrValue(json as JToken, "Port");
