@@ -59,7 +59,10 @@ namespace Zenvitor.ZenbeVex
                     config = value;
 
                     if (config != null)
+                    {
                         config.ConfigChanged += OnEditConfigChanged;
+                        UpdateSelectedColor();
+                    }
                 }
             }
         }
@@ -202,7 +205,10 @@ namespace Zenvitor.ZenbeVex
         private void OnEditConfigChanged(EditConfigEventArgs e)
         {
             if (e.Name == "LineColor")
+            {
                 UpdateSelectedColor();
+                SelectedColorChanged();
+            }
         }
 
         private void UpdateSelectedColor()
