@@ -268,27 +268,29 @@ namespace Zenvitor.ZenbeVex
                     else
                     {
                         log.ErrorFormat("Failed to stop wifi hotspot, {0}.", Programd.GetWifiLog() ?? "");
+                        WiFiState = WiFiHotspotState.Errored;
                     }
                 }
 
                 return;
             }
 
+            if (RunSocketWiFiHotspot(terminate ? 3 : 2))
+            {
+                return;
+            }
+
             if (tryuac)
             {
-                if (RunSocketWiFiHotspot(terminate ? 3 : 2))
-                {
-                    return;
-                }
-
                 // For a terminate, no UAC prompt is raised unless the hotspot is running.
-                if (terminate && WiFiState != WiFiHotspotState.Running)
+                if (terminate == false || string.IsNullOrEmpty(HotspotName) == false)
                 {
+                    RunAsAdministratorWiFiHotspot(terminate ? 3 : 2);
                     return;
                 }
-
-                RunAsAdministratorWiFiHotspot(terminate ? 3 : 2);
             }
+
+            WiFiState = string.IsNullOrEmpty(HotspotName) ? WiFiHotspotState.Stopped : WiFiHotspotState.Running;
         }
 
         private static void InterStartWifi()
@@ -296,8 +298,7 @@ namespace Zenvitor.ZenbeVex
             string str = "";
             try
             {
-                // If StartWifi throws, str stays empty and the parse below fails and returns, so
-                // the state stays Starting.
+                // If StartWifi throws, the state is set to Errored.
                 str = Programd.StartWifi();
 
                 if (string.IsNullOrEmpty(str))
@@ -311,6 +312,8 @@ namespace Zenvitor.ZenbeVex
             catch (Exception ex)
             {
                 log.ErrorFormat("Error in start wifi: {0}.", ex.Message);
+                WiFiState = WiFiHotspotState.Errored;
+                return;
             }
 
             log.InfoFormat("Start WiFi hotspot: {0}", str);
@@ -373,6 +376,7 @@ namespace Zenvitor.ZenbeVex
                     process.Exited += (object o, EventArgs e) =>
                     {
                         RaiseStateChanged();
+                        process.Dispose();
                     };
                 }
                 else
@@ -430,12 +434,12 @@ namespace Zenvitor.ZenbeVex
         {
             string wifiPath = Path.Combine(Application.StartupPath, Environment.Is64BitOperatingSystem ? "ZenbeVexWiFi64.exe" : "ZenbeVexWiFi32.exe");
 
-            if (File.Exists("path") == false)
+            if (File.Exists(wifiPath) == false)
             {
                 return "ZenbeVexWiFi.exe";
             }
 
-            return "";
+            return wifiPath;
         }
     }
 }
