@@ -134,10 +134,8 @@ namespace Zenvitor.ZenbeVex
 
                     try
                     {
-                        using (MemoryStream ms = new MemoryStream(bytes))
-                        {
-                            return Image.FromStream(ms);
-                        }
+                        MemoryStream ms = new MemoryStream(bytes);
+                        return Image.FromStream(ms);
                     }
                     finally
                     {
