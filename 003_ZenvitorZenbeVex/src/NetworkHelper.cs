@@ -49,7 +49,7 @@ namespace Zenvitor.ZenbeVex
                     }
                     else
                     {
-                        pingTime.Add(0);
+                        pingTime.Add(-1);
                     }
 
                     if ((DateTime.Now - startTime).TotalMilliseconds > maxTotalWaitTime)
@@ -60,7 +60,7 @@ namespace Zenvitor.ZenbeVex
 
                 // The ratio always uses num, so a shorter list would count missing pings as
                 // successes.
-                if (pingTime.Where(time => time == 0).Count() * 1.0 / num > maxTolerance)
+                if (pingTime.Where(time => time < 0).Count() * 1.0 / num > maxTolerance)
                 {
                     return false;
                 }

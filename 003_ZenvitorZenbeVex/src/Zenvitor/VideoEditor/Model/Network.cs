@@ -30,7 +30,8 @@ namespace Zenvitor.VideoEditor.Model
 
                 string hostName = "www.baidu.com";
 
-                Ping pinger = new Ping();
+                using (Ping pinger = new Ping())
+                {
 
                 //Create a new PingOption and forbid fragmentation of the packet.
                 PingOptions pingOption = new PingOptions();
@@ -60,9 +61,9 @@ namespace Zenvitor.VideoEditor.Model
                     }
                     else
                     {
-                        // A failed ping is recorded as 0, so it counts toward the failure
+                        // A failed ping is recorded as -1, so it counts toward the failure
                         // fraction.
-                        list.Add(0);
+                        list.Add(-1);
                     }
                     // Checked after each ping, so a run can go up to one ping timeout (2 s) past
                     // the 15 s limit.
@@ -74,13 +75,14 @@ namespace Zenvitor.VideoEditor.Model
 
                 // More than 3% failures means unreliable. For example, 3 of 100 passes and 4 of
                 // 100 fails.
-                if (list.Where(time => time == 0).Count() * 1d / pingCount > fraction)
+                if (list.Where(time => time < 0).Count() * 1d / pingCount > fraction)
                 {
                     return false;
                 }
                 else
                 {
                     return true;
+                }
                 }
             }
             catch (Exception)
