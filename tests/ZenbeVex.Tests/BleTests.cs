@@ -69,6 +69,12 @@ namespace Zenvitor.ZenbeVex.Tests
                 new byte[] { 0x02, 0x01, 0x3F, 0xC1, 0x00 },
                 new byte[] { 0x06, 0x03, 0x2C, 0x01, 0xBC, 0x02 },
             }, iphone.NotifiedValues);
+
+            // A modifier sent alone as the key (Shift, as the iPhone display maps it) is set in the
+            // modifier bitmap.
+            service.SendKeybd(0, 1, 0xE1, 0);
+            Assert.True(SpinWait.SpinUntil(() => iphone.NotifiedValues.Count == 7, 5000));
+            Assert.Equal(new byte[] { 0x03, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 }, iphone.NotifiedValues[6]);
         }
 
         [Fact]

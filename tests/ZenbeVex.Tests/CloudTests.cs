@@ -138,6 +138,8 @@ namespace Zenvitor.ZenbeVex.Tests
                 using (var form = ShowCloudPage(out WifiCloudConnectCtrl page))
                 {
                     Assert.True(Pump(() => CloudServiceMgr.socketObject != IntPtr.Zero));
+                    // A gateway error page that is not JSON is logged and passed over.
+                    Gateway("<html>502 Bad Gateway</html>");
                     Gateway("{\"status\":201,\"data\":{\"channel_name\":\"room8\"}}");
                     Assert.Contains("\"channel_name\":\"room8\"", WaitSent("acceptShare"));
 

@@ -267,6 +267,7 @@ namespace Zenvitor.ZenbeVex.Tests
             var connects = new BlockingCollection<Tuple<bool, int, string>>();
             var asked = new BlockingCollection<string>();
             var draws = new BlockingCollection<object>();
+            string askedId = null;
             RemoteServiceMgr.InitService();
             RemoteServiceMgr.DeviceConnect += (connected, type, name) => connects.Add(Tuple.Create(connected, type, name));
             RemoteServiceMgr.DrawStatus += status => draws.Add(status);
@@ -275,6 +276,7 @@ namespace Zenvitor.ZenbeVex.Tests
             RemoteServiceMgr.AuthCallback = (name, id) =>
             {
                 asked.Add(name);
+                askedId = id;
                 // The user answers later, from the wait session's Allow button.
                 RemoteServiceMgr.AllowOrRefuseSession(id, true);
                 return -1;
@@ -298,6 +300,17 @@ namespace Zenvitor.ZenbeVex.Tests
             RemoteServiceMgr.DisConnect();
             Assert.Equal(Tuple.Create(false, 0, ""), Next(connects));
             Assert.True(RemoteServiceMgr.CanConnect);
+
+            // A second Allow for the request already answered does not let the next phone in
+            // before the user refuses it.
+            RemoteServiceMgr.AllowOrRefuseSession(askedId, true);
+            RemoteServiceMgr.AuthCallback = (name, id) =>
+            {
+                Task.Delay(700).ContinueWith(t => RemoteServiceMgr.AllowOrRefuseSession(id, false));
+                return -1;
+            };
+            Assert.Equal(0, zv_remote_connect("Pixel 8", "{\"NAME\":\"Pixel 8\",\"DEVICETYPE\":2,\"IP\":\"127.0.0.1\"}"));
+            Assert.Empty(connects);
         }
 
         [Fact]
@@ -385,6 +398,8 @@ namespace Zenvitor.ZenbeVex.Tests
                     // Ctrl+3, the Home button, as AppleMirrorForm's HidCodeSymbol.HOME.
                     display.Press(Keys.Control | Keys.D3);
                     Assert.True(SpinWait.SpinUntil(() => iphone.NotifiedValues.Count == 2, 5000));
+                    // Shift with a key the iPhone has no code for sends nothing.
+                    display.Press(Keys.Shift | Keys.F13);
                     display.Press(Keys.A);
                 }
             }

@@ -77,6 +77,15 @@ namespace Zenvitor.ZenbeVex.Tests
                     var sessions = (ICollection)typeof(WebServiceMgr).GetField("webSessionDatas", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                     Assert.False(SpinWait.SpinUntil(() => sessions.Count > 0, 1000));
                 }
+
+                // Once stopped, the discovery listener answers no phone.
+                WebServiceMgr.StopService();
+                Thread.Sleep(300);
+                using (var late = new Phone(18619))
+                {
+                    late.Announce(4486);
+                    Assert.Null(late.Accept("/channel.do", TimeSpan.FromSeconds(2)));
+                }
             }
             finally
             {
