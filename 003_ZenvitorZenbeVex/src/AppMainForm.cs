@@ -995,10 +995,10 @@ namespace Zenvitor.ZenbeVex
                 AppSettings.PreferedPhone = type == MirrorFormType.iOS ? 1 : 0;
                 // An existing cloud window is reused whatever its type; a new one is created only
                 // when none is open.
-                var form = MirrorFormsMgr.GetExistMirrorForm(ulong.MaxValue - 3);
+                var form = MirrorFormsMgr.GetExistMirrorForm(Constants.CLOUD_SESSION_ID);
                 if (form == null)
                 {
-                    form = MirrorFormsMgr.GetMirrorForm(type, ulong.MaxValue - 3);
+                    form = MirrorFormsMgr.GetMirrorForm(type, Constants.CLOUD_SESSION_ID);
                 }
 
                 if (form != null)
@@ -1030,7 +1030,7 @@ namespace Zenvitor.ZenbeVex
             // Does nothing when the cloud window or its content form is missing.
             this.SafeInvokeCallback(() =>
             {
-                var form = MirrorFormsMgr.GetExistMirrorForm(ulong.MaxValue - 3);
+                var form = MirrorFormsMgr.GetExistMirrorForm(Constants.CLOUD_SESSION_ID);
                 if(form!=null && form.ContentForm!=null)
                 {
                     form.ContentForm.OnCloudShowMirroring();
@@ -1043,7 +1043,7 @@ namespace Zenvitor.ZenbeVex
         {
             this.SafeInvokeCallback(() =>
             {
-                var form = MirrorFormsMgr.GetExistMirrorForm(ulong.MaxValue - 3);
+                var form = MirrorFormsMgr.GetExistMirrorForm(Constants.CLOUD_SESSION_ID);
                 if (form != null && form.ContentForm != null)
                 {
                     form.ContentForm.OnCloudHideMirroring();
@@ -1059,7 +1059,7 @@ namespace Zenvitor.ZenbeVex
             IntPtr renderWindow = IntPtr.Zero;
             this.SafeInvokeCallback(() =>
             {
-                var form = MirrorFormsMgr.GetExistMirrorForm(ulong.MaxValue - 3);
+                var form = MirrorFormsMgr.GetExistMirrorForm(Constants.CLOUD_SESSION_ID);
                 if (form != null && form.ContentForm != null)
                 {
                     form.ContentForm.OnCloudWindowDisplay(width,height);
@@ -1079,7 +1079,7 @@ namespace Zenvitor.ZenbeVex
             // Same size forwarding as OnDisplayWindowHandle, but returns no handle.
             this.SafeInvokeCallback(() =>
             {
-                var form = MirrorFormsMgr.GetExistMirrorForm(ulong.MaxValue - 3);
+                var form = MirrorFormsMgr.GetExistMirrorForm(Constants.CLOUD_SESSION_ID);
                 if (form != null && form.ContentForm != null)
                 {
                     form.ContentForm.OnCloudWindowDisplay(width,height);
@@ -1400,7 +1400,7 @@ namespace Zenvitor.ZenbeVex
                 {
                     // Session id ulong.MaxValue - 2 is the one shared presentation window.
                     var form = MirrorFormsMgr.GetMirrorForm(type == 2 ? MirrorFormType.iOS : MirrorFormType.Android,
-                        ulong.MaxValue - 2);
+                        Constants.PPT_SESSION_ID);
                     if (form != null)
                     {
                         form.Show();
@@ -1876,7 +1876,7 @@ namespace Zenvitor.ZenbeVex
                 else if (type == 2 || type == 3) //connect
                 {
                     var form = MirrorFormsMgr.GetMirrorForm(type == 2 ? MirrorFormType.iOS : MirrorFormType.Android,
-                        ulong.MaxValue - 1);
+                        Constants.REMOTE_SESSION_ID);
                     if (form != null)
                     {
                         form.Show();

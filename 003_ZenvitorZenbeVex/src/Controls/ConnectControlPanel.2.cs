@@ -19,7 +19,7 @@ namespace Zenvitor.ZenbeVex.Controls
         /// Id under which the cloud-shared mirror window is looked up in MirrorFormsMgr. The same
         /// value must be used on both disconnect paths.
         /// </summary>
-        private const ulong CloudSharedScreenId = 18446744073709551612UL;
+        private const ulong CloudSharedScreenId = Constants.CLOUD_SESSION_ID;
 
         private static readonly int hspacing = DpiHelper.GetScaledValue(6, ScaleXY.X);
         private static readonly int topHeight = DpiHelper.GetScaledValue(40, ScaleXY.Y);
