@@ -9,10 +9,10 @@ namespace BLEService
     /// </summary>
     class ButtonEvent
     {
-        static private byte reportId = (byte)HidReportDesc.REPORT_ID_BUTTON1;
-        static private byte reportId2 = (byte)HidReportDesc.REPORT_ID_BUTTON2;
-        static private int eventLen = 2;
-        static private int eventLen2 = 5;
+        static private byte reportId = HidReportDesc.REPORT_ID_BUTTON1;
+        static private byte reportId2 = HidReportDesc.REPORT_ID_BUTTON2;
+        static private int eventLen = HidReportDesc.DATA_LEN_BUTTON1;
+        static private int eventLen2 = HidReportDesc.DATA_LEN_BUTTON2;
         /// <summary>
         /// stateType 0 yields an all-released report; 1 to 6 each set exactly one bit in the single
         /// byte of eight one-bit usages. Any other value leaves the whole array zero, including the

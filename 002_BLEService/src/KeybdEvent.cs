@@ -7,8 +7,8 @@ namespace BLEService
     /// </summary>
     public class KeybdEvent
     {
-        static private byte keybdReportId = (byte)HidReportDesc.REPORT_ID_KEYBD;
-        static private int keybdEventLen = 9;
+        static private byte keybdReportId = HidReportDesc.REPORT_ID_KEYBD;
+        static private int keybdEventLen = HidReportDesc.DATA_LEN_KEYBD;
         /// <summary>
         /// Values from 0xE0 to 0xE7 are modifier usages. Sent as keyValue they are moved into the
         /// modifier bitmap, since the key array's declared usage range ends at 0x65.

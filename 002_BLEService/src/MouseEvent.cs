@@ -8,9 +8,9 @@ namespace BLEService
     /// </summary>
     class MouseEvent
     {
-        static private byte reportId = (byte)HidReportDesc.REPORT_ID_MOUSE;
-        static private int eventLen = 5;
-        static private int eventLen2 = 7;
+        static private byte reportId = HidReportDesc.REPORT_ID_MOUSE;
+        static private int eventLen = HidReportDesc.DATA_LEN_MOUSE;
+        static private int eventLen2 = HidReportDesc.DATA_LEN_MOUSE2;
         /// <summary>
         /// For stateType 1, maps a point to a relative move away from the screen centre, scaled to
         /// about ±127 per axis and turned for rotateState 0 to 3. Other states send no movement.
@@ -21,7 +21,6 @@ namespace BLEService
             var temp1 = width / 2;
             var temp2 = height / 2;
             var offsetX = -1;
-            var offsetY = 0;
             var relativeX = 0;
             var relativeY = 0;
             Byte relX = 0;
@@ -154,35 +153,35 @@ namespace BLEService
             if (eventType == 0)//contact
             {
                 // The first assignment is overwritten at once, so contact sends button state 0.
-                buttonState = (byte)(3);// only touch down ,not up
-                buttonState = (byte)(0);
+                buttonState = 3;// only touch down ,not up
+                buttonState = 0;
 
             }
             else if (eventType == 1)//up
             {
-                buttonState = (byte)(1);
+                buttonState = 1;
 
             }
             else if (eventType == 2)//release
             {
-                buttonState = (byte)(0);// only touch up, not down
-                lowY = (byte)(0);
-                highY = (byte)(0);
-                lowX = (byte)(0);
-                highX = (byte)(0);
+                buttonState = 0;// only touch up, not down
+                lowY = 0;
+                highY = 0;
+                lowX = 0;
+                highX = 0;
             }
             else if (eventType == 3)//move
             {
-                buttonState = (byte)(0);
+                buttonState = 0;
 
             } else if (eventType == 7)
             {
-                buttonState = (byte)(3);// only touch down ,not up
+                buttonState = 3;// only touch down ,not up
                 wheel = 100;
-                lowY = (byte)(0);
-                highY = (byte)(0);
-                lowX = (byte)(0);
-                highX = (byte)(0);
+                lowY = 0;
+                highY = 0;
+                lowX = 0;
+                highX = 0;
             }
 
             actual[1] = buttonState;

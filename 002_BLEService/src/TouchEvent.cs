@@ -7,7 +7,7 @@ namespace BLEService
     /// </summary>
     class TouchEvent
     {
-        static private byte touchReportId = (byte)HidReportDesc.REPORT_ID_SCREEN;
+        static private byte touchReportId = HidReportDesc.REPORT_ID_SCREEN;
         static private int touchEventLen = (HidReportDesc.DATA_LEN_SCREEN);
        
         /// <summary>

@@ -809,9 +809,8 @@ namespace BLEService
                 return;
             }
 
-            byte[] KeyDownState = new byte[9] { 0x03, 0x00, 0x00, 0x0D, 0x00, 0x00, 0x00, 0x00, 0x00 };
+            byte[] KeyDownState = new byte[HidReportDesc.DATA_LEN_KEYBD] { HidReportDesc.REPORT_ID_KEYBD, 0x00, 0x00, 0x0D, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
-            int clientCount = m_hidKeyboardReport.SubscribedClients.Count;
             await m_hidKeyboardReport.NotifyValueAsync(
                 KeyDownState.AsBuffer(),
                 m_hidKeyboardReport.SubscribedClients[0]);
@@ -819,7 +818,7 @@ namespace BLEService
             await Task.Delay(1);
 
             /* KeyState Clean */
-            KeyDownState[0] = 0x03;
+            KeyDownState[0] = HidReportDesc.REPORT_ID_KEYBD;
             KeyDownState[1] = 0x00;
             KeyDownState[2] = 0x00;
             KeyDownState[3] = 0x00;
