@@ -342,7 +342,7 @@ namespace Zenvitor.ZenbeVex.WPF
                 {
                     // Hidden grippers still take part in layout, so their bounds can be measured
                     // even when they are not shown.
-                    Point topLeft = rect.TransformToAncestor((System.Windows.Media.Visual)this).Transform(new Point(0, 0));
+                    Point topLeft = rect.TransformToAncestor(this).Transform(new Point(0, 0));
                     Size size = new Size(rect.ActualWidth, rect.ActualHeight);
                     Rect rectBounds = new Rect(topLeft, size);
                     if (rectBounds.Contains(point))

@@ -12,8 +12,8 @@ namespace Zenvitor.ZenbeVex.WPF
         /// Alpha 1 keeps the background hit-testable so right-clicks on an empty cell still reach
         /// InputBorder_MouseRightButtonDown.
         /// </summary>
-        private static readonly Brush normalKeyBackBrush = new SolidColorBrush(Color.FromArgb((byte)1, (byte)255, (byte)255, (byte)255));
-        private static readonly Brush warnKeyBackBrush = new SolidColorBrush(Color.FromArgb((byte)127, (byte)255, (byte)0, (byte)0));
+        private static readonly Brush normalKeyBackBrush = new SolidColorBrush(Color.FromArgb(1, 255, 255, 255));
+        private static readonly Brush warnKeyBackBrush = new SolidColorBrush(Color.FromArgb(127, 255, 0, 0));
 
         private int keySet;
         /// <summary>

@@ -13,12 +13,12 @@ namespace Zenvitor.ZenbeVex.WPF
         /// Alpha 1 rather than fully transparent keeps the border hit-testable, so clicks on an
         /// empty key cell still reach InputBorder_MouseDown; the XAML uses the same #01FFFFFF.
         /// </summary>
-        private static readonly Brush normalKeyBackBrush = new SolidColorBrush(Color.FromArgb((byte)1, (byte)255, (byte)255, (byte)255));
+        private static readonly Brush normalKeyBackBrush = new SolidColorBrush(Color.FromArgb(1, 255, 255, 255));
         /// <summary>
         /// Half-transparent red shown behind any direction key that CheckShowKeyConflict reports as
         /// conflicting.
         /// </summary>
-        private static readonly Brush warnKeyBackBrush = new SolidColorBrush(Color.FromArgb((byte)127, (byte)255, (byte)0, (byte)0));
+        private static readonly Brush warnKeyBackBrush = new SolidColorBrush(Color.FromArgb(127, 255, 0, 0));
 
         /// <summary>
         /// 上按键
@@ -80,10 +80,10 @@ namespace Zenvitor.ZenbeVex.WPF
 
             // Defaults to W/A/D/S; letter virtual-key codes equal their uppercase ASCII codes, so
             // 'W' gives 0x57.
-            SetKey("Up", KeyInterop.KeyFromVirtualKey((int)('W')));
-            SetKey("Left", KeyInterop.KeyFromVirtualKey((int)('A')));
-            SetKey("Right", KeyInterop.KeyFromVirtualKey((int)('D')));
-            SetKey("Down", KeyInterop.KeyFromVirtualKey((int)('S')));
+            SetKey("Up", KeyInterop.KeyFromVirtualKey('W'));
+            SetKey("Left", KeyInterop.KeyFromVirtualKey('A'));
+            SetKey("Right", KeyInterop.KeyFromVirtualKey('D'));
+            SetKey("Down", KeyInterop.KeyFromVirtualKey('S'));
         }
 
         /// <summary>

@@ -997,7 +997,7 @@ namespace Zenvitor.ZenbeVex
                 }
                 else
                 {
-                    var factor = (float)newSize.Height / (float)newSize.Width;
+                    var factor = (float)newSize.Height / newSize.Width;
                     newSize.Width = maxSize.Width;
                     newSize.Height = (int)(newSize.Width * factor);
                 }

@@ -186,12 +186,12 @@ namespace Zenvitor.ZenbeVex
             int rHeight;
             if (size.Width * bounds.Height >= size.Height * bounds.Width)
             {
-                rHeight = (int)(bounds.Width * ((double)size.Height / (double)size.Width));
+                rHeight = (int)(bounds.Width * ((double)size.Height / size.Width));
                 return new Rectangle(bounds.Left, bounds.Top + (bounds.Height - rHeight) / 2, bounds.Width, rHeight);
             }
             else
             {
-                var rWidth = (int)(bounds.Height * ((double)size.Width / (double)size.Height));
+                var rWidth = (int)(bounds.Height * ((double)size.Width / size.Height));
                 return new Rectangle(bounds.Left + (bounds.Width - rWidth) / 2, bounds.Top, rWidth, bounds.Height);
             }
         }

@@ -44,8 +44,8 @@ namespace Zenvitor.ZenbeVex
                         {
                             charLength = charLength * 2;
                             strbStringer = new StringBuilder(charLength);
-                            strlength = Convert.ToInt32(GetPrivateProfileString(Section, Key,
-                                Value, strbStringer, Convert.ToInt32(strbStringer.Capacity), FileName));
+                            strlength = GetPrivateProfileString(Section, Key,
+                                Value, strbStringer, strbStringer.Capacity, FileName);
                         }
                         while (strlength >= strbStringer.Capacity - 1);
 

@@ -1285,7 +1285,7 @@ namespace Zenvitor.ZenbeVex
             }
             // Example: a 400x800 start content with the RD gripper dragged down 100 pixels gives
             // height 900 and width 900*0.5 = 450.
-            float ratio = (float)movingStartContentSize.Width / (float)movingStartContentSize.Height;
+            float ratio = (float)movingStartContentSize.Width / movingStartContentSize.Height;
             float contentHeight = movingStartContentSize.Height + yDist;
             float contentWidth = contentHeight * ratio;
             Size maxWorkingArea = Screen.FromHandle(Handle).WorkingArea.Size;

@@ -587,7 +587,7 @@ namespace Zenvitor.ZenbeVex
                     // widths. Example: best widths 400 and 800 with 1656 px left give 552 and
                     // 1104. If every window is manual, totalBestWidth is 0, but this branch is
                     // never reached.
-                    float ratio = (float)bestWidthDict[i] / (float)totalBestWidth;
+                    float ratio = (float)bestWidthDict[i] / totalBestWidth;
                     nextWidthDict[i] = (int)(remainedWidth * ratio);
                 }
             }
@@ -610,7 +610,7 @@ namespace Zenvitor.ZenbeVex
                         }
                         if (frm.Width > nextWidthDict[i] && !frm.ManualResized)
                         {
-                            frm.ResizeForMaxWidth(new Size((int)(nextWidthDict[i]), _layoutScreenBounds.Height));
+                            frm.ResizeForMaxWidth(new Size(nextWidthDict[i], _layoutScreenBounds.Height));
                         }
                     }
                     catch (Exception ex)

@@ -47,7 +47,7 @@ namespace Zenvitor.ZenbeVex
                             for (int step = 1; step <= shadowWidth; step++)
                             {
                                 // alpha fades logarithmically from 51 at the border to 0 at the outer edge
-                                double fade = shadowWidth > 1 ? Math.Log10((double)step) / Math.Log10((double)shadowWidth) : 0d;
+                                double fade = shadowWidth > 1 ? Math.Log10(step) / Math.Log10(shadowWidth) : 0d;
                                 int alpha = (int)((1 - fade) * 51);
                                 pen.Color = Color.FromArgb(alpha, Color.Black);
 

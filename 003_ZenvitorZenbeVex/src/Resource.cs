@@ -247,11 +247,11 @@ namespace Zenvitor.ZenbeVex
         {
             if (AppSettings.UIStyle == (int)ThemeId.black)
             {
-                table = DpiHelper.Scaled ? new BlackLargeResourceTable() as IResourceTable : new BlackNormalResourceTable() as IResourceTable;
+                table = DpiHelper.Scaled ? new BlackLargeResourceTable() as IResourceTable : new BlackNormalResourceTable();
             }
             else
             {
-                table = DpiHelper.Scaled ? new MirrorLargeResourceTable() as IResourceTable : new MirrorNormalResourceTable() as IResourceTable;
+                table = DpiHelper.Scaled ? new MirrorLargeResourceTable() as IResourceTable : new MirrorNormalResourceTable();
             }
         }
     }

@@ -349,7 +349,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 Width = maxWidth > maxWidth2 ? maxWidth2 : (maxWidth < minWidth ? minWidth : maxWidth);
                 // Height is at least 532 px (scaled). It grows when the last note ends lower than
                 // 80 px plus the bottom shadow margin above the bottom edge.
-                Height = (int)Math.Max(DpiHelper.GetScaledValue(532, ScaleXY.Y), lblNote11.Bottom + DpiHelper.GetScaledValue(80, ScaleXY.Y) + shadowFormPadding.Bottom);
+                Height = Math.Max(DpiHelper.GetScaledValue(532, ScaleXY.Y), lblNote11.Bottom + DpiHelper.GetScaledValue(80, ScaleXY.Y) + shadowFormPadding.Bottom);
             }
 
             // 调整按键的大小和位置

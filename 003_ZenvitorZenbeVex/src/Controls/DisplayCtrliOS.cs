@@ -177,7 +177,7 @@ namespace Zenvitor.ZenbeVex.Controls
             //竖屏时自动旋转
             int imH = ih * ih / iw;
             int offsetX = (iw - imH) / 2;
-            realpoint.X = System.Convert.ToInt32((ix - offsetX));
+            realpoint.X = ix - offsetX;
             realpoint.Y = iy;
             return realpoint;
         }
@@ -198,7 +198,7 @@ namespace Zenvitor.ZenbeVex.Controls
             // Uses the same formula as GetNewLocationPoint, so the mapped X and this width
             // describe the same picture. Change both together.
             int newH = ih * ih / iw;
-            curSize.Width = System.Convert.ToInt32(newH);
+            curSize.Width = newH;
             curSize.Height = ih;
 
             return curSize;

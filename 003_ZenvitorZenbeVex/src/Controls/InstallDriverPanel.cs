@@ -162,18 +162,18 @@ namespace Zenvitor.ZenbeVex.Controls
         {
             this.SuspendLayout();
             //imgDriver
-            this.picInstallDriver.Left = (int)DpiHelper.GetScaledValue(30, ScaleXY.X);
+            this.picInstallDriver.Left = DpiHelper.GetScaledValue(30, ScaleXY.X);
             this.picInstallDriver.Width = this.Width - this.picInstallDriver.Left * 2;
             this.picInstallDriver.Height = this.Height / 3;
             //lblDriver
             this.lblDriver.Left = (this.Width - this.lblDriver.Width) / 2;
-            this.lblDriver.Top = this.picInstallDriver.Bottom + (int)DpiHelper.GetScaledValue(30, ScaleXY.Y);
+            this.lblDriver.Top = this.picInstallDriver.Bottom + DpiHelper.GetScaledValue(30, ScaleXY.Y);
             if (lblDriver.Width > this.Width)
             {
-                lblDriver.Left = (int)DpiHelper.GetScaledValue(30, ScaleXY.X);
+                lblDriver.Left = DpiHelper.GetScaledValue(30, ScaleXY.X);
             }
             //progressBar
-            this.progressBar.Top = this.lblDriver.Bottom + (int)DpiHelper.GetScaledValue(38, ScaleXY.Y);
+            this.progressBar.Top = this.lblDriver.Bottom + DpiHelper.GetScaledValue(38, ScaleXY.Y);
             this.progressBar.Left = (this.ClientSize.Width - this.progressBar.Width) / 2;
             this.ResumeLayout();
         }

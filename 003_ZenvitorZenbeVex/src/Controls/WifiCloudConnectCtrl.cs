@@ -323,7 +323,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 new Dictionary<string, string> { { "method", method } });
             // UI work goes through SafeInvokeCallback because the reply comes from
             // CloudServiceMgr's callback rather than a UI event.
-            this.SafeInvokeCallback((MethodInvoker)(() =>
+            this.SafeInvokeCallback(() =>
             {
                 switch (targetStatus)
                 {
@@ -353,7 +353,7 @@ namespace Zenvitor.ZenbeVex.Controls
                         NotifyCancelLoading(false);
                         break;
                 }
-            }));
+            });
 
             log.InfoFormat("Check Pin Code CallBack Complated, Status={0},TargetDevice={1}", onlineStatus,
                 targetStatus);
@@ -361,7 +361,7 @@ namespace Zenvitor.ZenbeVex.Controls
 
         private void ShowCloudScreenFailedForm(bool isVisibleTip = false)
         {
-            this.SafeInvokeCallback((MethodInvoker)(() =>
+            this.SafeInvokeCallback(() =>
             {
                 using (var form = new CloudScreenFailedForm())
                 {
@@ -371,7 +371,7 @@ namespace Zenvitor.ZenbeVex.Controls
                 }
 
                 NotifyCancelLoading(isVisibleTip);
-            }));
+            });
         }
 
         private void OnPassportLoginedStatusChanged(object sender, EventArgs e)
