@@ -104,7 +104,8 @@ namespace Zenvitor.ZenbeVex.WebConnect
                     var strIp = JsonHelper.GetJsonItemStrValue(json as JToken, "ip");
                     int port = JsonHelper.GetJsonItemIntValue(json as JToken, "port");
 
-                    if (IPAddress.TryParse(strIp, out ipAddr) && port > 0)
+                    // The channel goes back only to the phone that sent the request.
+                    if (IPAddress.TryParse(strIp, out ipAddr) && ipAddr.Equals(session.RemoteEndPoint.Address) && port > 0)
                     {
                         Task.Factory.StartNew(()=>
                         {
