@@ -515,6 +515,11 @@ namespace Zenvitor.ZenbeVex
                             this.enterKeyRect = DpiHelper.GetScaledRect((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height);
                         });
                     }
+                    // Outside mirroring no overlay is created, so there is nothing to show.
+                    if (this.enterKeySetWindow is null)
+                    {
+                        return;
+                    }
                     this.enterKeySetWindow.SetControlVisible(setting);
                     this.enterKeySetWindow.Topmost = this.TopMost;
                     this.enterKeySetWindow.SetBounds(this.Bounds);
@@ -2214,9 +2219,11 @@ namespace Zenvitor.ZenbeVex
                     if (this.isAiming)
                     {
                         this.defaultMouseSpeed = SystemInformation.MouseSpeed;
-                        // aim can be null here when only the Alt path fired. In that case setting
-                        // the speed dereferences null.
-                        SystemOperation.SetMouseSpeed(aim.SensX);
+                        // aim is null when only the Alt path fired; the mouse speed then stays.
+                        if (aim != null)
+                        {
+                            SystemOperation.SetMouseSpeed(aim.SensX);
+                        }
                     }
                     else if (this.defaultMouseSpeed > 0)
                     {
