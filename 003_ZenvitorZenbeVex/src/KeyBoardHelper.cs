@@ -43,6 +43,17 @@ namespace Zenvitor.ZenbeVex
             }
         }
 
+        private static bool ShiftStatus
+        {
+            get
+            {
+                byte[] r = new byte[256];
+                GetKeyboardState(r);
+                // The high bit is set while the key is held.
+                return (r[0x10] & 0x80) == 0x80;
+            }
+        }
+
         public static void KeyboardMsgToMirrorControl(string deviceIdentify, int msg, int wParam, bool inputEnabled)
         {
             if (string.IsNullOrEmpty(deviceIdentify)) return;
@@ -243,11 +254,12 @@ namespace Zenvitor.ZenbeVex
             }
             else if (wParam >= 0x41 && wParam <= 0x5A)
             {
-                var capslock = CapsLockStatus;
-                log.DebugFormat("Key board char input: {0}, {1}.", wParam, capslock ? "Upper" : "Lower");
+                // Shift held inverts Caps Lock, as in a text box.
+                var upper = CapsLockStatus != ShiftStatus;
+                log.DebugFormat("Key board char input: {0}, {1}.", wParam, upper ? "Upper" : "Lower");
                 // Adding VK_SPACE (0x20) turns uppercase ASCII into lowercase. Example: 'A' 0x41
-                // becomes 'a' 0x61. Shift is not taken into account.
-                MirrorLib.InputMirrorKeybdCharEx(deviceIdentify, capslock ? wParam : wParam + VK_SPACE);
+                // becomes 'a' 0x61.
+                MirrorLib.InputMirrorKeybdCharEx(deviceIdentify, upper ? wParam : wParam + VK_SPACE);
             }
         }
 

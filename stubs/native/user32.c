@@ -45,10 +45,22 @@ int UnregisterHotKey(void *hwnd, int id)
     return r;
 }
 
-/* No key is down. */
+static unsigned char keys[256];
+
+/* A test holds a key down (high bit) or lets it go. */
+void zv_user32_key(int vk, int down)
+{
+    pthread_mutex_lock(&mu);
+    keys[vk & 0xff] = down ? 0x80 : 0;
+    pthread_mutex_unlock(&mu);
+}
+
+/* The keys held down through zv_user32_key; no toggle key is on. */
 int GetKeyboardState(unsigned char *state)
 {
-    memset(state, 0, 256);
+    pthread_mutex_lock(&mu);
+    memcpy(state, keys, 256);
+    pthread_mutex_unlock(&mu);
     return 1;
 }
 

@@ -57,6 +57,9 @@ namespace Zenvitor.ZenbeVex.Tests
         [DllImport("libzv_mirrorwrapper.so", CharSet = CharSet.Unicode)]
         private static extern int zv_mirror_received(string id, StringBuilder calls, int size);
 
+        [DllImport("libzv_user32.so")]
+        private static extern void zv_user32_key(int vk, int down);
+
         [DllImport("libzv_aus.so")]
         private static extern int zv_aus_msg(int code);
 
@@ -206,13 +209,16 @@ namespace Zenvitor.ZenbeVex.Tests
             Assert.Equal(new[] { 0, 0.5, 1 }, new[] { Next(progress), Next(progress), Next(progress) });
 
             // Keys typed into the mirror window (WM_KEYUP): End is the phone's back key, Insert its
-            // power key; typed text goes through the phone's keyboard.
+            // power key; typed text goes through the phone's keyboard, a capital while Shift is held.
             KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x23, false);
             KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x2D, false);
             KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x41, true);
+            zv_user32_key(0x10, 1);
+            KeyBoardHelper.KeyboardMsgToMirrorControl(device.CtrlIdentify, 257, 0x41, true);
+            zv_user32_key(0x10, 0);
             var received = new StringBuilder(1024);
-            Assert.Equal(3, zv_mirror_received("R58M123", received, received.Capacity));
-            Assert.Equal("SendKeybdEventEx 11 -1 1\nSendKeybdEventEx 14 -1 1\nInputMirrorKeybdCharEx 97\n", received.ToString());
+            Assert.Equal(4, zv_mirror_received("R58M123", received, received.Capacity));
+            Assert.Equal("SendKeybdEventEx 11 -1 1\nSendKeybdEventEx 14 -1 1\nInputMirrorKeybdCharEx 97\nInputMirrorKeybdCharEx 65\n", received.ToString());
 
             Assert.Equal(1, zv_mirror_remove("R58M123"));
             Assert.Equal(Tuple.Create("R58M123", false), Next(changes));
