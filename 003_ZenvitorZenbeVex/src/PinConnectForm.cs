@@ -111,6 +111,16 @@ namespace Zenvitor.ZenbeVex
                     DoClose();
                 });
             }
+            else if (connecting)
+            {
+                // A failed attempt gives the input back, so another PIN can be tried.
+                this.SafeInvokeCallback(delegate
+                {
+                    connecting = false;
+                    txtPin.Enabled = btnConnect.Enabled = true;
+                    OnLanguageChanged();
+                });
+            }
         }
 
         private void txtPin_TextChanged(object sender, EventArgs e)
@@ -125,7 +135,7 @@ namespace Zenvitor.ZenbeVex
             {
                 connecting = true;
                 lblTip.Text = LangEx.Get("Connecting") + "...";
-                // Input stays disabled after sending, so the same PIN cannot be sent twice.
+                // Input stays disabled while the attempt runs, so the same PIN cannot be sent twice.
                 txtPin.Enabled = btnConnect.Enabled = false;
 
                 RemoteLib.ConnectServerByPin(pin, -1, 1280, 720);
