@@ -335,6 +335,11 @@ namespace Zenvitor.ZenbeVex.Controls
             AusBaseGuideType = AusGuideType.Loading;
         }
 
+        private void installDriverPanel_InstallFailedHandle(object sender, EventArgs e)
+        {
+            AusBaseGuideType = AusGuideType.InstallFailed;
+        }
+
         /// <summary>
         /// The installer runs on its own thread because it blocks until the elevated process exits.
         /// Meanwhile the UI timer polls the driver state, and that timer alone decides success or
@@ -597,6 +602,7 @@ namespace Zenvitor.ZenbeVex.Controls
             this.installDriverPanel.Size = new System.Drawing.Size(450, 620);
             this.installDriverPanel.TabIndex = 10;
             this.installDriverPanel.InstallDriverHandle += new System.EventHandler(this.installDriverPanel_InstallHandle);
+            this.installDriverPanel.InstallDriverFailedHandle += new System.EventHandler(this.installDriverPanel_InstallFailedHandle);
             // 
             // AusBasePanel
             // 

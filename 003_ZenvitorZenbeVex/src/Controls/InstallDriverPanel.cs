@@ -16,6 +16,7 @@ namespace Zenvitor.ZenbeVex.Controls
     {
 
         public event EventHandler InstallDriverHandle;
+        public event EventHandler InstallDriverFailedHandle;
 
         /// <summary>
         /// Clamped to 0..100, so 130 stores 100 and -5 stores 0. An unchanged value does not update
@@ -123,8 +124,8 @@ namespace Zenvitor.ZenbeVex.Controls
 
         /// <summary>
         /// The bar starts only after Process.Start returns. A declined elevation prompt throws
-        /// first, so the bar stays at 0 and the failure is only logged. The timer start and the
-        /// count go through SafeInvokeCallback because this runs on a worker thread.
+        /// first, so the bar stays at 0 and InstallDriverFailedHandle is raised. The timer start
+        /// and the count go through SafeInvokeCallback because this runs on a worker thread.
         /// </summary>
         private void InstallDriver()
         {
@@ -150,6 +151,7 @@ namespace Zenvitor.ZenbeVex.Controls
             catch (Exception ex)
             {
                 log.ErrorFormat("Error in Installing driver,{0}", ex.Message);
+                InstallDriverFailedHandle?.Invoke(null, null);
             }
         }
 
