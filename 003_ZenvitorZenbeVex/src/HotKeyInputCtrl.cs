@@ -92,8 +92,8 @@ namespace Zenvitor.ZenbeVex
             }
 
             // The control's hash code serves as the registration id; a failed registration shows
-            // the conflict label.
-            lblInvalid.Visible = !HotkeyHelper.RegHotKey(GetHashCode(), txtHotKeyInput.Text);
+            // the conflict label. The saved key name is registered, not the localized one shown.
+            lblInvalid.Visible = !HotkeyHelper.RegHotKey(GetHashCode(), propertyInfo.GetValue(settingType).ToString());
 
             txtHotKeyInput.PreviewKeyDown += TxtHotKeyInput_PreviewKeyDown;
             txtHotKeyInput.MouseDown += TxtHotKeyInput_MouseDown;
