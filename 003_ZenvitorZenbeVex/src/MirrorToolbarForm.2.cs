@@ -785,6 +785,7 @@ namespace Zenvitor.ZenbeVex
                 buttons[index].ImageNormal = state ? ResMgr.Table.IOSReverseEnable : ResMgr.Table.IOSReverseDisable;
                 buttons[index].Size = DpiHelper.GetScaledSize(31, 28);
                 buttons[index].Hided = false;
+                UpdateLayout();
                 UpdateWindowShow();
             }
         }

@@ -2002,7 +2002,8 @@ namespace Zenvitor.ZenbeVex
 
         /// <summary>
         /// Switches the button at index to the reverse-control artwork, using the enabled image
-        /// when state is true, sets its size to 31x28, unhides it and repaints.
+        /// when state is true, sets its size to 31x28, unhides it, lays the bar out again and
+        /// repaints.
         /// </summary>
         public void ShowiOSReverseButton(int index, bool state)
         {
@@ -2012,6 +2013,7 @@ namespace Zenvitor.ZenbeVex
                 this.buttons[index].ImageNormal = state ? ResMgr.Table.IOSReverseEnable : ResMgr.Table.IOSReverseDisable;
                 this.buttons[index].Size = DpiHelper.GetScaledSize(31, 28);
                 this.buttons[index].Hided = false;
+                this.UpdateLayout();
                 this.UpdateWindowShow();
             }
         }
